@@ -13,6 +13,7 @@ using System.Management;
 using Microsoft.Win32;
 using System.Runtime.InteropServices.ComTypes;
 using OpenCvSharp;
+using OpenCvSharp.Extensions;
 
 using ClipboardCS = System.Windows.Forms.Clipboard;
 

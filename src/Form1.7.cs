@@ -21,7 +21,6 @@ namespace PdfXpsDocMaker
 
 		private Preview preview;
 		// プレビューフォーム
-		private bool insertFlag;
 
 		private void btnCheck(object sender, System.EventArgs e) {
 			// レンダリング用チェックマーク
