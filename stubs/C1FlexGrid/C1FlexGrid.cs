@@ -28,9 +28,10 @@ namespace C1.Win.C1FlexGrid
 	public class RowCollection
 	{
 		private readonly C1FlexGrid grid;
+		private int fixedRows;
 		internal RowCollection(C1FlexGrid grid) { this.grid = grid; }
 
-		public int Fixed { get; set; }
+		public int Fixed { get { return fixedRows; } set { fixedRows = value; grid.PaintFixed(); } }
 		public int Count
 		{
 			get { return grid.BaseRows.Count; }
@@ -56,9 +57,10 @@ namespace C1.Win.C1FlexGrid
 	public class ColumnCollection
 	{
 		private readonly C1FlexGrid grid;
+		private int fixedCols;
 		internal ColumnCollection(C1FlexGrid grid) { this.grid = grid; }
 
-		public int Fixed { get; set; }
+		public int Fixed { get { return fixedCols; } set { fixedCols = value; grid.PaintFixed(); } }
 		public int Count
 		{
 			get { return grid.Columns.Count; }

@@ -11,6 +11,18 @@ namespace C1.C1Preview
 	internal static class TextPainter
 	{
 		private static readonly StringFormat Typographic = MakeFormat();
+		// 計測用。libgdiplus は計測結果を整数に丸めるので、100 倍の大きさのピクセル単位のフォントで測る
+		private static readonly Graphics Measurer = Graphics.FromImage(new Bitmap(1, 1));
+		private static readonly Dictionary<string, Font> MeasureFonts = new Dictionary<string, Font>();
+
+		internal static float Measure(string text, Font worldFont)
+		{
+			string key = worldFont.Name + "|" + worldFont.Size + "|" + worldFont.Style;
+			Font big;
+			if (!MeasureFonts.TryGetValue(key, out big))
+				MeasureFonts[key] = big = new Font(worldFont.FontFamily, worldFont.Size * 100, worldFont.Style, GraphicsUnit.Pixel);
+			return Measurer.MeasureString(text, big, PointF.Empty, Typographic).Width / 100;
+		}
 
 		private static StringFormat MakeFormat()
 		{
@@ -83,7 +95,7 @@ namespace C1.C1Preview
 					x = 0;
 					continue;
 				}
-				gl.Advance = g.MeasureString(gl.Text, gl.Font, PointF.Empty, Typographic).Width * charWidth + spacing;
+				gl.Advance = Measure(gl.Text, gl.Font) * charWidth + spacing;
 				if (style.WordWrap && line.Count > 0 && width > 0 && x + gl.Advance - spacing > width)
 				{
 					lines.Add(line);
