@@ -80,8 +80,9 @@ namespace PdfXpsDocMaker
 				{
 					PaperSize paper = ps.DefaultPageSettings.PaperSize;
 					bool landscape = ps.DefaultPageSettings.Landscape;
-					w = Math.Round((landscape ? paper.Height : paper.Width) * 0.254, 1);
-					h = Math.Round((landscape ? paper.Width : paper.Height) * 0.254, 1);
+					//用紙は 1/100 インチ単位なので 0.5mm に丸める（A4 の 827 は 210mm）
+					w = Math.Round((landscape ? paper.Height : paper.Width) * 0.254 * 2) / 2;
+					h = Math.Round((landscape ? paper.Width : paper.Height) * 0.254 * 2) / 2;
 				}
 			}
 			catch (Exception)

@@ -44,7 +44,7 @@ namespace C1.C1Preview
 		{
 			Font font = style.WorldFont();
 			List<Glyph> glyphs = new List<Glyph>();
-			foreach (char c in text.Replace("\r\n", "\n"))
+			foreach (char c in text.Replace("\r\n", "\n").Replace('\r', '\n'))
 				glyphs.Add(new Glyph { Text = c.ToString(), Font = font, Color = style.TextColor });
 			Layout(g, box, glyphs, style);
 		}

@@ -119,6 +119,13 @@ namespace PdfXpsDocMaker.Tests
 				All(d).OfType<TextBox>().First().Text = "wrong";
 				d.DialogResult = DialogResult.OK;
 			});
+			SessionState.listRender.Clear();
+			SessionState.macroStack.Clear();
+			SessionState.insertPoint = -1;
+			SessionState.macroListFlag = false;
+			SessionState.execFlag = false;
+			SessionState.C1alignment = 0;
+			SessionState.C1angle = 0;
 			Form1 form = new Form1();
 			form.Show();
 			Application.DoEvents();
@@ -137,6 +144,73 @@ namespace PdfXpsDocMaker.Tests
 		public static void Click(object target, string handler)
 		{
 			Call(target, handler, target, EventArgs.Empty);
+		}
+
+		// ファイル選択画面（Mono の FileDialog）にファイル名を入れて開く・保存する
+		public static void WhenFile(string path)
+		{
+			Script.Add(f =>
+			{
+				if (!f.GetType().Name.Contains("FileDialog")) return false;
+				All(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+				All(f).OfType<Button>().First(b => b.Text == "&Open" || b.Text == "&Save").PerformClick();
+				return true;
+			});
+		}
+
+		public static Preview Preview(Form1 form)
+		{
+			return Get<Preview>(form, "preview");
+		}
+
+		public static C1.C1Preview.C1PrintDocument Doc(Form1 form)
+		{
+			return Preview(form).c1PrintDocument1;
+		}
+
+		// プレビューの４つの数値欄で矩形を決める
+		public static void SetRect(Form1 form, decimal x, decimal y, decimal x2, decimal y2)
+		{
+			Preview p = Preview(form);
+			p.numericUpDown1.Value = x;
+			p.numericUpDown2.Value = y;
+			p.numericUpDown3.Value = x2;
+			p.numericUpDown4.Value = y2;
+		}
+
+		// 文書のページ k を 96dpi の画像に描く（1mm = 3.78 ピクセル）
+		public static System.Drawing.Bitmap RenderPage(C1.C1Preview.C1PrintDocument doc, int page)
+		{
+			System.Drawing.SizeF mm = doc.PageSizeMm;
+			System.Drawing.Bitmap bmp = new System.Drawing.Bitmap((int)(mm.Width * 96 / 25.4), (int)(mm.Height * 96 / 25.4));
+			using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bmp))
+			{
+				g.Clear(System.Drawing.Color.White);
+				g.ScaleTransform(96f / 25.4f, 96f / 25.4f);
+				doc.DrawPage(g, page, true);
+			}
+			return bmp;
+		}
+
+		// 白でない画素を囲む矩形（mm）。無ければ Empty
+		public static System.Drawing.RectangleF Ink(System.Drawing.Bitmap bmp)
+		{
+			int x0 = int.MaxValue, y0 = int.MaxValue, x1 = -1, y1 = -1;
+			System.Drawing.Imaging.BitmapData bd = bmp.LockBits(new System.Drawing.Rectangle(0, 0, bmp.Width, bmp.Height),
+				System.Drawing.Imaging.ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+			int[] px = new int[bd.Stride / 4 * bmp.Height];
+			System.Runtime.InteropServices.Marshal.Copy(bd.Scan0, px, 0, px.Length);
+			bmp.UnlockBits(bd);
+			for (int y = 0; y < bmp.Height; y++)
+				for (int x = 0; x < bmp.Width; x++)
+				{
+					int c = px[y * bd.Stride / 4 + x];
+					if ((c & 0xff) > 200 && (c >> 8 & 0xff) > 200 && (c >> 16 & 0xff) > 200) continue;
+					x0 = Math.Min(x0, x); y0 = Math.Min(y0, y); x1 = Math.Max(x1, x); y1 = Math.Max(y1, y);
+				}
+			if (x1 < 0) return System.Drawing.RectangleF.Empty;
+			float k = 25.4f / 96f;
+			return new System.Drawing.RectangleF(x0 * k, y0 * k, (x1 - x0 + 1) * k, (y1 - y0 + 1) * k);
 		}
 
 		public static T Get<T>(object target, string field)
