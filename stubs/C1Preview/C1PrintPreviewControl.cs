@@ -88,8 +88,9 @@ namespace C1.Win.C1Preview
 			if (document != null)
 			{
 				SizeF mm = document.PageSizeMm;
+				//最後のページも上端まで送れるよう、表示の高さ分の余白を付ける
 				AutoScrollMinSize = new Size((int)Math.Ceiling(mm.Width * PixelsPerMm) + PageGap,
-					PagePitch * document.PageCount);
+					PagePitch * document.PageCount + ClientSize.Height);
 			}
 			Invalidate();
 		}

@@ -177,3 +177,108 @@ namespace PdfXpsDocMaker.Tests
 		}
 	}
 }
+
+namespace PdfXpsDocMaker.Tests
+{
+	// 画像・ページ・大きさの仕事と、ページ割付の決まり
+	public class PageTests
+	{
+		private static string MakeImage(Color color)
+		{
+			string path = Path.Combine(Path.GetTempPath(), "place-" + color.Name + ".png");
+			using (Bitmap bmp = new Bitmap(40, 20))
+			{
+				using (Graphics g = Graphics.FromImage(bmp)) g.Clear(color);
+				bmp.Save(path, System.Drawing.Imaging.ImageFormat.Png);
+			}
+			return path;
+		}
+
+		[Fact]
+		public void ImageFilesArePlacedInTheRectangleOrAsTheWatermark()
+		{
+			Ui.Run(() =>
+			{
+				Form1 form = Ui.StartForm1();
+				C1PrintDocument doc = Ui.Doc(form);
+				Ui.SetRect(form, 30, 40, 70, 60);
+				Ui.WhenFile(MakeImage(Color.Blue));
+				Ui.WhenMessage("下絵ですか", "いいえ");
+				Ui.Click(form, "btnLoadImagePart");
+				RenderImage img = (RenderImage)doc.Body.Children[0];
+				Assert.Equal(40, img.Width.Value, 1);
+				Bitmap page = Ui.RenderPage(doc, 0);
+				Assert.Equal(Color.Blue.ToArgb(), page.GetPixel((int)(50 * 96 / 25.4), (int)(50 * 96 / 25.4)).ToArgb());
+
+				// 下絵: ページ全面の透かしになり、本文には入らない
+				Ui.WhenFile(MakeImage(Color.Green));
+				Ui.WhenMessage("下絵ですか", "はい");
+				Ui.Click(form, "btnLoadImageFilter");
+				Assert.Equal(1, doc.Body.Children.Count);
+				Assert.Equal(210, doc.PageLayout.Watermark.Width.Value, 1);
+				page = Ui.RenderPage(doc, 0);
+				Assert.Equal(Color.Green.ToArgb(), page.GetPixel(400, 600).ToArgb());
+				Assert.Equal(Color.Blue.ToArgb(), page.GetPixel((int)(50 * 96 / 25.4), (int)(50 * 96 / 25.4)).ToArgb());
+			});
+		}
+
+		[Fact]
+		public void NewPageSplitsTheDocumentAndItemsGoToTheShownPage()
+		{
+			Ui.Run(() =>
+			{
+				Form1 form = Ui.StartForm1();
+				Preview preview = Ui.Preview(form);
+				C1PrintDocument doc = Ui.Doc(form);
+				Ui.SetRect(form, 20, 20, 60, 40);
+				Ui.Click(form, "btnRectangle");
+				Ui.All(preview).OfType<Button>().First(b => b.Text == "新ページ").PerformClick();
+				Assert.Equal(1, SessionState.lastPage);
+				Assert.Equal(2, doc.PageCount);
+
+				var pane = preview.c1PrintPreviewControl1.PreviewPane;
+				pane.StartPageIdx = 1;
+				Assert.Equal(-1137, pane.PreviewScrollPosition.Y, 0);
+				Ui.SetRect(form, 100, 100, 150, 150);
+				Ui.Click(form, "btnPie");
+				// 表示を１ページ目に戻すと、そのページの改ページの前に入る
+				pane.StartPageIdx = 0;
+				Ui.SetRect(form, 100, 200, 150, 250);
+				Ui.Click(form, "btnWhiteRectangle");
+
+				Assert.Equal(new[] { "RenderRectangle", "RenderRectangle", "RenderEmpty", "RenderArc" },
+					Enumerable.Range(0, 4).Select(i => doc.Body.Children[i].GetType().Name));
+				Assert.Equal(1, Ui.Call(form, "countPage"));
+				Assert.Equal(2, Ui.Call(form, "posPage", 0));
+				Assert.Equal(0, Ui.Call(form, "posPage", 1));
+				RectangleF second = Ui.Ink(Ui.RenderPage(doc, 1));
+				Assert.Equal(100, second.Left, 0);
+				Assert.Equal(150, second.Bottom, 0);
+			});
+		}
+
+		[Fact]
+		public void FontSizeAreaHeightAndPreviewToggle()
+		{
+			Ui.Run(() =>
+			{
+				Form1 form = Ui.StartForm1();
+				Preview preview = Ui.Preview(form);
+				Ui.SetRect(form, 20, 20, 60, 30);
+				Ui.Click(form, "btnSetFontSize");
+				Assert.Equal(24, SessionState.C1fontSize);
+				Assert.Contains("24 Pt", Ui.Get<TextBox>(form, "textBox2").Text);
+				Ui.SetRect(form, 20, 20, 60, 50);
+				Ui.Click(form, "btnSetAreaHeight");
+				Assert.Equal(40, preview.numericUpDown2.Value);
+				Assert.Equal(10, SessionState.RenderHeight.Value, 1);
+
+				// ウィンドウマネージャの無い Xvfb では最小化は効かないので、戻す側だけを見る
+				preview.WindowState = FormWindowState.Minimized;
+				Ui.Click(form, "button21_Click");
+				Assert.Equal(FormWindowState.Normal, preview.WindowState);
+				Assert.True(preview.Visible);
+			});
+		}
+	}
+}

@@ -151,9 +151,9 @@ namespace PdfXpsDocMaker.Tests
 		{
 			Script.Add(f =>
 			{
-				if (!f.GetType().Name.Contains("FileDialog")) return false;
+				if (!f.GetType().FullName.Contains("CommonDialog")) return false;
 				All(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
-				All(f).OfType<Button>().First(b => b.Text == "&Open" || b.Text == "&Save").PerformClick();
+				All(f).OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
 				return true;
 			});
 		}
