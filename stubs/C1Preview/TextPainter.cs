@@ -54,6 +54,9 @@ namespace C1.C1Preview
 			List<Glyph> glyphs = new List<Glyph>();
 			using (RichTextBox rtb = new RichTextBox())
 			{
+				// Mono の RichTextBox は 0xFF を超える文字を \'30EA のように４桁で書き出し、自分では読めないので \u に直す
+				rtf = System.Text.RegularExpressions.Regex.Replace(rtf, @"\\'([0-9A-F]{4})",
+					m => "\\u" + (short)Convert.ToInt32(m.Groups[1].Value, 16) + "?");
 				try { rtb.Rtf = rtf; }
 				catch (ArgumentException) { rtb.Text = rtf; }
 				string text = rtb.Text;
