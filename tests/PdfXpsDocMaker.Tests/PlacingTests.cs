@@ -145,6 +145,8 @@ namespace PdfXpsDocMaker.Tests
 				})(), 0);
 				RectangleF ink = Ui.Ink(rich);
 				Assert.True(ink.Left >= 19.5 && ink.Top >= 19.5 && ink.Right <= 120.5, ink.ToString());
+				// 「リッチ」の３字（全角３字分の幅）として読めている
+				Assert.True(ink.Width < 3 * 12 * 25.4 / 72 + 0.5, ink.ToString());
 				Assert.True(Enumerable.Range(0, rich.Width).Any(x => rich.GetPixel(x, (int)((ink.Top + ink.Height / 2) * 96 / 25.4)).R > 200
 					&& rich.GetPixel(x, (int)((ink.Top + ink.Height / 2) * 96 / 25.4)).G < 80), "赤い文字");
 			});
