@@ -543,7 +543,6 @@ namespace PdfXpsDocMaker
 				preview.c1PrintDocument1.Body.Children.Clear();
 				SessionState.listRender.Clear();
 				preview.c1PrintDocument1.Load(openFileDialog1.FileName);
-				SessionState.lastPage = countPage();
 				String s;
 				s = openFileDialog1.FileName;
 				String s1 = Path.ChangeExtension(s, ".C1L");
@@ -553,6 +552,7 @@ namespace PdfXpsDocMaker
 					SessionState.listRender.Add(sr.ReadLine());
 				}
 				sr.Close();
+				SessionState.lastPage = countPage();
 				if (System.IO.File.Exists(Path.ChangeExtension(s, ".C1O")))
 				{
 					FileStream fs = new FileStream(Path.ChangeExtension(s, ".C1O"), FileMode.Open);

@@ -83,7 +83,8 @@ namespace PdfXpsDocMaker
 			{
 				string[] f = listRender[returnValue].Split('｜');
 				SessionState.n0 = f[0];
-				SessionState.n5 = f.Length > 5 ? f[5] : "";
+				//区切りは " ｜ " なので、内容の前の空白１つは区切りの一部
+				SessionState.n5 = f.Length < 6 ? "" : f[5].StartsWith(" ") ? f[5].Substring(1) : f[5];
 				SessionState.newX1 = (double)coords[0].Value;
 				SessionState.newY1 = (double)coords[1].Value;
 				SessionState.newX2 = (double)coords[2].Value;

@@ -50,10 +50,15 @@ namespace PdfXpsDocMaker.Tests
 				if (!f.Visible || !f.Modal || answered.Contains(f)) continue;
 				answered.Add(f);
 				if (IsMessage(f)) Messages.Add(TextOf(f));
-				Func<Form, bool> step = Script.FirstOrDefault(s => s(f));
-				if (step != null) Script.Remove(step);
-				else if (IsMessage(f)) Press(f, null);
-				else f.DialogResult = DialogResult.Cancel;
+				// タイマーの処理の中で答えると、答えから開いた次の画面に答えられないので後で行う
+				Form form = f;
+				f.BeginInvoke((MethodInvoker)delegate
+				{
+					Func<Form, bool> step = Script.FirstOrDefault(s => s(form));
+					if (step != null) Script.Remove(step);
+					else if (IsMessage(form)) Press(form, null);
+					else form.DialogResult = DialogResult.Cancel;
+				});
 			}
 		}
 
@@ -211,6 +216,29 @@ namespace PdfXpsDocMaker.Tests
 			if (x1 < 0) return System.Drawing.RectangleF.Empty;
 			float k = 25.4f / 96f;
 			return new System.Drawing.RectangleF(x0 * k, y0 * k, (x1 - x0 + 1) * k, (y1 - y0 + 1) * k);
+		}
+
+		// Shift や Ctrl を押したまま act を行う（Mono の X11 キーボードの状態表に書く）
+		public static void Hold(Keys keys, Action act)
+		{
+			object kb = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11")
+				.GetField("Keyboard", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(null);
+			byte[] state = (byte[])kb.GetType().GetField("key_state_table", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(kb);
+			int vk = keys == Keys.Shift ? 0x10 : 0x11;
+			state[vk] = 0x80;
+			try { act(); }
+			finally { state[vk] = 0; }
+		}
+
+		// 一覧（FormList）で位置 rows を選び、はいで閉じる
+		public static void WhenList(params int[] rows)
+		{
+			When<FormList>(f =>
+			{
+				ListBox list = All(f).OfType<ListBox>().First();
+				foreach (int r in rows) list.SetSelected(r, true);
+				f.DialogResult = DialogResult.Yes;
+			});
 		}
 
 		public static T Get<T>(object target, string field)
