@@ -127,6 +127,7 @@ namespace PdfXpsDocMaker
                     FileStream fm = new FileStream(AppPaths.GetAppPath() + "\\prtSetWO.dat", FileMode.Create);
                     System.Runtime.Serialization.Formatters.Binary.BinaryFormatter f =
                          new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                    f.SurrogateSelector = PrinterSettingsSurrogate.Selector;
                     try
                     {
                         f.Serialize(fm, printerSettings);
@@ -149,15 +150,14 @@ namespace PdfXpsDocMaker
                     FileStream fm = new FileStream(AppPaths.GetAppPath() + "\\prtSet.dat", FileMode.Create);
                     System.Runtime.Serialization.Formatters.Binary.BinaryFormatter f =
                          new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                    f.SurrogateSelector = PrinterSettingsSurrogate.Selector;
                     try
                     {
                         f.Serialize(fm, PrinterSettingsFile);
                     }
                     catch (System.Runtime.Serialization.SerializationException ec)
                     {
-                        // This branch writes prtSet.dat, but its message uses the same tag as the
-                        // prtSetWO branch above.
-                        mesBox.ShowBox("エラーが発生しました(prtSetWO)　　" + ec.Message);
+                        mesBox.ShowBox("エラーが発生しました(prtSet)　　" + ec.Message);
                         throw;
                     }
                     finally

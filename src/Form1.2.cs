@@ -461,6 +461,7 @@ namespace PdfXpsDocMaker
 				{
 					FileStream fs = new FileStream(Path.ChangeExtension(s, ".C1O"), FileMode.Create);
 					System.Runtime.Serialization.Formatters.Binary.BinaryFormatter f = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+					f.SurrogateSelector = PrinterSettingsSurrogate.Selector;
 					try
 					{
 						f.Serialize(fs, printerSettings);
@@ -479,13 +480,14 @@ namespace PdfXpsDocMaker
 				{
 					FileStream fs = new FileStream(Path.ChangeExtension(s, ".C1W"), FileMode.Create);
 					System.Runtime.Serialization.Formatters.Binary.BinaryFormatter f = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+					f.SurrogateSelector = PrinterSettingsSurrogate.Selector;
 					try
 					{
 						f.Serialize(fs, PrinterSettingsFile);
 					}
 					catch (System.Runtime.Serialization.SerializationException se)
 					{
-						mesBox.ShowBox("エラーが発生しました(prtSetWO)　　" + se.Message);
+						mesBox.ShowBox("エラーが発生しました(prtSet)　　" + se.Message);
 						throw;
 					}
 					finally
@@ -557,6 +559,7 @@ namespace PdfXpsDocMaker
 				{
 					FileStream fs = new FileStream(Path.ChangeExtension(s, ".C1O"), FileMode.Open);
 					System.Runtime.Serialization.Formatters.Binary.BinaryFormatter f = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+					f.SurrogateSelector = PrinterSettingsSurrogate.Selector;
 					f.Binder = new PrinterSettingsBinder();
 					// The field is nulled before deserializing, so a failed read does not leave
 					// the previous settings in place.
@@ -579,6 +582,7 @@ namespace PdfXpsDocMaker
 				{
 					FileStream fs = new FileStream(Path.ChangeExtension(s, ".C1W"), FileMode.Open);
 					System.Runtime.Serialization.Formatters.Binary.BinaryFormatter f = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+					f.SurrogateSelector = PrinterSettingsSurrogate.Selector;
 					f.Binder = new PrinterSettingsBinder();
 					PrinterSettingsFile = null;
 					try

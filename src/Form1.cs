@@ -240,6 +240,7 @@ namespace PdfXpsDocMaker
                 //PrinterSettingsの状態を読み込み
                 FileStream fs2 = new FileStream(AppPaths.GetAppPath() + "\\prtSetWO.dat", FileMode.Open);
                 BinaryFormatter bin2 = new BinaryFormatter();
+                bin2.SurrogateSelector = PrinterSettingsSurrogate.Selector;
                 // The field is cleared before reading. A SerializationException is shown and then
                 // rethrown, which aborts the rest of initVari; finally closes the stream in every
                 // case.
@@ -263,6 +264,7 @@ namespace PdfXpsDocMaker
                 //PrinterSettingsの状態を読み込み
                 FileStream fs3 = new FileStream(AppPaths.GetAppPath() + "\\prtSet.dat", FileMode.Open);
                 BinaryFormatter bin3 = new BinaryFormatter();
+                bin3.SurrogateSelector = PrinterSettingsSurrogate.Selector;
                 // Same sequence as above for the second printer settings file; an error here also
                 // stops initialization.
                 PrinterSettingsFile = null;

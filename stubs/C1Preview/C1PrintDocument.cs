@@ -120,6 +120,22 @@ namespace C1.C1Preview
 			foreach (RenderObject ro in pages[page]) ro.Draw(g);
 		}
 
+		// ページ k を dpi の解像度の画像に描く
+		internal Bitmap RenderBitmap(int page, float dpi)
+		{
+			SizeF mm = PageSizeMm;
+			Bitmap bmp = new Bitmap((int)Math.Round(mm.Width / 25.4 * dpi), (int)Math.Round(mm.Height / 25.4 * dpi));
+			bmp.SetResolution(dpi, dpi);
+			using (Graphics g = Graphics.FromImage(bmp))
+			{
+				g.Clear(Color.White);
+				g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
+				g.ScaleTransform(dpi / 25.4f, dpi / 25.4f);
+				DrawPage(g, page, true);
+			}
+			return bmp;
+		}
+
 		public void Print(PrinterSettings printerSettings, OutputRange range, bool showProgress)
 		{
 			int from = Math.Max(range.From, 0);
@@ -137,8 +153,10 @@ namespace C1.C1Preview
 				int current = from;
 				pd.PrintPage += (s, e) =>
 				{
-					e.Graphics.PageUnit = GraphicsUnit.Millimeter;
-					DrawPage(e.Graphics, current, true);
+					//プレビューと同じ描き方で 300dpi の画像にし、用紙いっぱいに置く
+					//（Mono の印刷用 Graphics は World 単位の文字の大きさを正しく扱わない）
+					using (Bitmap bmp = RenderBitmap(current, 300))
+						e.Graphics.DrawImage(bmp, e.PageBounds);
 					current++;
 					e.HasMorePages = current <= to;
 				};

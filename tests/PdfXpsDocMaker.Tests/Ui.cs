@@ -18,6 +18,7 @@ namespace PdfXpsDocMaker.Tests
 		// モーダル画面への答え方。先頭から順に使い、true を返したら消える
 		public static readonly List<Func<Form, bool>> Script = new List<Func<Form, bool>>();
 		private static readonly HashSet<Form> answered = new HashSet<Form>();
+		private static readonly Dictionary<Form, DateTime> opened = new Dictionary<Form, DateTime>();
 
 		public static void Run(Action body)
 		{
@@ -27,6 +28,7 @@ namespace PdfXpsDocMaker.Tests
 				Messages.Clear();
 				Script.Clear();
 				answered.Clear();
+				opened.Clear();
 				using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 })
 				{
 					timer.Tick += delegate { Answer(); };
@@ -39,7 +41,8 @@ namespace PdfXpsDocMaker.Tests
 			});
 			t.SetApartmentState(ApartmentState.STA);
 			t.Start();
-			if (!t.Join(TimeSpan.FromMinutes(2))) throw new TimeoutException("画面が応答しません");
+			if (!t.Join(TimeSpan.FromMinutes(2)))
+				throw new TimeoutException("画面が応答しません: " + string.Join(" / ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + ":" + f.Text)) + " / " + string.Join(" / ", Messages));
 			if (error != null) throw new Exception(error.Message, error);
 		}
 
@@ -48,7 +51,21 @@ namespace PdfXpsDocMaker.Tests
 			foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
 			{
 				if (!f.Visible || !f.Modal || answered.Contains(f)) continue;
+				// 開いた直後は画面の準備中なので、少し待ってから答える
+				if (!opened.ContainsKey(f)) opened[f] = DateTime.Now;
+				if (DateTime.Now - opened[f] < TimeSpan.FromMilliseconds(100)) continue;
 				answered.Add(f);
+				// 閉じたら忘れる（Mono の共通ダイアログは同じ画面を使い回す）
+				Form shown = f;
+				EventHandler hidden = null;
+				hidden = delegate
+				{
+					if (shown.Visible) return;
+					answered.Remove(shown);
+					opened.Remove(shown);
+					shown.VisibleChanged -= hidden;
+				};
+				f.VisibleChanged += hidden;
 				if (IsMessage(f)) Messages.Add(TextOf(f));
 				// タイマーの処理の中で答えると、答えから開いた次の画面に答えられないので後で行う
 				Form form = f;
