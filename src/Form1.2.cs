@@ -915,7 +915,7 @@ namespace PdfXpsDocMaker
 			// The format is width_R,G,B_dash_radius. gridToLine expects exactly this order, with
 			// comma-separated colour parts.
 			string a = SessionState.C1lfWidth + "_" + System.Convert.ToString(SessionState.C1lfColor.R) + "," + System.Convert.ToString(SessionState.C1lfColor.G) + "," + System.Convert.ToString(SessionState.C1lfColor.B) +
-								"_" + mesOfDashStyle(SessionState.C1lfDashStyle) + "_" + SessionState.C1Radius;
+								"_" + System.Convert.ToString(SessionState.C1lfDashStyle) + "_" + SessionState.C1Radius;
 			return a;
 		}
 		private void gridToLine(string jj)

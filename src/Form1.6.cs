@@ -400,9 +400,8 @@ namespace PdfXpsDocMaker
                        {
                            // Column 9 is stored as width_R,G,B_dash_radius, for example
                            // "0.5mm_0,0,0_Solid_0mm". Width and radius use explicit string
-                           // conversions to and from C1.C1Preview.Unit. The dash name goes through
-                           // dashStylefromDash when read and mesOfDashStyle when written, so the
-                           // two must stay in step.
+                           // conversions to and from C1.C1Preview.Unit. The dash name is written with
+                           // Convert.ToString and read back through dashStylefromDash.
                            string[] a = Convert.ToString(flex[flex.Row, 9]).Trim().Split("_".ToCharArray());
                            pd.C1lfWidth = (C1.C1Preview.Unit)a[0];
                            string[] a2 = a[1].Split(",".ToCharArray());
@@ -423,7 +422,7 @@ namespace PdfXpsDocMaker
                            // read above.
                            flex[flex.Row, 9] = (string)pd.C1lfWidth + "_" + Convert.ToString(pd.C1lfColor.R) + "," +
                                Convert.ToString(pd.C1lfColor.G) + "," +
-                               Convert.ToString(pd.C1lfColor.B) + "_" + mesOfDashStyle(pd.C1lfDashStylle) +
+                               Convert.ToString(pd.C1lfColor.B) + "_" + Convert.ToString(pd.C1lfDashStylle) +
                                "_" + (string)pd.C1radius;
                        }
                        pd.Dispose();

@@ -88,7 +88,7 @@ namespace PdfXpsDocMaker
 					richTextBox1.Paste(format);
 					SessionState.objBook.Close(System.Type.Missing, System.Type.Missing, System.Type.Missing); //file clousur
 					SessionState.objExcel.Quit();
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(SessionState.objExcel); //所要な時 クローズ
+					if (System.Runtime.InteropServices.Marshal.IsComObject(SessionState.objExcel)) System.Runtime.InteropServices.Marshal.ReleaseComObject(SessionState.objExcel); //所要な時 クローズ
 					// The caller tells the two successful outcomes apart by the returned text,
 					// "Excel Range" or "ExcelImage". An empty string means failure.
 					return "Excel Range";
@@ -98,7 +98,7 @@ namespace PdfXpsDocMaker
 					mesBox.ShowBox("この形式はクリップボードからペースト出来ません。Rtf");
 					SessionState.objBook.Close(System.Type.Missing, System.Type.Missing, System.Type.Missing); //file clousur
 					SessionState.objExcel.Quit();
-					System.Runtime.InteropServices.Marshal.ReleaseComObject(SessionState.objExcel); //所要な時 クローズ
+					if (System.Runtime.InteropServices.Marshal.IsComObject(SessionState.objExcel)) System.Runtime.InteropServices.Marshal.ReleaseComObject(SessionState.objExcel); //所要な時 クローズ
 					return "";
 				}
 			}
@@ -107,7 +107,7 @@ namespace PdfXpsDocMaker
 				SessionState.excelImage = (System.Drawing.Bitmap)System.Windows.Forms.Clipboard.GetImage();
 				SessionState.objBook.Close(System.Type.Missing, System.Type.Missing, System.Type.Missing); //file clousur
 				SessionState.objExcel.Quit();
-				System.Runtime.InteropServices.Marshal.ReleaseComObject(SessionState.objExcel); //所要な時 クローズ
+				if (System.Runtime.InteropServices.Marshal.IsComObject(SessionState.objExcel)) System.Runtime.InteropServices.Marshal.ReleaseComObject(SessionState.objExcel); //所要な時 クローズ
 				return "ExcelImage";
 			}
 		}
@@ -681,8 +681,8 @@ namespace PdfXpsDocMaker
 					"\r\n　　" + SessionState.inif.IniReadValue("fonts" + Convert.ToString(outLineNo), "fontSize") + " Pt  色 R,G,B(" + SessionState.inif.IniReadValue("fonts" + Convert.ToString(outLineNo), "fontColor") + ")  行間 " +
 					SessionState.inif.IniReadValue("fonts" + Convert.ToString(outLineNo), "lineSpacing") + " %  字間 " + SessionState.inif.IniReadValue("fonts" + Convert.ToString(outLineNo), "charSpacing") + "  字幅 " +
 					SessionState.inif.IniReadValue("fonts" + Convert.ToString(outLineNo), "charWidth") + " %" +
-					"\r\n　　ライン　：幅 " + SessionState.inif.IniReadValue("fonts" + Convert.ToString(outLineNo), "lfWidth") + "  色 R,G,B(" + SessionState.inif.IniReadValue("fonts" + Convert.ToString(outLineNo), "lfCColor") +
-					")  線種  " + SessionState.inif.IniReadValue("fonts" + Convert.ToString(outLineNo), "DashStyle") + "  矩形角半径 " + SessionState.inif.IniReadValue("fonts" + Convert.ToString(outLineNo), "lfRadius"));
+					"\r\n　　ライン　：幅 " + SessionState.inif.IniReadValue("fonts" + Convert.ToString(outLineNo), "lfWidth") + "  色 R,G,B(" + SessionState.inif.IniReadValue("fonts" + Convert.ToString(outLineNo), "lfColor") +
+					")  線種  " + SessionState.inif.IniReadValue("fonts" + Convert.ToString(outLineNo), "lfDashStyle") + "  矩形角半径 " + SessionState.inif.IniReadValue("fonts" + Convert.ToString(outLineNo), "lfRadius"));
 			}
 			// FormList uses formListFlag to tell that it is showing the font list (1).
 			SessionState.formListFlag = 1; //IniFontリストは 1

@@ -267,8 +267,8 @@ namespace PdfXpsDocMaker {
 				        SessionState.inif.IniReadValue("fonts" + Convert.ToString(i),"charSpacing") +"  "+ "字幅 "+ 	
 				        SessionState.inif.IniReadValue("fonts" + Convert.ToString(i),"charWidth")+" %"+
 				        "\r\n　　ライン　：幅 "+ SessionState.inif.IniReadValue("fonts" + Convert.ToString(i),"lfWidth") +"  "+"色 R,G,B("+
-				        SessionState.inif.IniReadValue("fonts" + Convert.ToString(i),"lfCColor") +")  "+ "線種  "+
-				        SessionState.inif.IniReadValue("fonts" + Convert.ToString(i),"DashStyle") +"  "+"矩形角半径 "+
+				        SessionState.inif.IniReadValue("fonts" + Convert.ToString(i),"lfColor") +")  "+ "線種  "+
+				        SessionState.inif.IniReadValue("fonts" + Convert.ToString(i),"lfDashStyle") +"  "+"矩形角半径 "+
 				        SessionState.inif.IniReadValue("fonts" + Convert.ToString(i),"lfRadius")
 				       );
 					
