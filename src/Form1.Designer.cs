@@ -837,6 +837,7 @@ namespace PdfXpsDocMaker
 			this.flex.Cols[4].DataType = typeof(decimal);
 			this.flex.Cols[5].DataType = typeof(decimal);
 			this.flex.Cols[6].DataType = typeof(decimal);
+			this.flex.Cols[1].ComboList = "文字列左|文字列中|文字列右|縦一行|縦一行下揃|均等文字左|均等文字右|リッチテキスト|直線|矩形|円楕円|チェックＭｋ|クリップ画像|Excelレンジ|ExcelImage";
 			this.flex.Cols[0].Width = 36;
 			this.flex.Cols[1].Width = 96;
 			this.flex.Cols[2].Width = 60;

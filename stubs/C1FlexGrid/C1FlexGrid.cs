@@ -1,6 +1,7 @@
 // 代替部品: ComponentOne C1.Win.C1FlexGrid の C1FlexGrid。Windows Forms の DataGridView の上に作る。
 // 固定行 0・固定列 0 も普通のセルとして持ち、flex[行, 列] で読み書きする。
 using System;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace C1.Win.C1FlexGrid
@@ -52,6 +53,28 @@ namespace C1.Win.C1FlexGrid
 		internal Column(DataGridViewColumn column) { this.column = column; }
 		public Type DataType { get { return column.ValueType; } set { column.ValueType = value; } }
 		public int Width { get { return column.Width; } set { column.Width = value; } }
+
+		// "a|b|c" の選択肢から選ぶ列にする（固定行は文字のまま）
+		public string ComboList
+		{
+			get
+			{
+				DataGridViewComboBoxColumn combo = column as DataGridViewComboBoxColumn;
+				return combo == null ? "" : string.Join("|", combo.Items.Cast<object>());
+			}
+			set
+			{
+				C1FlexGrid grid = (C1FlexGrid)column.DataGridView;
+				int index = column.Index;
+				DataGridViewComboBoxColumn combo = new DataGridViewComboBoxColumn { Width = column.Width, SortMode = DataGridViewColumnSortMode.NotSortable };
+				combo.Items.AddRange(value.Split('|'));
+				grid.Columns.RemoveAt(index);
+				grid.Columns.Insert(index, combo);
+				for (int r = 0; r < grid.Rows.Fixed && r < grid.BaseRows.Count; r++)
+					grid.BaseRows[r].Cells[index] = new DataGridViewTextBoxCell();
+				grid.PaintFixed();
+			}
+		}
 	}
 
 	public class ColumnCollection
@@ -164,6 +187,12 @@ namespace C1.Win.C1FlexGrid
 				lastCol = Col;
 				if (RowColChange != null) RowColChange(this, EventArgs.Empty);
 			}
+		}
+
+		// 選択肢に無い値も、そのまま持つ
+		protected override void OnDataError(bool displayErrorDialogIfNoHandler, DataGridViewDataErrorEventArgs e)
+		{
+			e.ThrowException = false;
 		}
 
 		protected override void OnCellFormatting(DataGridViewCellFormattingEventArgs e)
