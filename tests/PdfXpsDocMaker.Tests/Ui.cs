@@ -48,9 +48,10 @@ namespace PdfXpsDocMaker.Tests
 
 		private static void Answer()
 		{
-			foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+			// いちばん後に開いたモーダル画面だけに答える（その画面が閉じるまで下の画面は待つ）
+			foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.Visible && x.Modal).Reverse().Take(1).ToList())
 			{
-				if (!f.Visible || !f.Modal || answered.Contains(f)) continue;
+				if (answered.Contains(f)) continue;
 				// 開いた直後は画面の準備中なので、少し待ってから答える
 				if (!opened.ContainsKey(f)) opened[f] = DateTime.Now;
 				if (DateTime.Now - opened[f] < TimeSpan.FromMilliseconds(100)) continue;
@@ -148,6 +149,9 @@ namespace PdfXpsDocMaker.Tests
 			SessionState.execFlag = false;
 			SessionState.C1alignment = 0;
 			SessionState.C1angle = 0;
+			SessionState.C1boolEven = false;
+			SessionState.C1checkmark = 0;
+			SessionState.C1CheckPt = 0;
 			Form1 form = new Form1();
 			form.Show();
 			Application.DoEvents();
