@@ -190,7 +190,7 @@ namespace PdfXpsDocMaker.Tests
 				Assert.Equal("あ", flex[1, 12]);
 
 				Ui.WhenMessage("均等幅フォントだけ", "いいえ");
-				Ui.Script.Add(f => { if (!f.GetType().FullName.Contains("CommonDialog")) return false; f.DialogResult = DialogResult.OK; return true; });
+				Ui.WhenDialogOk();
 				shiftClick(8);
 				Assert.StartsWith("IPAGothic_12_0,0,0_", (string)flex[1, 8]);
 			});

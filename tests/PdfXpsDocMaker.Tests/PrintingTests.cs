@@ -113,15 +113,13 @@ namespace PdfXpsDocMaker.Tests
 			Ui.Run(() =>
 			{
 				Form1 form = Ui.StartForm1();
-				Ui.Script.Add(f => f.GetType().FullName.Contains("CommonDialog") && Press(f));
+				Ui.WhenDialogOk();
 				Ui.Click(form, "button56_Click");
 				Assert.Equal("PDF", Ui.Get<PrinterSettings>(form, "PrinterSettingsFile").PrinterName);
 
-				string ini = Path.Combine(AppPaths.GetAppPath(), "OverLayMacro.ini");
-				string saved = File.ReadAllText(ini, System.Text.Encoding.GetEncoding(932));
-				try
+				Ui.KeepIni(() =>
 				{
-					Ui.Script.Add(f => f.GetType().FullName.Contains("CommonDialog") && Press(f));
+					Ui.WhenDialogOk();
 					Ui.When<printOffset>(d =>
 					{
 						NumericUpDown[] n = Ui.All(d).OfType<NumericUpDown>().ToArray();
@@ -134,20 +132,9 @@ namespace PdfXpsDocMaker.Tests
 					Assert.Equal(1.5m, SessionState.offsetX);
 					Assert.Equal("PDF", Ui.Get<PrinterSettings>(form, "printerSettings").PrinterName);
 					Assert.Equal("-2", SessionState.inif.IniReadValue("Initial", "offsetY"));
-				}
-				finally
-				{
-					File.WriteAllText(ini, saved, System.Text.Encoding.GetEncoding(932));
-					SessionState.offsetX = SessionState.offsetY = 0;
-				}
+				});
+				SessionState.offsetX = SessionState.offsetY = 0;
 			});
-		}
-
-		// Mono の印刷ダイアログを OK で閉じる
-		private static bool Press(Form f)
-		{
-			f.DialogResult = DialogResult.OK;
-			return true;
 		}
 
 		private static PrinterSettings Sample()

@@ -12,14 +12,6 @@ namespace PdfXpsDocMaker.Tests
 	// 書式の設定と文字入力欄の道具
 	public class StyleTests
 	{
-		private static void WithIni(Action act)
-		{
-			string ini = Path.Combine(AppPaths.GetAppPath(), "OverLayMacro.ini");
-			string saved = File.ReadAllText(ini, System.Text.Encoding.GetEncoding(932));
-			try { act(); }
-			finally { File.WriteAllText(ini, saved, System.Text.Encoding.GetEncoding(932)); }
-		}
-
 		[Fact]
 		public void FontDialogAsksForFixedPitchAndSetsTheFont()
 		{
@@ -32,7 +24,7 @@ namespace PdfXpsDocMaker.Tests
 
 				SessionState.C1fontSize = 20;
 				Ui.WhenMessage("均等幅フォントだけ", "いいえ");
-				Ui.Script.Add(f => { if (!f.GetType().FullName.Contains("CommonDialog")) return false; f.DialogResult = DialogResult.OK; return true; });
+				Ui.WhenDialogOk();
 				Ui.Click(form, "btnFont");
 				Assert.Equal("IPAGothic", SessionState.C1fontName);
 				Assert.Equal(20, SessionState.C1fontSize);
@@ -60,7 +52,7 @@ namespace PdfXpsDocMaker.Tests
 				Assert.False(rtb.SelectionFont.Italic);
 
 				Ui.Get<ColorDialog>(form, "colorDialog1").Color = Color.Red;
-				Ui.Script.Add(f => { if (!f.GetType().FullName.Contains("CommonDialog")) return false; f.DialogResult = DialogResult.OK; return true; });
+				Ui.WhenDialogOk();
 				Ui.Click(form, "checkFontColor");
 				Assert.Equal(Color.Red.ToArgb(), rtb.SelectionColor.ToArgb());
 				Assert.Equal(Color.Red.ToArgb(), Ui.Get<Button>(form, "button48").ForeColor.ToArgb());
@@ -105,7 +97,7 @@ namespace PdfXpsDocMaker.Tests
 		[Fact]
 		public void PresetSavedUnderANameLoadsBackTheSame()
 		{
-			WithIni(() => Ui.Run(() =>
+			Ui.KeepIni(() => Ui.Run(() =>
 			{
 				Form1 form = Ui.StartForm1();
 				SessionState.C1fontSize = 15;

@@ -239,6 +239,26 @@ namespace PdfXpsDocMaker.Tests
 			return new System.Drawing.RectangleF(x0 * k, y0 * k, (x1 - x0 + 1) * k, (y1 - y0 + 1) * k);
 		}
 
+		// Mono の共通ダイアログ（印刷・フォント・色）を OK で閉じる
+		public static void WhenDialogOk()
+		{
+			Script.Add(f =>
+			{
+				if (!f.GetType().FullName.Contains("CommonDialog")) return false;
+				f.DialogResult = DialogResult.OK;
+				return true;
+			});
+		}
+
+		// ini ファイルを書き換える act の後で元に戻す
+		public static void KeepIni(Action act)
+		{
+			string ini = System.IO.Path.Combine(AppPaths.GetAppPath(), "OverLayMacro.ini");
+			string saved = System.IO.File.ReadAllText(ini, System.Text.Encoding.GetEncoding(932));
+			try { act(); }
+			finally { System.IO.File.WriteAllText(ini, saved, System.Text.Encoding.GetEncoding(932)); }
+		}
+
 		// Shift や Ctrl を押したまま act を行う（Mono の X11 キーボードの状態表に書く）
 		public static void Hold(Keys keys, Action act)
 		{
