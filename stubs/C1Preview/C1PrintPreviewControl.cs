@@ -40,6 +40,7 @@ namespace C1.Win.C1Preview
 			BackColor = Color.Gray;
 			DoubleBuffered = true;
 			ResizeRedraw = true;
+			SetStyle(ControlStyles.Selectable, true);
 		}
 
 		internal C1PrintDocument Document
@@ -93,6 +94,13 @@ namespace C1.Win.C1Preview
 					PagePitch * document.PageCount + ClientSize.Height);
 			}
 			Invalidate();
+		}
+
+		// クリックで入力を受け、マウスホイールで送れるようにする
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			base.OnMouseDown(e);
+			Focus();
 		}
 
 		protected override void OnMouseWheel(MouseEventArgs e)
