@@ -71,7 +71,10 @@ namespace C1.Win.C1FlexGrid
 				grid.Columns.RemoveAt(index);
 				grid.Columns.Insert(index, combo);
 				for (int r = 0; r < grid.Rows.Fixed && r < grid.BaseRows.Count; r++)
-					grid.BaseRows[r].Cells[index] = new DataGridViewTextBoxCell();
+				{
+					grid.BaseRows[r].Cells.RemoveAt(index);
+					grid.BaseRows[r].Cells.Insert(index, new DataGridViewTextBoxCell());
+				}
 				grid.PaintFixed();
 			}
 		}
