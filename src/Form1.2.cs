@@ -299,10 +299,12 @@ namespace PdfXpsDocMaker
 				SessionState.RenderWidth = renimg.Width;
 				SessionState.RenderX2 = SessionState.RenderX.Value + preview.tomm((C1.C1Preview.Unit)SessionState.RenderWidth.Value).Value + "mm";
 				SessionState.RenderY2 = SessionState.RenderY.Value + preview.tomm((C1.C1Preview.Unit)SessionState.RenderHeight.Value).Value + "mm";
+				preview.numOff();
 				preview.numericUpDown1.Value = (decimal)SessionState.RenderX.Value;
 				preview.numericUpDown2.Value = (decimal)SessionState.RenderY.Value;
 				preview.numericUpDown3.Value = (decimal)SessionState.RenderX2.Value;
 				preview.numericUpDown4.Value = (decimal)SessionState.RenderY2.Value;
+				preview.numOn();
 				DialogResult dr = DialogResult.None;
 				confirmDialog = new dialogForm(MessageBoxButtons.YesNoCancel, "下絵？", "下絵ですか？");
 				dr = confirmDialog.ShowDialog();
@@ -416,10 +418,12 @@ namespace PdfXpsDocMaker
 				//#プレビューがおかしくなるのを回避(全部消すと改ページも消える)
 				preview.c1PrintDocument1.Reflow();
 				formlistget.Dispose();
+				preview.numOff();
 				preview.numericUpDown1.Value = (decimal)preview.tomm(SessionState.OldRenderX).Value;
 				preview.numericUpDown2.Value = (decimal)preview.tomm(SessionState.OldRenderY).Value;
 				preview.numericUpDown3.Value = (decimal)preview.tomm(SessionState.OldRenderX2).Value;
 				preview.numericUpDown4.Value = (decimal)preview.tomm(SessionState.OldRenderY2).Value;
+				preview.numOn();
 				SessionState.macroListFlag = false;
 				// Deleting items clears the bookmark stack. lastPage is then recounted from the
 				// reflowed document.

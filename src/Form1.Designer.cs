@@ -404,7 +404,7 @@ namespace PdfXpsDocMaker
 			this.button55.Name = "button55";
 			this.button55.Size = new System.Drawing.Size(124, 28);
 			this.button55.TabIndex = 29;
-			this.button55.Text = "チェック";
+			this.button55.Text = "x 12";
 			this.button55.UseVisualStyleBackColor = true;
 			this.button55.Click += new System.EventHandler(this.button55_Click);
 			// 

@@ -7,10 +7,11 @@ namespace PdfXpsDocMaker
 {
 	/// <summary>
 	/// 一覧から選ぶダイアログ。SessionState.formListFlag で動作が決まる
-	/// 0,1: フォント設定の番号（returnValue、選ばなければ -1）
+	/// 0,1: フォント設定の番号（returnValue）
 	/// 2: レンダリング行の複数選択（returnList に昇順の位置、returnValue に個数）
 	/// 3: １行選んで座標を直す（returnList[0]、SessionState.newX1〜newY2・n0・n5）
 	/// 4,5: 位置を１つ選ぶ（returnValue）
+	/// 2 のほかは、何も選ばずに「はい」ならキャンセルで閉じる
 	/// </summary>
 	public class FormList : Form
 	{
@@ -79,7 +80,13 @@ namespace PdfXpsDocMaker
 				return;
 			}
 			returnValue = listBox1.SelectedIndex;
-			if (mode == 3 && returnValue >= 0)
+			//何も選ばなければ選択なしで閉じる
+			if (returnValue < 0)
+			{
+				DialogResult = DialogResult.Cancel;
+				return;
+			}
+			if (mode == 3)
 			{
 				string[] f = listRender[returnValue].Split('｜');
 				SessionState.n0 = f[0];
@@ -89,11 +96,6 @@ namespace PdfXpsDocMaker
 				SessionState.newY1 = (double)coords[1].Value;
 				SessionState.newX2 = (double)coords[2].Value;
 				SessionState.newY2 = (double)coords[3].Value;
-			}
-			else if (mode == 3)
-			{
-				//何も選ばなければ選択なしで閉じる
-				DialogResult = DialogResult.Cancel;
 			}
 		}
 	}

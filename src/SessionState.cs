@@ -51,8 +51,8 @@ namespace PdfXpsDocMaker
 		public static Unit C1lfWidth, C1Radius, C1charSpacing;
 		public static DashStyle C1lfDashStyle;
 		public static int C1alignment, C1alignmentflag, C1angle;
-		public static int C1checkmark;
-		public static float C1CheckPt;
+		public static int C1checkmark = 1;	//1〜5: x レ o * ○
+		public static float C1CheckPt = 12;
 		public static bool C1boolEven;
 		public static string C1fillChar;
 		public static byte C1numEvenText;

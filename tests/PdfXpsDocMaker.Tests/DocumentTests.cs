@@ -81,9 +81,12 @@ namespace PdfXpsDocMaker.Tests
 				Assert.Equal(3, doc.Body.Children.Count);
 				AssertListMatchesBody(doc);
 
-				// 文字列と改ページを選んで消す: ページも１つに戻る
+				// 文字列と改ページを選んで消す: ページも１つに戻り、枠は Old の４つの値に戻る
+				SessionState.OldRenderX = "10mm"; SessionState.OldRenderY = "11mm"; SessionState.OldRenderX2 = "100mm"; SessionState.OldRenderY2 = "101mm";
 				Ui.WhenList(0, 2);
 				Ui.Click(form, "btnDeleteRend");
+				Preview preview = Ui.Preview(form);
+				Assert.Equal(new decimal[] { 10, 11, 100, 101 }, new[] { preview.numericUpDown1.Value, preview.numericUpDown2.Value, preview.numericUpDown3.Value, preview.numericUpDown4.Value });
 				Assert.Equal(new[] { "RenderRectangle" }, Enumerable.Range(0, doc.Body.Children.Count).Select(i => doc.Body.Children[i].GetType().Name));
 				AssertListMatchesBody(doc);
 				Assert.Equal(0, SessionState.lastPage);
@@ -122,6 +125,10 @@ namespace PdfXpsDocMaker.Tests
 			{
 				Form1 form = TwoPages();
 				C1PrintDocument doc = Ui.Doc(form);
+				// 何も選ばずに「はい」: 何もしない
+				Ui.WhenList();
+				Ui.Click(form, "pageInsert");
+				Assert.Equal(4, doc.Body.Children.Count);
 				Ui.WhenList(1);
 				Ui.Click(form, "pageInsert");
 				Assert.IsType<RenderEmpty>(doc.Body.Children[1]);

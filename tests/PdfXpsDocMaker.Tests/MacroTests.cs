@@ -159,8 +159,7 @@ namespace PdfXpsDocMaker.Tests
 			Ui.Run(() =>
 			{
 				Form1 form = Ui.StartForm1();
-				SessionState.C1checkmark = 1;
-				SessionState.C1CheckPt = 12;
+				//始めから種類と大きさがある
 				MakeRow(form, 1, "チェックＭｋ", 60);
 				C1FlexGrid flex = Ui.Get<C1FlexGrid>(form, "flex");
 				flex.Row = 1;

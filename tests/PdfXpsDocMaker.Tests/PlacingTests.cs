@@ -217,6 +217,8 @@ namespace PdfXpsDocMaker.Tests
 				Ui.WhenMessage("下絵ですか", "はい");
 				Ui.Click(form, "btnLoadImageFilter");
 				Assert.Equal(1, doc.Body.Children.Count);
+				Preview preview = Ui.Preview(form);
+				Assert.Equal(new decimal[] { 0, 0, 210, 297 }, new[] { preview.numericUpDown1.Value, preview.numericUpDown2.Value, preview.numericUpDown3.Value, preview.numericUpDown4.Value });
 				Assert.Equal(210, doc.PageLayout.Watermark.Width.Value, 1);
 				page = Ui.RenderPage(doc, 0);
 				Assert.Equal(Color.Green.ToArgb(), page.GetPixel(400, 600).ToArgb());

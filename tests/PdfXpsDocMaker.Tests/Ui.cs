@@ -150,8 +150,8 @@ namespace PdfXpsDocMaker.Tests
 			SessionState.C1alignment = 0;
 			SessionState.C1angle = 0;
 			SessionState.C1boolEven = false;
-			SessionState.C1checkmark = 0;
-			SessionState.C1CheckPt = 0;
+			SessionState.C1checkmark = 1;
+			SessionState.C1CheckPt = 12;
 			Form1 form = new Form1();
 			form.Show();
 			Application.DoEvents();
