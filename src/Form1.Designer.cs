@@ -1325,6 +1325,7 @@ namespace PdfXpsDocMaker
 					int iii = endi - i + 1;
 					int j = 0;
 					SessionState.canceled = false;
+					SessionState.returnFlag = false;
 					SessionState.macroListFlag = true;
 					SessionState.macroStack.Clear();
 					for(int ii=0;ii<iii;ii++)
@@ -1538,7 +1539,7 @@ namespace PdfXpsDocMaker
 										}
 										strDummy = atoB3.Substring(1, 1);
 										SessionState.M1numEvenText = Convert.ToByte(atoB3.Trim().Substring(3, atoB3.Length - 3));
-										SessionState.execStr = Convert.ToString(cellStringN(Convert.ToString(flex[flex.Row,11]),i + ii)).Trim().PadLeft((int)SessionState.M1numEvenText, Convert.ToChar(SessionState.M1fillChar));
+										SessionState.execStr = Convert.ToString(cellStringN(Convert.ToString(flex[flex.Row,11]),i + ii)).Trim().PadLeft((int)SessionState.M1numEvenText, Convert.ToChar(strDummy));
 										if (SessionState.execStr.Trim() != "")
 										{
 											SessionState.execStr = SessionState.execStr.Substring(0,SessionState.M1numEvenText);

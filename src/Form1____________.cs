@@ -463,7 +463,7 @@ namespace PdfXpsDocMaker {
 				OutputRange outRng;
 				try{
 					outRng = new OutputRange(sq);
-					preview.c1PrintDocument1.Print(PrinterSettingsFile,outRng,true);
+					preview.c1PrintDocument1.Print(printerSettings,outRng,true);
 					
 				}catch{
 					MessageBox.Show("印刷時にエラーが発生しました。");

@@ -67,7 +67,7 @@ namespace PdfXpsDocMaker
 				book.Load(file, true);
 				for (int i = 0; i < book.Sheets.Count; i++) comboSheet.Items.Add(book.Sheets[i].Name);
 			}
-			comboSheet.SelectedIndex = Math.Max(0, comboSheet.Items.IndexOf(sheetName));
+			comboSheet.SelectedIndex = Math.Max(0, comboSheet.Items.IndexOf(sheetName ?? ""));
 		}
 
 		private void selExcelDialog_FormClosing(object sender, FormClosingEventArgs e)

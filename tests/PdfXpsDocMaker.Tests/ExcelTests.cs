@@ -99,6 +99,13 @@ namespace PdfXpsDocMaker.Tests
 				Form1 form = Ui.StartForm1();
 				string book = MakeBook();
 				MakeRow(form, 1, "文字列左", "c(Sheet1,B2)");
+				// 均等文字右は行の埋め字で詰める
+				MakeRow(form, 2, "均等文字右", "c(Sheet1,B2)");
+				Ui.Get<C1FlexGrid>(form, "flex")[2, 2] = "'＊'5";
+				// 始めての起動でシート名も埋め字もなく、前の実行はキャンセルで終わった
+				SessionState.C1SheetName = null;
+				SessionState.M1fillChar = null;
+				SessionState.returnFlag = true;
 				string output = Path.Combine(Path.GetTempPath(), "excel-print.ps");
 				File.Delete(output);
 				typeof(Form1).GetField("PrinterSettingsFile", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)

@@ -90,8 +90,8 @@ namespace PdfXpsDocMaker.Tests
 				AnswerRange("1");
 				Ui.Click(form, "btnPrint");
 
+				// 下絵なし印刷は button62 で選んだ printerSettings で印刷する
 				PrinterSettings without = ToFile("print-wobase.ps");
-				SetField(form, "PrinterSettingsFile", without);
 				SetField(form, "printerSettings", without);
 				SessionState.offsetX = 5;
 				SessionState.offsetY = 0;
