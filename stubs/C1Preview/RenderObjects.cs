@@ -67,7 +67,14 @@ namespace C1.C1Preview
 
 	public class RenderImage : RenderObject
 	{
-		public Image Image { get; set; }
+		private Image image;
+
+		// 文書は渡された画像の複製を持つ（渡した側が元の画像を Dispose しても描ける）
+		public Image Image
+		{
+			get { return image; }
+			set { image = value == null ? null : (Image)value.Clone(); }
+		}
 
 		internal override void Draw(Graphics g)
 		{

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using System.Windows.Forms;
 
 namespace C1.C1Preview
 {
@@ -49,31 +48,120 @@ namespace C1.C1Preview
 			Layout(g, box, glyphs, style);
 		}
 
+		// RTF の文字書式（グループごとに積む）
+		private class RtfState
+		{
+			public string Destination = "";	// "" 本文、fonttbl、colortbl、skip
+			public int Font, Color;	// Mono は初めの \f0・\cf0 を書かないことがある
+			public float Size;
+			public bool Bold, Italic, Underline, Strike;
+			public RtfState Copy() { return (RtfState)MemberwiseClone(); }
+		}
+
+		// プログラムの RichTextBox が書く RTF（フォント表・色表、\f \fs \b \i \ul \strike \cf とその取り消し、
+		// \par、\'XX、Mono が書く４桁の \'XXXX、\uN）を読んで、一文字ずつ書式をつけて描く
 		internal static void DrawRich(Graphics g, RectangleF box, string rtf, Style style)
 		{
 			List<Glyph> glyphs = new List<Glyph>();
-			using (RichTextBox rtb = new RichTextBox())
+			Dictionary<int, string> fonts = new Dictionary<int, string>();
+			List<Color> colors = new List<Color>();
+			Dictionary<string, Font> made = new Dictionary<string, Font>();
+			Stack<RtfState> groups = new Stack<RtfState>();
+			RtfState st = new RtfState { Size = style.Font.SizeInPoints };
+			string name = "";
+			int fontIndex = 0, red = -1, green = 0, blue = 0, uc = 1, skip = 0;
+			Action<char> put = c =>
 			{
-				// Mono の RichTextBox は 0xFF を超える文字を \'30EA のように４桁で書き出し、自分では読めないので \u に直す
-				rtf = System.Text.RegularExpressions.Regex.Replace(rtf, @"\\'([0-9A-F]{4})",
-					m => "\\u" + (short)Convert.ToInt32(m.Groups[1].Value, 16) + "?");
-				try { rtb.Rtf = rtf; }
-				catch (ArgumentException) { rtb.Text = rtf; }
-				string text = rtb.Text;
-				for (int i = 0; i < text.Length; i++)
+				if (skip > 0) { skip--; return; }
+				if (st.Destination == "fonttbl")
 				{
-					rtb.Select(i, 1);
-					Font f = rtb.SelectionFont ?? style.Font;
-					Color col = rtb.SelectionColor.IsEmpty ? style.TextColor : rtb.SelectionColor;
-					glyphs.Add(new Glyph
-					{
-						Text = text[i] == '\r' ? "\n" : text[i].ToString(),
-						Font = new Font(f.FontFamily, f.SizeInPoints * 25.4f / 72f, f.Style, GraphicsUnit.World),
-						Color = col
-					});
+					if (c == ';') { fonts[fontIndex] = name.Trim(); name = ""; }
+					else name += c;
+				}
+				else if (st.Destination == "colortbl")
+				{
+					if (c == ';') { colors.Add(red < 0 ? Color.Empty : Color.FromArgb(red, green, blue)); red = -1; green = blue = 0; }
+				}
+				else if (st.Destination == "")
+				{
+					string family = st.Font >= 0 && fonts.ContainsKey(st.Font) ? fonts[st.Font] : style.Font.Name;
+					FontStyle fs = (st.Bold ? FontStyle.Bold : 0) | (st.Italic ? FontStyle.Italic : 0)
+						| (st.Underline ? FontStyle.Underline : 0) | (st.Strike ? FontStyle.Strikeout : 0);
+					string key = family + "|" + st.Size + "|" + fs;
+					Font f;
+					if (!made.TryGetValue(key, out f)) made[key] = f = new Font(family, st.Size * 25.4f / 72f, fs, GraphicsUnit.World);
+					Color col = st.Color >= 0 && st.Color < colors.Count && !colors[st.Color].IsEmpty ? colors[st.Color] : style.TextColor;
+					glyphs.Add(new Glyph { Text = c.ToString(), Font = f, Color = col });
+				}
+			};
+			for (int i = 0; i < rtf.Length; i++)
+			{
+				char c = rtf[i];
+				if (c == '{') { groups.Push(st); st = st.Copy(); continue; }
+				if (c == '}') { if (groups.Count > 0) st = groups.Pop(); continue; }
+				if (c == '\r' || c == '\n') continue;
+				if (c != '\\' || i + 1 >= rtf.Length) { put(c); continue; }
+				c = rtf[++i];
+				if (c == '\'')
+				{
+					// Mono は 0xFF を超える文字を４桁で書く
+					int n = i + 5 <= rtf.Length && IsHex(rtf.Substring(i + 1, 4)) ? 4 : 2;
+					if (i + n >= rtf.Length) break;
+					put((char)Convert.ToInt32(rtf.Substring(i + 1, n), 16));
+					i += n;
+					continue;
+				}
+				if (!char.IsLetter(c))
+				{
+					if (c == '*') st.Destination = "skip";
+					else put(c == '~' ? '\u00A0' : c);
+					continue;
+				}
+				int j = i;
+				while (j < rtf.Length && char.IsLetter(rtf[j])) j++;
+				string word = rtf.Substring(i, j - i);
+				int k = j;
+				if (k < rtf.Length && rtf[k] == '-') k++;
+				while (k < rtf.Length && char.IsDigit(rtf[k])) k++;
+				bool hasValue = k > j && rtf[k - 1] != '-';
+				int value = hasValue ? int.Parse(rtf.Substring(j, k - j)) : 1;
+				i = k < rtf.Length && rtf[k] == ' ' ? k : k - 1;
+				switch (word)
+				{
+					case "fonttbl": st.Destination = "fonttbl"; break;
+					case "colortbl": st.Destination = "colortbl"; break;
+					case "red": red = value; break;
+					case "green": green = value; break;
+					case "blue": blue = value; break;
+					case "f":
+						if (st.Destination == "fonttbl") { fontIndex = value; name = ""; }
+						else st.Font = value;
+						break;
+					case "fs": st.Size = value / 2f; break;
+					case "b": st.Bold = value != 0; break;
+					case "i": st.Italic = value != 0; break;
+					case "ul": st.Underline = value != 0; break;
+					case "ulnone": st.Underline = false; break;
+					case "strike": st.Strike = value != 0; break;
+					case "cf": st.Color = value; break;
+					case "par": case "line": put('\n'); break;
+					case "tab": put('\t'); break;
+					case "uc": uc = value; break;
+					case "u":
+						put((char)(value < 0 ? value + 65536 : value));
+						skip = uc;
+						break;
 				}
 			}
+			// 最後の段落の終わりは改行にしない
+			if (glyphs.Count > 0 && glyphs[glyphs.Count - 1].Text == "\n") glyphs.RemoveAt(glyphs.Count - 1);
 			Layout(g, box, glyphs, style);
+		}
+
+		private static bool IsHex(string s)
+		{
+			foreach (char c in s) if (!Uri.IsHexDigit(c)) return false;
+			return true;
 		}
 
 		private static void Layout(Graphics g, RectangleF box, List<Glyph> glyphs, Style style)

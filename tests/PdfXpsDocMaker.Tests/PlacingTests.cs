@@ -153,6 +153,37 @@ namespace PdfXpsDocMaker.Tests
 		}
 
 		[Fact]
+		public void RichTextRunsKeepTheirOwnFormat()
+		{
+			Ui.Run(() =>
+			{
+				Form1 form = Ui.StartForm1();
+				RichTextBox rtb = Ui.Get<RichTextBox>(form, "richTextBox1");
+				rtb.Text = "Blue 青い小さい文字赤red";
+				Action<int, int, Font, Color> run = (start, length, font, color) =>
+				{
+					rtb.Select(start, length);
+					rtb.SelectionFont = font;
+					rtb.SelectionColor = color;
+				};
+				run(0, 7, new Font("IPAGothic", 20, FontStyle.Bold), Color.Blue);
+				run(7, 5, new Font("IPAGothic", 9), Color.Black);
+				run(12, 4, new Font("IPAPGothic", 14, FontStyle.Italic), Color.Red);
+				Ui.SetRect(form, 20, 20, 190, 60);
+				Ui.Click(form, "btnRenderRichText");
+
+				Bitmap page = Ui.RenderPage(Ui.Doc(form), 0);
+				RectangleF blue = Ui.Ink(page, c => c.B > 150 && c.R < 100 && c.G < 100);
+				RectangleF black = Ui.Ink(page, c => c.R < 80 && c.G < 80 && c.B < 80);
+				RectangleF red = Ui.Ink(page, c => c.R > 150 && c.G < 80 && c.B < 80);
+				// 左から青・黒・赤の順に並び、それぞれの大きさで描かれる
+				Assert.True(blue.Right < black.Left && black.Right < red.Left, blue + " " + black + " " + red);
+				Assert.True(black.Width > 4 * 9 * 25.4 / 72, black.ToString());
+				Assert.True(blue.Height > red.Height && red.Height > black.Height, blue + " " + black + " " + red);
+			});
+		}
+
+		[Fact]
 		public void LinesAndShapesAreDrawnInTheRectangle()
 		{
 			Ui.Run(() =>

@@ -218,8 +218,8 @@ namespace PdfXpsDocMaker.Tests
 			return bmp;
 		}
 
-		// 白でない画素を囲む矩形（mm）。無ければ Empty
-		public static System.Drawing.RectangleF Ink(System.Drawing.Bitmap bmp)
+		// 白でない（ink を渡せばそれに合う）画素を囲む矩形（mm）。無ければ Empty
+		public static System.Drawing.RectangleF Ink(System.Drawing.Bitmap bmp, Func<System.Drawing.Color, bool> ink = null)
 		{
 			int x0 = int.MaxValue, y0 = int.MaxValue, x1 = -1, y1 = -1;
 			System.Drawing.Imaging.BitmapData bd = bmp.LockBits(new System.Drawing.Rectangle(0, 0, bmp.Width, bmp.Height),
@@ -230,8 +230,8 @@ namespace PdfXpsDocMaker.Tests
 			for (int y = 0; y < bmp.Height; y++)
 				for (int x = 0; x < bmp.Width; x++)
 				{
-					int c = px[y * bd.Stride / 4 + x];
-					if ((c & 0xff) > 200 && (c >> 8 & 0xff) > 200 && (c >> 16 & 0xff) > 200) continue;
+					System.Drawing.Color c = System.Drawing.Color.FromArgb(px[y * bd.Stride / 4 + x]);
+					if (ink == null ? c.R > 200 && c.G > 200 && c.B > 200 : !ink(c)) continue;
 					x0 = Math.Min(x0, x); y0 = Math.Min(y0, y); x1 = Math.Max(x1, x); y1 = Math.Max(y1, y);
 				}
 			if (x1 < 0) return System.Drawing.RectangleF.Empty;
