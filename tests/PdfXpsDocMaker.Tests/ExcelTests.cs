@@ -102,7 +102,7 @@ namespace PdfXpsDocMaker.Tests
 				// 均等文字右は行の埋め字で詰める
 				MakeRow(form, 2, "均等文字右", "c(Sheet1,B2)");
 				Ui.Get<C1FlexGrid>(form, "flex")[2, 2] = "'＊'5";
-				// 始めての起動でシート名も埋め字もなく、前の実行はキャンセルで終わった
+				// 初めての起動でシート名も埋め字もなく、前の実行はキャンセルで終わった
 				SessionState.C1SheetName = null;
 				SessionState.M1fillChar = null;
 				SessionState.returnFlag = true;
