@@ -86,6 +86,7 @@ namespace PdfXpsDocMaker
             // Dispose the Graphics before the bitmap is used or returned, so the drawing is
             // finished and the handle is released.
             g.Dispose();
+            imageAttributes.Dispose();
 
             // This only runs for a Threshold strictly between 0 and 1. Values of 0, 1 or outside
             // that range skip it.
@@ -466,6 +467,8 @@ namespace PdfXpsDocMaker
                 //新ページを見つける
                 x = SessionState.listRender.IndexOf("新ページ　　　　 ｜ 000.0mm ｜ 000.0mm ｜ 000.0mm ｜ 000.0mm ｜ New Page   ", startPos1);
 
+                // A failed search ends the scan, so it does not start again from 0.
+                if (x == -1) break;
                 //見つけた位置の次の位置に戻す
                 startPos1 = x + 1;
             }
@@ -794,6 +797,7 @@ namespace PdfXpsDocMaker
                     {
                         MessageBox.Show("挿入予定箇所が不正です。\r再設定してください。");
                         SessionState.insertPoint = -1;
+                        insertFlag = false;
                         return;
                     }
 

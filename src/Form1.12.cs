@@ -71,13 +71,14 @@ namespace PdfXpsDocMaker
                 swr3.Close();
                 try
                 {
-                    // A failed save is only reported. The old preview is still disposed and the
-                    // later Load reads whatever file already exists under this name.
+                    // A failed save is reported and the rebuild stops, so the old preview and its
+                    // document are kept.
                     preview.c1PrintDocument1.Save("tempGish$$264.C1D");
                 }
                 catch (Exception ex)
                 {
                     MessageBox.Show("エラーが発生しました。\r" + ex.Message);
+                    return;
                 }
                 preview.Dispose();
                 preview = new Preview();
@@ -291,12 +292,13 @@ namespace PdfXpsDocMaker
                 SessionState.listRender.Insert(numPg, "新ページ" + "　　　　 ｜ 000.0mm ｜ 000.0mm" +
                                    " ｜ 000.0mm ｜ 000.0mm ｜ " + "New Page" + "   ");
                 if (SessionState.macroListFlag)
-                    SessionState.macroStack.Push(posPage(preview.c1PrintPreviewControl1.PreviewPane.StartPageIdx));
+                    SessionState.macroStack.Push(numPg);
                 preview.c1PrintDocument1.Generate();
                 // The page count is incremented here instead of recounted as in c1PageAdd. Both
                 // give the same result only if the inserted line matches the countPage literal.
                 SessionState.lastPage++;
             }
+            listForm.Dispose();
         }
         private string allListRender()
         {

@@ -270,10 +270,18 @@ namespace PdfXpsDocMaker
 				string mmFileName = openFileDialog1.FileName;
 				openFileDialog1.Dispose();
 				Bitmap bp;
-				//new Bitmap(mmFileName)ではファイルが排他されるため、FileStreamで回避した。
-				FileStream fs = new FileStream(mmFileName, FileMode.Open);
-				bp = new System.Drawing.Bitmap(fs);
-				fs.Close();
+				//new Bitmap(mmFileName)ではファイルが排他されるため、読取専用のFileStreamから複製を作り、ファイルは閉じる。
+				try
+				{
+					using (FileStream fs = new FileStream(mmFileName, FileMode.Open, FileAccess.Read))
+					using (Bitmap loaded = new System.Drawing.Bitmap(fs)) bp = new Bitmap(loaded);
+				}
+				catch (ArgumentException)
+				{
+					mesBox.ShowBox("画像ファイルか確認して下さい。");
+					insertFlag = false;
+					return;
+				}
 				if (!ff)
 				{
 					renimg.Image = bp;
@@ -434,6 +442,10 @@ namespace PdfXpsDocMaker
 				SessionState.macroListFlag = true;
 				SessionState.insertPoint = -1;
 			}
+			else
+			{
+				formlistget.Dispose();
+			}
 		}
 		/// <summary>
 		/// Saves the document to .C1D and the item list to .C1L in code page 932, one entry per
@@ -546,6 +558,11 @@ namespace PdfXpsDocMaker
 
 			if (openFileDialog1.ShowDialog() == DialogResult.OK)
 			{
+				if (!System.IO.File.Exists(Path.ChangeExtension(openFileDialog1.FileName, ".C1L")))
+				{
+					mesBox.ShowBox("一覧ファイル(.C1L)が有りません。");
+					return;
+				}
 				preview.c1PrintDocument1.Body.Children.Clear();
 				SessionState.listRender.Clear();
 				preview.c1PrintDocument1.Load(openFileDialog1.FileName);
@@ -779,10 +796,13 @@ namespace PdfXpsDocMaker
 			this.WindowState = FormWindowState.Minimized;
 			formClip clipF = new formClip();
 			clipF.ShowDialog();
+			clipF.Dispose();
 			if (!Clipboard.ContainsImage())
 			{
 				mesBox.ShowBox("ClipBoard にイメージデータが存在しません。");
 				Show();
+				this.WindowState = FormWindowState.Normal;
+				preview.WindowState = FormWindowState.Normal;
 				insertFlag = false;
 			}
 			else
@@ -812,6 +832,8 @@ namespace PdfXpsDocMaker
 				renimg.Width = SessionState.RenderWidth;
 				if (renimg.Height == 0 || renimg.Width == 0)
 				{
+					this.WindowState = FormWindowState.Normal;
+					preview.WindowState = FormWindowState.Normal;
 					insertFlag = false;
 					return;
 				}
@@ -823,8 +845,8 @@ namespace PdfXpsDocMaker
 				{
 					this.WindowState = FormWindowState.Normal;
 					preview.WindowState = FormWindowState.Normal;
-					// The bitmap is disposed only when the operation is cancelled or after
-					// Generate has run, never on the watermark path.
+					// The bitmap is disposed when the operation is cancelled, or after Generate
+					// has run when the filter made a copy of it; never on the watermark path.
 					bp.Dispose();
 					insertFlag = false;
 					return;
@@ -845,6 +867,8 @@ namespace PdfXpsDocMaker
 					{
 						MessageBox.Show("挿入予定箇所が不正です。\r再設定してください。");
 						SessionState.insertPoint = -1;
+						this.WindowState = FormWindowState.Normal;
+						preview.WindowState = FormWindowState.Normal;
 						return;
 					}
 					preview.c1PrintDocument1.Body.Children.Insert(SessionState.insertPoint, renimg);
@@ -869,7 +893,7 @@ namespace PdfXpsDocMaker
 				this.WindowState = FormWindowState.Normal;
 				preview.WindowState = FormWindowState.Normal;
 				preview.c1PrintDocument1.Generate();
-				bp.Dispose();
+				if (ff) bp.Dispose();
 				DialogResult dr1 = DialogResult.None;
 				confirmDialog = new dialogForm(MessageBoxButtons.YesNo, "クリップボード", "クリップボードの内容を消去しますか？");
 				dr1 = confirmDialog.ShowDialog();

@@ -427,9 +427,9 @@ namespace PdfXpsDocMaker
                         if (Convert.ToString(flex[flex.Row, 2]).Trim() == "") { SessionState.execFlag = false; return; }
                         // Column 2 is split on apostrophes. Part 1 is the fill character and part
                         // 2 is the slot count, so the value must hold at least two apostrophes.
-                        // With fewer, hoge[2] does not exist and the index throws.
+                        // With fewer, the row is left like a blank one.
                         string[] hoge = Convert.ToString(flex[flex.Row, 2]).Trim().Split(Convert.ToChar("'"));
-                        if (hoge[2] == "" || hoge[1] == "") { SessionState.execFlag = false; return; }
+                        if (hoge.Length < 3 || hoge[2] == "" || hoge[1] == "") { SessionState.execFlag = false; return; }
                         // 第２、等分割最大個数
                         SessionState.M1fillChar = hoge[1];
                         // Convert.ToByte limits the slot count to 0–255. A larger or non-numeric
@@ -496,7 +496,7 @@ namespace PdfXpsDocMaker
                         if (Convert.ToString(flex[flex.Row, 2]).Trim() == "") { SessionState.execFlag = false; return; }
 
                         string[] hoge = Convert.ToString(flex[flex.Row, 2]).Trim().Split(Convert.ToChar("'"));
-                        if (hoge[2] == "" || hoge[1] == "") { SessionState.execFlag = false; return; }
+                        if (hoge.Length < 3 || hoge[2] == "" || hoge[1] == "") { SessionState.execFlag = false; return; }
                         //第２、等分割最大個数
                         SessionState.M1fillChar = hoge[1];
                         SessionState.M1numEvenText = Convert.ToByte(hoge[2]);
@@ -654,6 +654,7 @@ namespace PdfXpsDocMaker
                                 if (SessionState.lastPage < SessionState.macroPage)
                                 {
                                     MessageBox.Show(Convert.ToString(flex.Row) + "行のページの設定が違います。");
+                                    macroInit();
                                     return;
                                 }
                                 int ar = posPage(preview.c1PrintPreviewControl1.PreviewPane.StartPageIdx);
@@ -675,6 +676,7 @@ namespace PdfXpsDocMaker
                                 if (SessionState.lastPage < SessionState.macroPage)
                                 {
                                     MessageBox.Show(Convert.ToString(flex.Row) + "行のページの設定が違います。");
+                                    macroInit();
                                     return;
                                 }
                                 int ar = posPage(SessionState.macroPage);
@@ -719,18 +721,22 @@ namespace PdfXpsDocMaker
                         try
                         {
                             // The first character of column 2 picks the mark by its position in
-                            // "xレo*○", giving 1 to 5. A character not in the list gives 0, which
-                            // matches no case below, so the text is left empty. An empty column
-                            // makes Substring throw, and the catch leaves quietly.
+                            // "xレo*○", giving 1 to 5. A character not in the list gives 0, and the
+                            // row is left without placing anything. An empty column
+                            // makes Substring throw, and the catch leaves quietly with the flag
+                            // cleared.
                             SessionState.M1checkmark = "xレo*○".IndexOf(Convert.ToString(flex[flex.Row, 2]).Substring(0, 1)) + 1; //"xレo*○"の何番目か取得
                         }
                         catch
-                        { return; }  // 何も書いてないとFLEXエラーになって落ちちゃうんだ、戻してやらないと
+                        { SessionState.execFlag = false; return; }  // 何も書いてないとFLEXエラーになって落ちちゃうんだ、戻してやらないと
+                        if (SessionState.M1checkmark == 0) { SessionState.execFlag = false; return; }
 
                         string[] dummy = Convert.ToString(flex[flex.Row, 2]).Split(',');
                         // Column 2 must also carry the font size after a comma, as in "x,12".
-                        // Without a comma dummy[1] throws.
-                        float fsize = Convert.ToSingle(dummy[1]);
+                        // Without a comma or a size the row is left as above.
+                        float fsize;
+                        try { fsize = Convert.ToSingle(dummy[1]); }
+                        catch { SessionState.execFlag = false; return; }
                         switch (SessionState.M1checkmark)
                         {
                             case 1:
@@ -748,21 +754,24 @@ namespace PdfXpsDocMaker
                                 break;
                             case 3:
                                 Font f3 = new Font("MS ゴシック", fsize, FontStyle.Bold, GraphicsUnit.Point, 1);
+                                f3.Dispose();
                                 word.Style.FontSize = fsize;
                                 word.Style.FontBold = true;
                                 word.Text = "o";
                                 break;
                             case 4:
                                 Font f4 = new Font("MS ゴシック", fsize, FontStyle.Bold, GraphicsUnit.Point, 1);
+                                f4.Dispose();
                                 word.Style.FontSize = fsize;
                                 word.Style.FontBold = true;
                                 word.Text = "*";
                                 break;
                             case 5:
                                 Font f5 = new Font("MS ゴシック", fsize, FontStyle.Bold, GraphicsUnit.Point, 1);
+                                f5.Dispose();
                                 word.Style.FontSize = fsize;
                                 word.Style.FontBold = true;
-                                word.Text = "O";
+                                word.Text = "○";
                                 break;
                         }
                         word.X = SessionState.RenderX;
@@ -802,6 +811,7 @@ namespace PdfXpsDocMaker
                                 if (SessionState.lastPage < SessionState.macroPage)
                                 {
                                     MessageBox.Show(Convert.ToString(flex.Row) + "行のページの設定が違います。");
+                                    macroInit();
                                     return;
                                 }
                                 int ar = posPage(preview.c1PrintPreviewControl1.PreviewPane.StartPageIdx);
@@ -821,6 +831,7 @@ namespace PdfXpsDocMaker
                                 if (SessionState.lastPage < SessionState.macroPage)
                                 {
                                     MessageBox.Show(Convert.ToString(flex.Row) + "行のページの設定が違います。");
+                                    macroInit();
                                     return;
                                 }
                                 int ar = posPage(SessionState.macroPage);
@@ -877,6 +888,7 @@ namespace PdfXpsDocMaker
                                 if (SessionState.lastPage < SessionState.macroPage)
                                 {
                                     MessageBox.Show(Convert.ToString(flex.Row) + "行のページの設定が違います。");
+                                    macroInit();
                                     return;
                                 }
                                 int ar = posPage(preview.c1PrintPreviewControl1.PreviewPane.StartPageIdx);
@@ -896,6 +908,7 @@ namespace PdfXpsDocMaker
                                 if (SessionState.lastPage < SessionState.macroPage)
                                 {
                                     MessageBox.Show(Convert.ToString(flex.Row) + "行のページの設定が違います。");
+                                    macroInit();
                                     return;
                                 }
                                 int ar = posPage(SessionState.macroPage);
@@ -958,6 +971,7 @@ namespace PdfXpsDocMaker
                                     if (SessionState.lastPage < SessionState.macroPage)
                                     {
                                         MessageBox.Show(Convert.ToString(flex.Row) + "行のページの設定が違います。");
+                                        macroInit();
                                         return;
                                     }
                                     int ar = posPage(preview.c1PrintPreviewControl1.PreviewPane.StartPageIdx);
@@ -977,6 +991,7 @@ namespace PdfXpsDocMaker
                                     if (SessionState.lastPage < SessionState.macroPage)
                                     {
                                         MessageBox.Show(Convert.ToString(flex.Row) + "行のページの設定が違います。");
+                                        macroInit();
                                         return;
                                     }
                                     int ar = posPage(SessionState.macroPage);
@@ -1011,6 +1026,7 @@ namespace PdfXpsDocMaker
                                     if (SessionState.lastPage < SessionState.macroPage)
                                     {
                                         MessageBox.Show(Convert.ToString(flex.Row) + "行のページの設定が違います。");
+                                        macroInit();
                                         return;
                                     }
                                     int ar = posPage(preview.c1PrintPreviewControl1.PreviewPane.StartPageIdx);
@@ -1030,6 +1046,7 @@ namespace PdfXpsDocMaker
                                     if (SessionState.lastPage < SessionState.macroPage)
                                     {
                                         MessageBox.Show(Convert.ToString(flex.Row) + "行のページの設定が違います。");
+                                        macroInit();
                                         return;
                                     }
                                     int ar = posPage(SessionState.macroPage);
@@ -1101,6 +1118,7 @@ namespace PdfXpsDocMaker
                                 if (SessionState.lastPage < SessionState.macroPage)
                                 {
                                     MessageBox.Show(Convert.ToString(flex.Row) + "行のページの設定が違います。");
+                                    macroInit();
                                     return;
                                 }
                                 int ar = posPage(preview.c1PrintPreviewControl1.PreviewPane.StartPageIdx);
@@ -1120,6 +1138,7 @@ namespace PdfXpsDocMaker
                                 if (SessionState.lastPage < SessionState.macroPage)
                                 {
                                     MessageBox.Show(Convert.ToString(flex.Row) + "行のページの設定が違います。");
+                                    macroInit();
                                     return;
                                 }
                                 int ar = posPage(SessionState.macroPage);

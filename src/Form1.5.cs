@@ -28,11 +28,12 @@ namespace PdfXpsDocMaker
                 file = Path.ChangeExtension(file, ".C1M");
                 // Code page 932 (Shift-JIS) must match the reader in the load handler, or Japanese
                 // questions and headers come back garbled.
-                System.IO.StreamWriter strm = new System.IO.StreamWriter(file, false, Encoding.GetEncoding(932));
+                using(System.IO.StreamWriter strm = new System.IO.StreamWriter(file, false, Encoding.GetEncoding(932))){
                 int i = 1;
                 // Rows are written while this row or the next has a type, so one blank row inside
                 // the list is saved as an empty record, and two blank rows in a row end the file.
-                while(Convert.ToString(flex[i,1]).Trim() != "" || Convert.ToString(flex[i+1,1]).Trim() != ""){
+                // The last row of the grid has no next row, and the grid's end also ends the file.
+                while(i < flex.Rows.Count && (Convert.ToString(flex[i,1]).Trim() != "" || (i + 1 < flex.Rows.Count && Convert.ToString(flex[i+1,1]).Trim() != ""))){
                     // An empty page column is set to "1" in the grid itself before writing, so
                     // saving also changes the displayed data.
                     if(Convert.ToString(flex[i, 13]).Trim() == "")flex[i, 13] = "1";
@@ -53,6 +54,7 @@ namespace PdfXpsDocMaker
                     i += 1;
                 }
                 strm.Close();
+                }
                 mesBox.ShowBox("セーブしました。");
             }
             sfd.Dispose();
@@ -91,14 +93,15 @@ namespace PdfXpsDocMaker
                     String s = strm.ReadLine();
                     String[] sout = s.Split('|');
                     // Files with 13 fields fill columns 1 to 13, and older 12-field files are
-                    // still accepted.
+                    // still accepted: they have no page column, which is set to "0" (the page
+                    // shown at run time).
                     if(sout.Length == 13){
                         for(int j=0; j<13; j++)flex[i, j+1] = sout[j];
                     }
                     if(sout.Length == 12){
                         for(int j=0; j<12; j++){
                             flex[i, j+1] = sout[j];
-                            flex[i, 12] = "0";
+                            flex[i, 13] = "0";
                         }
                     }
                     // The row index advances for every line, so a line with any other field count

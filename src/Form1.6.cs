@@ -454,6 +454,7 @@ namespace PdfXpsDocMaker
                            flex[flex.Row, 10] = jd.lineSpacing +"_"+jd.charSpacing+"mm_"+jd.charWidth;
                                                      
                         }
+                       jd.Dispose();
                        textBox3.Text = gridCharToText3(Convert.ToString(flex[flex.Row, 10]));
                         break;
                     case 12:
@@ -505,6 +506,7 @@ namespace PdfXpsDocMaker
                                 flex[flex.Row, 12] = "○";
                                 break;
                         }
+                        ime.Dispose();
                         break;
                        case 13:
                             // Page 0 means the page chosen at run time. Valid values run from 0 to

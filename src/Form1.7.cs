@@ -31,7 +31,7 @@ namespace PdfXpsDocMaker
 			Font fnt;
 
 			// Styles 1 and 2 pick a Wingdings 2 letter as the mark. Styles 3 to 5 set only size
-			// and bold on the style, and the Font built for them is left unassigned. Any other
+			// and bold on the style, and the Font built for them is disposed unused. Any other
 			// value leaves the text empty.
 			switch(SessionState.C1checkmark){
 				case 1:
@@ -46,18 +46,21 @@ namespace PdfXpsDocMaker
 					break;
 				case 3:
 					fnt = new System.Drawing.Font("MS ゴシック", SessionState.C1CheckPt, FontStyle.Bold, GraphicsUnit.Point, ((Byte)(1)));
+					fnt.Dispose();
 					checkmark.Style.FontSize = SessionState.C1CheckPt;
 					checkmark.Style.FontBold = true;
 					checkmark.Text = "o";
 					break;
 				case 4:
 					fnt = new System.Drawing.Font("MS ゴシック", SessionState.C1CheckPt, FontStyle.Bold, GraphicsUnit.Point, ((Byte)(1)));
+					fnt.Dispose();
 					checkmark.Style.FontSize = SessionState.C1CheckPt;
 					checkmark.Style.FontBold = true;
 					checkmark.Text = "*";
 					break;
 				case 5:
 					fnt = new System.Drawing.Font("MS ゴシック", SessionState.C1CheckPt, FontStyle.Bold, GraphicsUnit.Point, ((Byte)(1)));
+					fnt.Dispose();
 					checkmark.Style.FontSize = SessionState.C1CheckPt;
 					checkmark.Style.FontBold = true;
 					checkmark.Text = "○";
@@ -225,8 +228,7 @@ namespace PdfXpsDocMaker
 							if(SessionState.insertPoint<0 || SessionState.insertPoint >SessionState.listRender.Count-1){
 								MessageBox.Show("挿入予定箇所が不正です。\r再設定してください。");
 								SessionState.insertPoint = -1;
-								// Returning here skips xpsDialog.Dispose(), unlike the other
-								// paths.
+								xpsDialog.Dispose();
 								return;
 							}
 							this.preview.c1PrintDocument1.Body.Children.Insert(SessionState.insertPoint,img);

@@ -45,16 +45,16 @@ namespace PdfXpsDocMaker
             {
                 // ".xlsx" is tested before ".xls" because every ".xlsx" name also contains ".xls";
                 // reversing the two tests would load OpenXml workbooks with the legacy loader.
-                // Only all-lower or all-upper extensions match, and Contains matches the text
-                // anywhere in the full path, not just at its end.
-                if (openFileDialog1.FileName.Contains(".XLSX") || openFileDialog1.FileName.Contains(".xlsx"))
+                // The name is compared in lower case, and Contains matches the text anywhere in
+                // the full path, not just at its end.
+                if (openFileDialog1.FileName.ToLower().Contains(".xlsx"))
                 {
                     SessionState.wb.Load(openFileDialog1.FileName, FileFormat.OpenXml, true);
                     SessionState.C1ExcelName = openFileDialog1.FileName;
                     openFileDialog1.Dispose();
                     SessionState.excelXFlag = true;
                 }
-                else if (openFileDialog1.FileName.Contains(".XLS") || openFileDialog1.FileName.Contains(".xls"))
+                else if (openFileDialog1.FileName.ToLower().Contains(".xls"))
                 {
                     // This is only a warning: the load still goes ahead.
                     if (isFileExcelOpen(openFileDialog1.FileName))
@@ -292,11 +292,14 @@ namespace PdfXpsDocMaker
                             if (ss == "") { SessionState.execFlag = false; break; }
                             // Column 2 is read by position. The character at index 1 is the pad
                             // character, and everything from index 3 on is the target length.
-                            // Example: "(*)10" gives pad '*' and length 10. Convert.ToByte throws
-                            // on values above 255 or on non-digits, and nothing here catches it,
-                            // so the whole run stops.
-                            sss = ss.Substring(1, 1);
-                            SessionState.M1numEvenText = Convert.ToByte(ss.Trim().Substring(3, ss.Length - 3));
+                            // Example: "(*)10" gives pad '*' and length 10. A value too short, or
+                            // a length above 255 or not digits, skips the row.
+                            try
+                            {
+                                sss = ss.Substring(1, 1);
+                                SessionState.M1numEvenText = Convert.ToByte(ss.Trim().Substring(3, ss.Length - 3));
+                            }
+                            catch { SessionState.execFlag = false; break; }
                             if (cellString(Convert.ToString(flex[flex.Row, 11])).Trim() == "") { SessionState.execFlag = false; break; }
                             if (Convert.ToString(flex[flex.Row, 8]) == "") { SessionState.execFlag = false; break; }
                             gridToFont(Convert.ToString(flex[flex.Row, 8]));
@@ -322,8 +325,12 @@ namespace PdfXpsDocMaker
                         case "均等文字右":
                             ss = Convert.ToString(flex[flex.Row, 2]).Trim();
                             if (ss == "") { SessionState.execFlag = false; break; }
-                            sss = ss.Substring(1, 1);
-                            SessionState.M1numEvenText = Convert.ToByte(ss.Trim().Substring(3, ss.Length - 3));
+                            try
+                            {
+                                sss = ss.Substring(1, 1);
+                                SessionState.M1numEvenText = Convert.ToByte(ss.Trim().Substring(3, ss.Length - 3));
+                            }
+                            catch { SessionState.execFlag = false; break; }
                             if (cellString(Convert.ToString(flex[flex.Row, 11])).Trim() == "") { SessionState.execFlag = false; break; }
                             if (Convert.ToString(flex[flex.Row, 8]) == "") { SessionState.execFlag = false; break; }
                             gridToFont(Convert.ToString(flex[flex.Row, 8]));
@@ -366,9 +373,9 @@ namespace PdfXpsDocMaker
                             {
                                 // The first character of column 2 is looked up in "xレo*○", and its
                                 // position plus 1 gives 1 to 5; a character not in the list gives
-                                // 0. The catch only fires when column 2 is empty, because
-                                // Substring(0, 1) then throws. That row is skipped, and execFlag
-                                // is left true.
+                                // 0 and skips the row. The catch only fires when column 2 is empty,
+                                // because Substring(0, 1) then throws. That row is skipped, and
+                                // execFlag is left true.
                                 SessionState.M1checkmark = ("xレo*○".IndexOf(Convert.ToString(flex[flex.Row, 2]).Substring(0, 1)) + 1);
                             }
 #pragma warning disable 0168
@@ -377,13 +384,15 @@ namespace PdfXpsDocMaker
                             {
                                 break;
                             }
+                            if (SessionState.M1checkmark == 0) { SessionState.execFlag = false; break; }
                             // xレo*○
                             string s = Convert.ToString(flex[flex.Row, 2]);
                             string[] s2 = s.Split(',');
                             // Column 2 must also hold a comma followed by the font size. Example:
-                            // "レ,12" gives 12 pt. Without a comma s2[1] throws, and nothing here
-                            // catches it.
-                            float fFont = Convert.ToSingle(s2[1]);
+                            // "レ,12" gives 12 pt. Without a comma or a size the row is skipped.
+                            float fFont;
+                            try { fFont = Convert.ToSingle(s2[1]); }
+                            catch { SessionState.execFlag = false; break; }
 
                             switch (SessionState.M1checkmark)
                             {
@@ -401,6 +410,7 @@ namespace PdfXpsDocMaker
                                     break;
                                 case 3:
                                     Font drawFont3 = new Font("MS ゴシック", fFont, FontStyle.Bold, GraphicsUnit.Point, ((Byte)(1)));
+                                    drawFont3.Dispose();
                                     // Cases 3 to 5 set only the size and boldness on the style, so
                                     // the text keeps the style's current font family.
                                     c11.Style.FontSize = fFont;
@@ -409,15 +419,17 @@ namespace PdfXpsDocMaker
                                     break;
                                 case 4:
                                     Font drawFont4 = new Font("MS ゴシック", fFont, FontStyle.Bold, GraphicsUnit.Point, ((Byte)(1)));
+                                    drawFont4.Dispose();
                                     c11.Style.FontSize = fFont;
                                     c11.Style.FontBold = true;
                                     c11.Text = "*";
                                     break;
                                 case 5:
                                     Font drawFont5 = new Font("MS ゴシック", fFont, FontStyle.Bold, GraphicsUnit.Point, ((Byte)(1)));
+                                    drawFont5.Dispose();
                                     c11.Style.FontSize = fFont;
                                     c11.Style.FontBold = true;
-                                    c11.Text = "O";
+                                    c11.Text = "○";
                                     break;
                             }
 

@@ -58,19 +58,32 @@ namespace PdfXpsDocMaker
 			catch
 			{
 				mesBox.ShowBox("EXCELのデータか確認して下さい。");
+				SessionState.objExcel.Quit();
+				if (System.Runtime.InteropServices.Marshal.IsComObject(SessionState.objExcel)) System.Runtime.InteropServices.Marshal.ReleaseComObject(SessionState.objExcel); //所要な時 クローズ
 				openFileDialog1.Dispose();
 				return "";
 			}
 			
-			// Interop Sheets is indexed from 1, and getSheetIndex returns a 1-based position, or 0
-			// when no sheet has that name.
-			SessionState.objSheet = (Microsoft.Office.Interop.Excel.Worksheet)SessionState.objBook.Sheets[getSheetIndex(qStr1[0], SessionState.objBook.Sheets)];
-			
-			//s,r-r2
-			string sellqq = qStr1[1];
-			//r-r2 を取得
-			qStr1 = sellqq.Split('-');
-			SessionState.objRange = SessionState.objSheet.get_Range(qStr1[0], qStr1[1]);
+			try
+			{
+				// Interop Sheets is indexed from 1, and getSheetIndex returns a 1-based position,
+				// or 0 when no sheet has that name, which the indexer refuses.
+				SessionState.objSheet = (Microsoft.Office.Interop.Excel.Worksheet)SessionState.objBook.Sheets[getSheetIndex(qStr1[0], SessionState.objBook.Sheets)];
+				
+				//s,r-r2
+				string sellqq = qStr1[1];
+				//r-r2 を取得
+				qStr1 = sellqq.Split('-');
+				SessionState.objRange = SessionState.objSheet.get_Range(qStr1[0], qStr1[1]);
+			}
+			catch
+			{
+				mesBox.ShowBox("エクセルのセルの指定が違います。");
+				SessionState.objBook.Close(System.Type.Missing, System.Type.Missing, System.Type.Missing); //file clousur
+				SessionState.objExcel.Quit();
+				if (System.Runtime.InteropServices.Marshal.IsComObject(SessionState.objExcel)) System.Runtime.InteropServices.Marshal.ReleaseComObject(SessionState.objExcel); //所要な時 クローズ
+				return "";
+			}
 			// Copy puts the range on the clipboard. The paste below depends on it, so the workbook
 			// is only closed after the clipboard has been read.
 			SessionState.objRange.Copy(System.Type.Missing);
@@ -695,7 +708,7 @@ namespace PdfXpsDocMaker
 			}
 			int num = pop.returnValue;
 			// A returnValue of -1 means no entry was chosen. In that case the preset is not saved.
-			if (num == -1) return;
+			if (num == -1) { pop.Dispose(); return; }
 			string caption = inputAnswer("設定ワードは？", "フォント/ライン設定登録", "日本語環境");
 			// The chosen slot number and the entered caption decide where saveFontsSet writes the
 			// current settings.

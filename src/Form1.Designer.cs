@@ -1264,14 +1264,14 @@ namespace PdfXpsDocMaker
 			ofd.RestoreDirectory = true;
 			if(ofd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 			{
-				if(ofd.FileName.Contains(".XLSX") || ofd.FileName.Contains(".xlsx"))
+				if(ofd.FileName.ToLower().Contains(".xlsx"))
 				{
 					SessionState.wb.Load(ofd.FileName, C1.C1Excel.FileFormat.OpenXml, true);
 					SessionState.C1ExcelName = ofd.FileName;
 					ofd.Dispose();
 					SessionState.excelXFlag = true;
 				}
-				else if(ofd.FileName.Contains(".XLS") || ofd.FileName.Contains(".xls"))
+				else if(ofd.FileName.ToLower().Contains(".xls"))
 				{
 					if(isFileExcelOpen(ofd.FileName) == true)
 					{
@@ -1343,7 +1343,7 @@ namespace PdfXpsDocMaker
 							catch
 							{
 								System.Windows.Forms.MessageBox.Show("Page欄の設定が違います。"+Convert.ToString(flex.Row)+"行");
-								return;
+								goto excelEnd;
 							}
 							pageSwichk = Convert.ToString(flex[flex.Row,11]).Trim();
 							if(Convert.ToString(flex[flex.Row,8]) == "")
@@ -1515,8 +1515,16 @@ namespace PdfXpsDocMaker
 											SessionState.execFlag = false;
 											break;
 										}
-										strDummy = atoB3.Substring(1, 1);
-										SessionState.M1numEvenText = Convert.ToByte(atoB3.Trim().Substring(3, atoB3.Length - 3));
+										try
+										{
+											strDummy = atoB3.Substring(1, 1);
+											SessionState.M1numEvenText = Convert.ToByte(atoB3.Trim().Substring(3, atoB3.Length - 3));
+										}
+										catch
+										{
+											SessionState.execFlag = false;
+											break;
+										}
 										string s4file = atoB3.Substring(1, 1);
 										SessionState.execStr = Convert.ToString(cellStringN(Convert.ToString(flex[flex.Row,11]),i + ii)).Trim().PadRight((int)SessionState.M1numEvenText, Convert.ToChar(s4file));
 										if (SessionState.execStr.Trim() != "")
@@ -1537,8 +1545,16 @@ namespace PdfXpsDocMaker
 											SessionState.execFlag = false;
 											break;
 										}
-										strDummy = atoB3.Substring(1, 1);
-										SessionState.M1numEvenText = Convert.ToByte(atoB3.Trim().Substring(3, atoB3.Length - 3));
+										try
+										{
+											strDummy = atoB3.Substring(1, 1);
+											SessionState.M1numEvenText = Convert.ToByte(atoB3.Trim().Substring(3, atoB3.Length - 3));
+										}
+										catch
+										{
+											SessionState.execFlag = false;
+											break;
+										}
 										SessionState.execStr = Convert.ToString(cellStringN(Convert.ToString(flex[flex.Row,11]),i + ii)).Trim().PadLeft((int)SessionState.M1numEvenText, Convert.ToChar(strDummy));
 										if (SessionState.execStr.Trim() != "")
 										{
@@ -1566,7 +1582,7 @@ namespace PdfXpsDocMaker
 								case 1: // 数枚　状態：プリンター
 									if(preview.c1PrintDocument1.Body.Children.Count == 0)
 									{
-										return;
+										goto excelEnd;
 									}
 									PrinterSettingsFile.Copies = 1;
 									C1.C1Preview.OutputRange ran1 = new C1.C1Preview.OutputRange(SessionState.lastPage);
@@ -1577,7 +1593,7 @@ namespace PdfXpsDocMaker
 								case 2: // 数枚　状態：先行印刷
 									if(preview.c1PrintDocument1.Body.Children.Count == 0)
 									{
-										return;
+										goto excelEnd;
 									}
 									PrinterSettingsFile.Copies = 1;
 									this.preview.c1PrintPreviewControl1.PreviewPane.PreviewScrollPosition = SessionState.pos1;
@@ -1624,12 +1640,12 @@ namespace PdfXpsDocMaker
 								case 3: // 下絵抜き印刷
 									if(preview.c1PrintDocument1.Body.Children.Count == 0)
 									{
-										return;
+										goto excelEnd;
 									}
 									if(preview.c1PrintDocument1.PageLayout.Watermark == null)
 									{
 										mesBox.ShowBox("現在のデータでは下絵データが有りません。");
-										return;
+										goto excelEnd;
 									}
 									C1.C1Preview.RenderObject backWatermark = new  C1.C1Preview.RenderImage();
 									backWatermark = preview.c1PrintDocument1.PageLayout.Watermark;
@@ -1726,12 +1742,12 @@ namespace PdfXpsDocMaker
 								case 4: // 下絵　状態：先行印刷
 									if(preview.c1PrintDocument1.Body.Children.Count == 0)
 									{
-										return;
+										goto excelEnd;
 									}
 									if(preview.c1PrintDocument1.PageLayout.Watermark == null)
 									{
 										mesBox.ShowBox("現在のデータでは下絵データが有りません。\r上の通常印刷のアイコンをクリックして印刷してください。");
-										return;
+										goto excelEnd;
 									}
 									C1.C1Preview.RenderObject backWatermark2 = new  C1.C1Preview.RenderImage();
 									backWatermark2 = preview.c1PrintDocument1.PageLayout.Watermark;
@@ -1869,6 +1885,9 @@ namespace PdfXpsDocMaker
 						}
 					}
 				}
+				// 途中で止めたときも、チェック列の保存とボタンの復帰を行う
+				excelEnd:
+				SessionState.ExcelMacro = false;
 				if(SessionState.excelXFlag == false)
 				{
 					try

@@ -80,7 +80,8 @@ namespace PdfXpsDocMaker
                 SessionState.execFlag = true;
 
                 // Column 13 holds a one-based page number, stored here as zero-based. A blank or
-                // non-numeric cell ends the whole run without resetting the macro state.
+                // non-numeric cell ends the whole run, with the macro state reset and the main
+                // form shown again.
                 try
                 {
                     // マクロページを取得
@@ -89,6 +90,8 @@ namespace PdfXpsDocMaker
                 catch
                 {
                     MessageBox.Show("Page欄の設定が違います。" + Convert.ToString(flex.Row) + "行");
+                    macroInit();
+                    this.WindowState = FormWindowState.Normal;
                     return;
                 }
                 // 項目名を取得
@@ -497,10 +500,10 @@ namespace PdfXpsDocMaker
                             }
 
                             // Splitting on the apostrophe needs at least three parts. With fewer,
-                            // the index throws and nothing here catches it. Only the first
+                            // the run stops as for a blank value. Only the first
                             // character of part 1 is used as the fill.
                             string[] initValue = Convert.ToString(flex[flex.Row, 2]).Trim().Split('\'');
-                            if (initValue[2] == "" || initValue[1] == "")
+                            if (initValue.Length < 3 || initValue[2] == "" || initValue[1] == "")
                             {
                                 macroInit();
                                 return;
@@ -579,7 +582,7 @@ namespace PdfXpsDocMaker
                             }
 
                             string[] initValue = Convert.ToString(flex[flex.Row, 2]).Trim().Split('\'');
-                            if (initValue[2] == "" || initValue[1] == "")
+                            if (initValue.Length < 3 || initValue[2] == "" || initValue[1] == "")
                             {
                                 macroInit();
                                 return;
@@ -747,11 +750,15 @@ namespace PdfXpsDocMaker
                             // チェックマーク文字 x レ o * ○
                             try { SessionState.M1checkmark = "xレo*○".IndexOf(Convert.ToString(flex[flex.Row, 2]).Substring(0, 1)) + 1; }
                             catch { macroInit(); return; }
+                            // A character not in the list gives 0 and stops the run the same way.
+                            if (SessionState.M1checkmark == 0) { macroInit(); return; }
 
                             string[] initValue = Convert.ToString(flex[flex.Row, 2]).Split(',');
                             // The font size after the comma is needed; a missing comma or a
-                            // non-numeric size throws here without being caught.
-                            Single fSize = Convert.ToSingle(initValue[1]);
+                            // non-numeric size stops the run the same way.
+                            Single fSize;
+                            try { fSize = Convert.ToSingle(initValue[1]); }
+                            catch { macroInit(); return; }
                             System.Drawing.Font checkFont;
                             switch (SessionState.M1checkmark)
                             {
@@ -769,24 +776,27 @@ namespace PdfXpsDocMaker
                                     break;
                                 case 3:                //o
                                     checkFont = new System.Drawing.Font("MS ゴシック", fSize, FontStyle.Bold, GraphicsUnit.Point, ((byte)(1)));
+                                    checkFont.Dispose();
                                     // For marks 3 to 5 only the size and bold are set on the
                                     // style, so the document's default font face is used.
-                                    // checkFont is created but not applied.
+                                    // checkFont is created but not applied, and is disposed.
                                     renTxt.Style.FontSize = fSize;
                                     renTxt.Style.FontBold = true;
                                     renTxt.Text = "o";
                                     break;
                                 case 4:                //＊
                                     checkFont = new System.Drawing.Font("MS ゴシック", fSize, FontStyle.Bold, GraphicsUnit.Point, ((byte)(1)));
+                                    checkFont.Dispose();
                                     renTxt.Style.FontSize = fSize;
                                     renTxt.Style.FontBold = true;
                                     renTxt.Text = "*";
                                     break;
                                 case 5:                //○
                                     checkFont = new System.Drawing.Font("MS ゴシック", fSize, FontStyle.Bold, GraphicsUnit.Point, ((byte)(1)));
+                                    checkFont.Dispose();
                                     renTxt.Style.FontSize = fSize;
                                     renTxt.Style.FontBold = true;
-                                    renTxt.Text = "O";
+                                    renTxt.Text = "○";
                                     break;
                             }
 

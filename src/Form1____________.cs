@@ -29,6 +29,7 @@ namespace PdfXpsDocMaker {
 			textBox1.Text += " 矩形角半径 " + (string)SessionState.C1Radius;
 
 			SessionState.gr3.Clear(pictureBox3.BackColor);
+			if (pen3 != null) pen3.Dispose();
 			pen3 = new Pen(SessionState.C1lfColor);
 			// The line width value is applied directly as the pen width for the small sample line
 			// drawn below.
@@ -279,9 +280,11 @@ namespace PdfXpsDocMaker {
 			fm.listRender = dtr;
 			// Only a Yes result loads the preset at the list index the form returns.
 			if( fm.ShowDialog(this) != System.Windows.Forms.DialogResult.Yes){
+				fm.Dispose();
 				return;
 			}else{
 				int fx = fm. returnValue;
+				fm.Dispose();
 				loadFontsSet(fx);
 			}
 		}
@@ -332,6 +335,7 @@ namespace PdfXpsDocMaker {
 				}else{
 					SessionState.renderType = "画像フィルタ範囲";
 					irend.Image = OutImage(bmp);
+					bmp.Dispose();
 					}
 				
 				irend.X = SessionState.RenderX;
@@ -347,6 +351,7 @@ namespace PdfXpsDocMaker {
 				rt = confirmDialog.ShowDialog();
 				if(confirmDialog!=null)confirmDialog.Dispose();
 				if(rt== DialogResult.Cancel ){
+					bmp.Dispose();
 					insertFlag = false;
 					return;
 				}else if(rt == DialogResult.Yes){

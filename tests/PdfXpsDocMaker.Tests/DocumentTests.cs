@@ -129,8 +129,11 @@ namespace PdfXpsDocMaker.Tests
 				Ui.WhenList();
 				Ui.Click(form, "pageInsert");
 				Assert.Equal(4, doc.Body.Children.Count);
+				// マーク後の挿入は、挿入した改ページの位置を記録する
+				Ui.Click(form, "markUp");
 				Ui.WhenList(1);
 				Ui.Click(form, "pageInsert");
+				Assert.Equal(1, SessionState.macroStack.Peek());
 				Assert.IsType<RenderEmpty>(doc.Body.Children[1]);
 				Assert.Equal(2, SessionState.lastPage);
 				Assert.Equal(3, doc.PageCount);
@@ -185,6 +188,19 @@ namespace PdfXpsDocMaker.Tests
 				Assert.Equal(4, rebuilt.c1PrintDocument1.Body.Children.Count);
 				Assert.Equal(2, rebuilt.c1PrintDocument1.PageCount);
 				AssertListMatchesBody(rebuilt.c1PrintDocument1);
+
+				// 一時ファイルに保存できないときは、知らせて今のプレビューと文書を残す
+				File.Delete("tempGish$$264.C1D");
+				Directory.CreateDirectory("tempGish$$264.C1D");
+				try
+				{
+					Ui.WhenMessage("再作成しますか", "はい");
+					Ui.Hold(Keys.Shift, () => Ui.Click(form, "viewReset"));
+				}
+				finally { Directory.Delete("tempGish$$264.C1D"); }
+				Assert.Contains(Ui.Messages, m => m.Contains("エラーが発生しました"));
+				Assert.Same(rebuilt, Ui.Preview(form));
+				Assert.Equal(4, rebuilt.c1PrintDocument1.Body.Children.Count);
 			});
 		}
 

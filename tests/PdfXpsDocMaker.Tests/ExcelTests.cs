@@ -79,9 +79,18 @@ namespace PdfXpsDocMaker.Tests
 				string book = MakeBook();
 				MakeRow(form, 1, "文字列左", "c(Sheet1,B2)");
 				MakeRow(form, 2, "Excelレンジ", "c(Sheet1,B2-C3)");
+				// 無いシート、短い均等字数、大きさの無いチェックの行は置かずに次へ進む
+				MakeRow(form, 3, "Excelレンジ", "c(Other,B2-C3)");
+				MakeRow(form, 4, "均等文字左", "c(Sheet1,B2)");
+				MakeRow(form, 5, "チェックＭｋ", "c(Sheet1,B2)");
+				C1FlexGrid flex = Ui.Get<C1FlexGrid>(form, "flex");
+				flex[4, 2] = "'*'";
+				flex[5, 2] = "x";
 				Ui.WhenFile(book);
 				Ui.Click(form, "btnExecExcell");
 				C1PrintDocument doc = Ui.Doc(form);
+				Assert.Equal(2, doc.Body.Children.Count);
+				Assert.Contains(Ui.Messages, m => m.Contains("セルの指定が違います"));
 				Assert.Equal("山田", ((RenderText)doc.Body.Children[0]).Text);
 				Assert.Equal(20, doc.Body.Children[0].Y.Value, 1);
 				RenderRichText range = (RenderRichText)doc.Body.Children[1];
@@ -110,17 +119,22 @@ namespace PdfXpsDocMaker.Tests
 				File.Delete(output);
 				typeof(Form1).GetField("PrinterSettingsFile", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
 					.SetValue(form, new PrinterSettings { PrintToFile = true, PrintFileName = output });
-				Ui.WhenMessage("合致していますか", "Yes");
-				Ui.WhenFile(book);
-				Ui.When<selExcelDialog>(d =>
+				// B2〜B3 の名前を、旗の列 D を見て印刷する
+				Action printBook = () =>
 				{
-					TextBox[] t = Ui.All(d).OfType<TextBox>().ToArray();
-					t[1].Text = "B2";
-					t[2].Text = "D3";
-					Ui.All(d).OfType<ComboBox>().Last().SelectedIndex = 0;
-					d.DialogResult = DialogResult.OK;
-				});
-				Ui.Click(form, "button61_Click");
+					Ui.WhenMessage("合致していますか", "Yes");
+					Ui.WhenFile(book);
+					Ui.When<selExcelDialog>(d =>
+					{
+						TextBox[] t = Ui.All(d).OfType<TextBox>().ToArray();
+						t[1].Text = "B2";
+						t[2].Text = "D3";
+						Ui.All(d).OfType<ComboBox>().Last().SelectedIndex = 0;
+						d.DialogResult = DialogResult.OK;
+					});
+					Ui.Click(form, "button61_Click");
+				};
+				printBook();
 				Assert.True(File.Exists(output));
 				Assert.Equal(1, System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(output), "^%%Page: ", System.Text.RegularExpressions.RegexOptions.Multiline).Count);
 				using (FileStream fs = File.OpenRead(book))
@@ -133,6 +147,15 @@ namespace PdfXpsDocMaker.Tests
 				Assert.Equal(0, Ui.Doc(form).Body.Children.Count);
 				Ui.Click(form, "button50_Click");
 				Assert.True(SessionState.canceled);
+
+				// 何も置かれない行で止まっても、ボタンを戻し Excel マクロの状態を終える
+				MakeBook();
+				C1FlexGrid flex = Ui.Get<C1FlexGrid>(form, "flex");
+				flex[1, 11] = "c(Sheet1,E2)";
+				flex[2, 11] = "";
+				printBook();
+				Assert.True(Ui.Get<Button>(form, "button37").Enabled);
+				Assert.False(SessionState.ExcelMacro);
 			});
 		}
 

@@ -95,6 +95,17 @@ namespace PdfXpsDocMaker.Tests
 				RenderObject ro = Ui.Doc(form).Body.Children[0];
 				Assert.Equal(new[] { 20.0, 30, 100, 10 }, new[] { ro.X.Value, ro.Y.Value, ro.Width.Value, ro.Height.Value });
 				Assert.Equal(2, flex.Row);
+
+				// 均等字数に ' が２つ無い行は、１行実行でも連続実行でも置かずに止まる
+				MakeRow(form, 2, "均等文字左", 50);
+				flex[2, 2] = "10";
+				flex.Row = 2;
+				Ui.Click(form, "oneLine");
+				Assert.False(SessionState.execFlag);
+				Ui.WhenMessage("行目から開始しますか", "はい");
+				Ui.Click(form, "oneLineRepeat");
+				Assert.Equal(1, Ui.Doc(form).Body.Children.Count);
+				Assert.Equal(2, flex.Row);
 			});
 		}
 
@@ -205,6 +216,8 @@ namespace PdfXpsDocMaker.Tests
 				MakeRow(form, 2, "矩形", 50);
 				C1FlexGrid flex = Ui.Get<C1FlexGrid>(form, "flex");
 				object[] row2 = Enumerable.Range(1, 13).Select(c => flex[2, c]).ToArray();
+				// グリッドの最後の行まで埋まっている
+				flex.Rows.Count = 3;
 				string file = Path.Combine(Path.GetTempPath(), "macro-test.C1M");
 				File.Delete(file);
 				Ui.WhenFile(file);
@@ -218,13 +231,14 @@ namespace PdfXpsDocMaker.Tests
 				Assert.Equal(row2, Enumerable.Range(1, 13).Select(c => flex[2, c]).ToArray());
 				Assert.Equal(50m, flex[2, 4]);
 
-				// 12 項目の古いファイルも読め、漢の欄は "0" になる
-				File.WriteAllLines(file, new[] { "直線|| 10| 20| 30| 40|q|IPAGothic_12_0,0,0_  _  _  _  |0.3mm_0,0,0_Solid_0mm|100_0mm_100||1" }, Encoding.GetEncoding(932));
+				// 12 項目の古いファイル（Pg の欄が無い）も読め、漢の欄を保ち、Pg の欄は "0" になる
+				File.WriteAllLines(file, new[] { "直線|| 10| 20| 30| 40|q|IPAGothic_12_0,0,0_  _  _  _  |0.3mm_0,0,0_Solid_0mm|100_0mm_100||あ" }, Encoding.GetEncoding(932));
 				Ui.WhenFile(file);
 				Ui.Click(form, "btnMacroLoad");
 				Assert.Equal("直線", flex[1, 1]);
 				Assert.Equal(20m, flex[1, 4]);
-				Assert.Equal("0", flex[1, 12]);
+				Assert.Equal("あ", flex[1, 12]);
+				Assert.Equal("0", flex[1, 13]);
 			});
 		}
 
@@ -249,6 +263,14 @@ namespace PdfXpsDocMaker.Tests
 				C1PrintDocument doc = Ui.Doc(form);
 				Assert.IsType<RenderEmpty>(doc.Body.Children[0]);
 				Assert.IsType<RenderRectangle>(doc.Body.Children[1]);
+
+				// 最後のページより後のページの行: 知らせて、実行中の印を残さない
+				flex[1, 13] = "3";
+				flex.Row = 1;
+				Ui.Click(form, "oneLine");
+				Assert.Contains(Ui.Messages, m => m.Contains("1行のページの設定が違います"));
+				Assert.False(SessionState.execFlag);
+				Assert.Equal(2, doc.Body.Children.Count);
 			});
 		}
 	}

@@ -254,6 +254,14 @@ namespace PdfXpsDocMaker.Tests
 				page = Ui.RenderPage(doc, 0);
 				Assert.Equal(Color.Green.ToArgb(), page.GetPixel(400, 600).ToArgb());
 				Assert.Equal(Color.Blue.ToArgb(), page.GetPixel((int)(50 * 96 / 25.4), (int)(50 * 96 / 25.4)).ToArgb());
+
+				// 画像でないファイル: 知らせて何も置かない
+				string text = Path.Combine(Path.GetTempPath(), "not-image.txt");
+				File.WriteAllText(text, "abc");
+				Ui.WhenFile(text);
+				Ui.Click(form, "btnLoadImageFilter");
+				Assert.Contains(Ui.Messages, m => m.Contains("画像ファイルか確認"));
+				Assert.Equal(1, doc.Body.Children.Count);
 			});
 		}
 
