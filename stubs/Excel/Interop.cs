@@ -1,5 +1,5 @@
 // 代替部品: Microsoft.Office.Interop.Excel（Excel 本体はここに無い）。
-// Form1.9.cs が呼ぶ部分だけ。ブックは C1.C1Excel の代替部品で読み、Range.Copy は
+// Form1.ExcelCellsAndStyle.cs が呼ぶ部分だけ。ブックは C1.C1Excel の代替部品で読み、Range.Copy は
 // Excel と同じくセル範囲を RTF の表・テキスト・ビットマップとしてクリップボードに置く。
 using System;
 using System.Collections;
