@@ -35,31 +35,31 @@ namespace PdfXpsDocMaker
 			// value leaves the text empty.
 			switch(SessionState.C1checkmark){
 				case 1:
-					fnt = new System.Drawing.Font("Wingdings 2", SessionState.C1CheckPt, FontStyle.Bold, GraphicsUnit.Point, ((Byte)(1)));
+					fnt = new System.Drawing.Font("Wingdings 2", SessionState.C1CheckPt, FontStyle.Bold, GraphicsUnit.Point, 1);
 					checkmark.Style.Font = fnt;
 					checkmark.Text = "O";
 					break;
 				case 2:
-					fnt = new System.Drawing.Font("Wingdings 2", SessionState.C1CheckPt, FontStyle.Bold, GraphicsUnit.Point, ((Byte)(1)));
+					fnt = new System.Drawing.Font("Wingdings 2", SessionState.C1CheckPt, FontStyle.Bold, GraphicsUnit.Point, 1);
 					checkmark.Style.Font = fnt;
 					checkmark.Text = "P";
 					break;
 				case 3:
-					fnt = new System.Drawing.Font("MS ゴシック", SessionState.C1CheckPt, FontStyle.Bold, GraphicsUnit.Point, ((Byte)(1)));
+					fnt = new System.Drawing.Font("MS ゴシック", SessionState.C1CheckPt, FontStyle.Bold, GraphicsUnit.Point, 1);
 					fnt.Dispose();
 					checkmark.Style.FontSize = SessionState.C1CheckPt;
 					checkmark.Style.FontBold = true;
 					checkmark.Text = "o";
 					break;
 				case 4:
-					fnt = new System.Drawing.Font("MS ゴシック", SessionState.C1CheckPt, FontStyle.Bold, GraphicsUnit.Point, ((Byte)(1)));
+					fnt = new System.Drawing.Font("MS ゴシック", SessionState.C1CheckPt, FontStyle.Bold, GraphicsUnit.Point, 1);
 					fnt.Dispose();
 					checkmark.Style.FontSize = SessionState.C1CheckPt;
 					checkmark.Style.FontBold = true;
 					checkmark.Text = "*";
 					break;
 				case 5:
-					fnt = new System.Drawing.Font("MS ゴシック", SessionState.C1CheckPt, FontStyle.Bold, GraphicsUnit.Point, ((Byte)(1)));
+					fnt = new System.Drawing.Font("MS ゴシック", SessionState.C1CheckPt, FontStyle.Bold, GraphicsUnit.Point, 1);
 					fnt.Dispose();
 					checkmark.Style.FontSize = SessionState.C1CheckPt;
 					checkmark.Style.FontBold = true;
@@ -180,8 +180,8 @@ namespace PdfXpsDocMaker
 				// The image fills the whole page from 0mm,0mm. Its size is also kept as
 				// BaseH/BaseW and copied to the selection state.
 				img.Image = (DrawingCore.Bitmap) xpsDialog.xpsImage;
-				img.X = (Unit)"0mm";
-				img.Y = (Unit)"0mm";
+				img.X = "0mm";
+				img.Y = "0mm";
 				img.Height = this.preview.c1PrintDocument1.PageLayout.PageSettings.Height;
 				img.Width = this.preview.c1PrintDocument1.PageLayout.PageSettings.Width;
 				BaseH = img.Height;
@@ -192,8 +192,8 @@ namespace PdfXpsDocMaker
 				SessionState.RenderWidth = img.Width;
 				// The far corner is X+Width and Y+Height, given in mm. For example, 0 + 210 gives
 				// RenderX2 = 210mm.
-				SessionState.RenderX2 = (Unit)(Convert.ToString((SessionState.RenderX.Value + SessionState.RenderWidth.Value)) + "mm");
-				SessionState.RenderY2 = (Unit)(Convert.ToString((SessionState.RenderY.Value + SessionState.RenderHeight.Value)) + "mm");
+				SessionState.RenderX2 = Convert.ToString((SessionState.RenderX.Value + SessionState.RenderWidth.Value)) + "mm";
+				SessionState.RenderY2 = Convert.ToString((SessionState.RenderY.Value + SessionState.RenderHeight.Value)) + "mm";
 
 				// numOff/numOn surround the writes to the four spin boxes, so the coordinates are
 				// set as one group.

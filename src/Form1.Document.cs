@@ -305,8 +305,8 @@ namespace PdfXpsDocMaker
 				SessionState.RenderY = renimg.Y;
 				SessionState.RenderHeight = renimg.Height;
 				SessionState.RenderWidth = renimg.Width;
-				SessionState.RenderX2 = SessionState.RenderX.Value + preview.tomm((C1.C1Preview.Unit)SessionState.RenderWidth.Value).Value + "mm";
-				SessionState.RenderY2 = SessionState.RenderY.Value + preview.tomm((C1.C1Preview.Unit)SessionState.RenderHeight.Value).Value + "mm";
+				SessionState.RenderX2 = SessionState.RenderX.Value + preview.tomm(SessionState.RenderWidth.Value).Value + "mm";
+				SessionState.RenderY2 = SessionState.RenderY.Value + preview.tomm(SessionState.RenderHeight.Value).Value + "mm";
 				preview.numOff();
 				preview.numericUpDown1.Value = (decimal)SessionState.RenderX.Value;
 				preview.numericUpDown2.Value = (decimal)SessionState.RenderY.Value;
@@ -367,7 +367,7 @@ namespace PdfXpsDocMaker
 								int i = SessionState.listRender.LastIndexOf("新ページ　　　　 ｜ 000.0mm ｜ 000.0mm ｜ 000.0mm ｜ 000.0mm ｜ New Page   ", SessionState.listRender.Count - 1);
 								if (i == SessionState.listRender.Count - 1)
 								{
-									preview.c1PrintDocument1.Body.Children.Add((RenderObject)renimg);
+									preview.c1PrintDocument1.Body.Children.Add(renimg);
 									RenderNumAdd(SessionState.renderType);
 								}
 								else
@@ -916,7 +916,7 @@ namespace PdfXpsDocMaker
 			}
 			for (int i = 0; i < SessionState.listRender.Count; i++)
 			{
-				if (((string)SessionState.listRender[i]).Contains("Page" + String.Format("{0:00}", pageNumber)))
+				if (SessionState.listRender[i].Contains("Page" + String.Format("{0:00}", pageNumber)))
 				{
 					rt = i;
 					break;
@@ -928,7 +928,7 @@ namespace PdfXpsDocMaker
 		{
 			// A preview offset of -8 for page 1 that steps back 1136 for each later page, so page
 			// 3 gives -2280.
-			float rt = (float)(-8 - (1136 * (p - 1)));
+			float rt = -8 - (1136 * (p - 1));
 			return rt;
 		}
 		private string charToGrid()

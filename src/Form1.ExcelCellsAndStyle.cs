@@ -636,8 +636,8 @@ namespace PdfXpsDocMaker
 			}
 			// The width and height come from the corner values in mm. For example X=20 and X2=120
 			// give "100mm".
-			SessionState.RenderWidth = (C1.C1Preview.Unit)(Convert.ToString((SessionState.RenderX2.Value - SessionState.RenderX.Value)) + "mm");
-			SessionState.RenderHeight = (C1.C1Preview.Unit)(Convert.ToString((SessionState.RenderY2.Value - SessionState.RenderY.Value)) + "mm");
+			SessionState.RenderWidth = Convert.ToString((SessionState.RenderX2.Value - SessionState.RenderX.Value)) + "mm";
+			SessionState.RenderHeight = Convert.ToString((SessionState.RenderY2.Value - SessionState.RenderY.Value)) + "mm";
 
 			RenEvenText(evenTxt);
 
@@ -654,7 +654,7 @@ namespace PdfXpsDocMaker
 		private void btnSetAreaHeight(object sender, System.EventArgs e)
 		{
 			//数値のセットのみ  float
-			preview.numericUpDown2.Value = (decimal)((float)preview.numericUpDown4.Value - ((float)SessionState.C1fontSize / 2.4f));
+			preview.numericUpDown2.Value = (decimal)((float)preview.numericUpDown4.Value - (SessionState.C1fontSize / 2.4f));
 		}
 
 		/// <summary>

@@ -113,15 +113,15 @@ namespace PdfXpsDocMaker
                             if (Convert.ToString(flex[flex.Row, 10]) == "") { SessionState.execFlag = false; break; }
                             gridToChar(Convert.ToString(flex[flex.Row, 10]));
                             if (Convert.ToString(flex[flex.Row, 3]).Trim() == "") { SessionState.execFlag = false; break; }
-                            SessionState.RenderX = (Unit)(Convert.ToString(flex[flex.Row, 3]) + "mm");
-                            SessionState.RenderY = (Unit)(Convert.ToString(flex[flex.Row, 4]) + "mm");
-                            SessionState.RenderX2 = (Unit)(Convert.ToString(flex[flex.Row, 5]) + "mm");
-                            SessionState.RenderY2 = (Unit)(Convert.ToString(flex[flex.Row, 6]) + "mm");
+                            SessionState.RenderX = Convert.ToString(flex[flex.Row, 3]) + "mm";
+                            SessionState.RenderY = Convert.ToString(flex[flex.Row, 4]) + "mm";
+                            SessionState.RenderX2 = Convert.ToString(flex[flex.Row, 5]) + "mm";
+                            SessionState.RenderY2 = Convert.ToString(flex[flex.Row, 6]) + "mm";
                             // Width and height are the differences of the two corners. Example: X
                             // = 20 and X2 = 50 give 30 mm. If X2 is less than X, the result is
                             // negative.
-                            SessionState.RenderWidth = (Unit)(Convert.ToString((SessionState.RenderX2.Value - SessionState.RenderX.Value)) + "mm");
-                            SessionState.RenderHeight = (Unit)(Convert.ToString((SessionState.RenderY2.Value - SessionState.RenderY.Value)) + "mm");
+                            SessionState.RenderWidth = Convert.ToString((SessionState.RenderX2.Value - SessionState.RenderX.Value)) + "mm";
+                            SessionState.RenderHeight = Convert.ToString((SessionState.RenderY2.Value - SessionState.RenderY.Value)) + "mm";
                             SessionState.execStr = cellString(Convert.ToString(flex[flex.Row, 11]));
                             SessionState.macroPage = Convert.ToInt32(flex[flex.Row, 13]) - 1;
                             RenTextMacro(cellString(Convert.ToString(flex[flex.Row, 11])), 0, 0);
@@ -133,12 +133,12 @@ namespace PdfXpsDocMaker
                             if (Convert.ToString(flex[flex.Row, 10]) == "") { SessionState.execFlag = false; break; }
                             gridToChar(Convert.ToString(flex[flex.Row, 10]));
                             if (Convert.ToString(flex[flex.Row, 3]).Trim() == "") { SessionState.execFlag = false; break; }
-                            SessionState.RenderX = (Unit)(Convert.ToString(flex[flex.Row, 3]) + "mm");
-                            SessionState.RenderY = (Unit)(Convert.ToString(flex[flex.Row, 4]) + "mm");
-                            SessionState.RenderX2 = (Unit)(Convert.ToString(flex[flex.Row, 5]) + "mm");
-                            SessionState.RenderY2 = (Unit)(Convert.ToString(flex[flex.Row, 6]) + "mm");
-                            SessionState.RenderWidth = (Unit)(Convert.ToString((SessionState.RenderX2.Value - SessionState.RenderX.Value)) + "mm");
-                            SessionState.RenderHeight = (Unit)(Convert.ToString((SessionState.RenderY2.Value - SessionState.RenderY.Value)) + "mm");
+                            SessionState.RenderX = Convert.ToString(flex[flex.Row, 3]) + "mm";
+                            SessionState.RenderY = Convert.ToString(flex[flex.Row, 4]) + "mm";
+                            SessionState.RenderX2 = Convert.ToString(flex[flex.Row, 5]) + "mm";
+                            SessionState.RenderY2 = Convert.ToString(flex[flex.Row, 6]) + "mm";
+                            SessionState.RenderWidth = Convert.ToString((SessionState.RenderX2.Value - SessionState.RenderX.Value)) + "mm";
+                            SessionState.RenderHeight = Convert.ToString((SessionState.RenderY2.Value - SessionState.RenderY.Value)) + "mm";
                             SessionState.execStr = cellString(Convert.ToString(flex[flex.Row, 11]));
                             SessionState.macroPage = Convert.ToInt32(flex[flex.Row, 13]) - 1;
                             RenTextMacro(cellString(Convert.ToString(flex[flex.Row, 11])), 1, 0);
@@ -150,12 +150,12 @@ namespace PdfXpsDocMaker
                             if (Convert.ToString(flex[flex.Row, 10]) == "") { SessionState.execFlag = false; break; }
                             gridToChar(Convert.ToString(flex[flex.Row, 10]));
                             if (Convert.ToString(flex[flex.Row, 3]).Trim() == "") { SessionState.execFlag = false; break; }
-                            SessionState.RenderX = (Unit)(Convert.ToString(flex[flex.Row, 3]) + "mm");
-                            SessionState.RenderY = (Unit)(Convert.ToString(flex[flex.Row, 4]) + "mm");
-                            SessionState.RenderX2 = (Unit)(Convert.ToString(flex[flex.Row, 5]) + "mm");
-                            SessionState.RenderY2 = (Unit)(Convert.ToString(flex[flex.Row, 6]) + "mm");
-                            SessionState.RenderWidth = (Unit)(Convert.ToString((SessionState.RenderX2.Value - SessionState.RenderX.Value)) + "mm");
-                            SessionState.RenderHeight = (Unit)(Convert.ToString((SessionState.RenderY2.Value - SessionState.RenderY.Value)) + "mm");
+                            SessionState.RenderX = Convert.ToString(flex[flex.Row, 3]) + "mm";
+                            SessionState.RenderY = Convert.ToString(flex[flex.Row, 4]) + "mm";
+                            SessionState.RenderX2 = Convert.ToString(flex[flex.Row, 5]) + "mm";
+                            SessionState.RenderY2 = Convert.ToString(flex[flex.Row, 6]) + "mm";
+                            SessionState.RenderWidth = Convert.ToString((SessionState.RenderX2.Value - SessionState.RenderX.Value)) + "mm";
+                            SessionState.RenderHeight = Convert.ToString((SessionState.RenderY2.Value - SessionState.RenderY.Value)) + "mm";
                             SessionState.execStr = cellString(Convert.ToString(flex[flex.Row, 11]));
 
                             if (SessionState.execStr.Trim() != "")
@@ -220,12 +220,12 @@ namespace PdfXpsDocMaker
                             if (Convert.ToString(flex[flex.Row, 10]) == "") { SessionState.execFlag = false; break; }
                             gridToChar(Convert.ToString(flex[flex.Row, 10]));
                             if (Convert.ToString(flex[flex.Row, 3]).Trim() == "") { SessionState.execFlag = false; break; }
-                            SessionState.RenderX = (Unit)(Convert.ToString(flex[flex.Row, 3]) + "mm");
-                            SessionState.RenderY = (Unit)(Convert.ToString(flex[flex.Row, 4]) + "mm");
-                            SessionState.RenderX2 = (Unit)(Convert.ToString(flex[flex.Row, 5]) + "mm");
-                            SessionState.RenderY2 = (Unit)(Convert.ToString(flex[flex.Row, 6]) + "mm");
-                            SessionState.RenderWidth = (Unit)(Convert.ToString((SessionState.RenderX2.Value - SessionState.RenderX.Value)) + "mm");
-                            SessionState.RenderHeight = (Unit)(Convert.ToString((SessionState.RenderY2.Value - SessionState.RenderY.Value)) + "mm");
+                            SessionState.RenderX = Convert.ToString(flex[flex.Row, 3]) + "mm";
+                            SessionState.RenderY = Convert.ToString(flex[flex.Row, 4]) + "mm";
+                            SessionState.RenderX2 = Convert.ToString(flex[flex.Row, 5]) + "mm";
+                            SessionState.RenderY2 = Convert.ToString(flex[flex.Row, 6]) + "mm";
+                            SessionState.RenderWidth = Convert.ToString((SessionState.RenderX2.Value - SessionState.RenderX.Value)) + "mm";
+                            SessionState.RenderHeight = Convert.ToString((SessionState.RenderY2.Value - SessionState.RenderY.Value)) + "mm";
                             SessionState.execStr = cellString(Convert.ToString(flex[flex.Row, 11]));
 
                             if (SessionState.execStr.Trim() != "")
@@ -277,12 +277,12 @@ namespace PdfXpsDocMaker
                             if (Convert.ToString(flex[flex.Row, 10]) == "") { SessionState.execFlag = false; break; }
                             gridToChar(Convert.ToString(flex[flex.Row, 10]));
                             if (Convert.ToString(flex[flex.Row, 3]).Trim() == "") { SessionState.execFlag = false; break; }
-                            SessionState.RenderX = (Unit)(Convert.ToString(flex[flex.Row, 3]) + "mm");
-                            SessionState.RenderY = (Unit)(Convert.ToString(flex[flex.Row, 4]) + "mm");
-                            SessionState.RenderX2 = (Unit)(Convert.ToString(flex[flex.Row, 5]) + "mm");
-                            SessionState.RenderY2 = (Unit)(Convert.ToString(flex[flex.Row, 6]) + "mm");
-                            SessionState.RenderWidth = (Unit)(Convert.ToString((SessionState.RenderX2.Value - SessionState.RenderX.Value)) + "mm");
-                            SessionState.RenderHeight = (Unit)(Convert.ToString((SessionState.RenderY2.Value - SessionState.RenderY.Value)) + "mm");
+                            SessionState.RenderX = Convert.ToString(flex[flex.Row, 3]) + "mm";
+                            SessionState.RenderY = Convert.ToString(flex[flex.Row, 4]) + "mm";
+                            SessionState.RenderX2 = Convert.ToString(flex[flex.Row, 5]) + "mm";
+                            SessionState.RenderY2 = Convert.ToString(flex[flex.Row, 6]) + "mm";
+                            SessionState.RenderWidth = Convert.ToString((SessionState.RenderX2.Value - SessionState.RenderX.Value)) + "mm";
+                            SessionState.RenderHeight = Convert.ToString((SessionState.RenderY2.Value - SessionState.RenderY.Value)) + "mm";
                             SessionState.execStr = cellString(Convert.ToString(flex[flex.Row, 11]));
                             SessionState.macroPage = Convert.ToInt32(flex[flex.Row, 13]) - 1;
                             RenTextMacro(cellString(Convert.ToString(flex[flex.Row, 11])), 2, 0);
@@ -313,12 +313,12 @@ namespace PdfXpsDocMaker
                             string ssg = cellString(Convert.ToString(flex[flex.Row, 11])).Trim().PadRight(SessionState.M1numEvenText, Convert.ToChar(sss));
                             ssg = ssg.Substring(0, SessionState.M1numEvenText);
                             SessionState.execStr = cellString(Convert.ToString(flex[flex.Row, 11]));
-                            SessionState.RenderX = (Unit)(Convert.ToString(flex[flex.Row, 3]) + "mm");
-                            SessionState.RenderY = (Unit)(Convert.ToString(flex[flex.Row, 4]) + "mm");
-                            SessionState.RenderX2 = (Unit)(Convert.ToString(flex[flex.Row, 5]) + "mm");
-                            SessionState.RenderY2 = (Unit)(Convert.ToString(flex[flex.Row, 6]) + "mm");
-                            SessionState.RenderWidth = (Unit)(Convert.ToString((SessionState.RenderX2.Value - SessionState.RenderX.Value)) + "mm");
-                            SessionState.RenderHeight = (Unit)(Convert.ToString((SessionState.RenderY2.Value - SessionState.RenderY.Value)) + "mm");
+                            SessionState.RenderX = Convert.ToString(flex[flex.Row, 3]) + "mm";
+                            SessionState.RenderY = Convert.ToString(flex[flex.Row, 4]) + "mm";
+                            SessionState.RenderX2 = Convert.ToString(flex[flex.Row, 5]) + "mm";
+                            SessionState.RenderY2 = Convert.ToString(flex[flex.Row, 6]) + "mm";
+                            SessionState.RenderWidth = Convert.ToString((SessionState.RenderX2.Value - SessionState.RenderX.Value)) + "mm";
+                            SessionState.RenderHeight = Convert.ToString((SessionState.RenderY2.Value - SessionState.RenderY.Value)) + "mm";
                             SessionState.macroPage = Convert.ToInt32(flex[flex.Row, 13]) - 1;
                             RenEvenTextMacro(ssg);
                             break;
@@ -344,12 +344,12 @@ namespace PdfXpsDocMaker
                             string ssh = cellString(Convert.ToString(flex[flex.Row, 11])).Trim().PadLeft(SessionState.M1numEvenText, Convert.ToChar(sss));
                             ssh = ssh.Substring(0, SessionState.M1numEvenText);
                             SessionState.execStr = cellString(Convert.ToString(flex[flex.Row, 11]));
-                            SessionState.RenderX = (Unit)(Convert.ToString(flex[flex.Row, 3]) + "mm");
-                            SessionState.RenderY = (Unit)(Convert.ToString(flex[flex.Row, 4]) + "mm");
-                            SessionState.RenderX2 = (Unit)(Convert.ToString(flex[flex.Row, 5]) + "mm");
-                            SessionState.RenderY2 = (Unit)(Convert.ToString(flex[flex.Row, 6]) + "mm");
-                            SessionState.RenderWidth = (Unit)(Convert.ToString((SessionState.RenderX2.Value - SessionState.RenderX.Value)) + "mm");
-                            SessionState.RenderHeight = (Unit)(Convert.ToString((SessionState.RenderY2.Value - SessionState.RenderY.Value)) + "mm");
+                            SessionState.RenderX = Convert.ToString(flex[flex.Row, 3]) + "mm";
+                            SessionState.RenderY = Convert.ToString(flex[flex.Row, 4]) + "mm";
+                            SessionState.RenderX2 = Convert.ToString(flex[flex.Row, 5]) + "mm";
+                            SessionState.RenderY2 = Convert.ToString(flex[flex.Row, 6]) + "mm";
+                            SessionState.RenderWidth = Convert.ToString((SessionState.RenderX2.Value - SessionState.RenderX.Value)) + "mm";
+                            SessionState.RenderHeight = Convert.ToString((SessionState.RenderY2.Value - SessionState.RenderY.Value)) + "mm";
                             SessionState.macroPage = Convert.ToInt32(flex[flex.Row, 13]) - 1;
                             RenEvenTextMacro(ssh);
                             break;
@@ -360,14 +360,14 @@ namespace PdfXpsDocMaker
                         case "チェックＭｋ":
                             // チェック
                             if (cellString(Convert.ToString(flex[flex.Row, 11])).Trim() == "") { SessionState.execFlag = false; break; }
-                            SessionState.RenderX = (Unit)(Convert.ToString(flex[flex.Row, 3]) + "mm");
-                            SessionState.RenderY = (Unit)(Convert.ToString(flex[flex.Row, 4]) + "mm");
+                            SessionState.RenderX = Convert.ToString(flex[flex.Row, 3]) + "mm";
+                            SessionState.RenderY = Convert.ToString(flex[flex.Row, 4]) + "mm";
                             // A check mark always occupies a fixed 10 mm square from (X, Y),
                             // whatever columns 5 and 6 hold. Example: X = 20 gives X2 = 30.
-                            SessionState.RenderX2 = (Unit)(Convert.ToString(SessionState.RenderX.Value + 10) + "mm");
-                            SessionState.RenderY2 = (Unit)(Convert.ToString(SessionState.RenderY.Value + 10) + "mm");
-                            SessionState.RenderWidth = (Unit)("10mm");
-                            SessionState.RenderHeight = (Unit)("10mm");
+                            SessionState.RenderX2 = Convert.ToString(SessionState.RenderX.Value + 10) + "mm";
+                            SessionState.RenderY2 = Convert.ToString(SessionState.RenderY.Value + 10) + "mm";
+                            SessionState.RenderWidth = "10mm";
+                            SessionState.RenderHeight = "10mm";
                             RenderText c11 = new RenderText();
                             try
                             {
@@ -399,17 +399,17 @@ namespace PdfXpsDocMaker
                                 case 1:
                                     // Cases 1 and 2 draw the glyphs "O" and "P" in Wingdings 2.
                                     // Charset byte 1 is the GDI default charset.
-                                    Font drawFont1 = new Font("Wingdings 2", fFont, FontStyle.Bold, GraphicsUnit.Point, ((Byte)(1)));
+                                    Font drawFont1 = new Font("Wingdings 2", fFont, FontStyle.Bold, GraphicsUnit.Point, 1);
                                     c11.Style.Font = drawFont1;
                                     c11.Text = "O";
                                     break;
                                 case 2:
-                                    Font drawFont2 = new Font("Wingdings 2", fFont, FontStyle.Bold, GraphicsUnit.Point, ((Byte)(1)));
+                                    Font drawFont2 = new Font("Wingdings 2", fFont, FontStyle.Bold, GraphicsUnit.Point, 1);
                                     c11.Style.Font = drawFont2;
                                     c11.Text = "P";
                                     break;
                                 case 3:
-                                    Font drawFont3 = new Font("MS ゴシック", fFont, FontStyle.Bold, GraphicsUnit.Point, ((Byte)(1)));
+                                    Font drawFont3 = new Font("MS ゴシック", fFont, FontStyle.Bold, GraphicsUnit.Point, 1);
                                     drawFont3.Dispose();
                                     // Cases 3 to 5 set only the size and boldness on the style, so
                                     // the text keeps the style's current font family.
@@ -418,14 +418,14 @@ namespace PdfXpsDocMaker
                                     c11.Text = "o";
                                     break;
                                 case 4:
-                                    Font drawFont4 = new Font("MS ゴシック", fFont, FontStyle.Bold, GraphicsUnit.Point, ((Byte)(1)));
+                                    Font drawFont4 = new Font("MS ゴシック", fFont, FontStyle.Bold, GraphicsUnit.Point, 1);
                                     drawFont4.Dispose();
                                     c11.Style.FontSize = fFont;
                                     c11.Style.FontBold = true;
                                     c11.Text = "*";
                                     break;
                                 case 5:
-                                    Font drawFont5 = new Font("MS ゴシック", fFont, FontStyle.Bold, GraphicsUnit.Point, ((Byte)(1)));
+                                    Font drawFont5 = new Font("MS ゴシック", fFont, FontStyle.Bold, GraphicsUnit.Point, 1);
                                     drawFont5.Dispose();
                                     c11.Style.FontSize = fFont;
                                     c11.Style.FontBold = true;
@@ -508,12 +508,12 @@ namespace PdfXpsDocMaker
                             if (Convert.ToString(flex[flex.Row, 9]) == "") { SessionState.execFlag = false; break; }
                             gridToLine(Convert.ToString(flex[flex.Row, 9]));
                             if (Convert.ToString(flex[flex.Row, 3]).Trim() == "") { SessionState.execFlag = false; break; }
-                            SessionState.RenderX = (Unit)(Convert.ToString(flex[flex.Row, 3]) + "mm");
-                            SessionState.RenderY = (Unit)(Convert.ToString(flex[flex.Row, 4]) + "mm");
-                            SessionState.RenderX2 = (Unit)(Convert.ToString(flex[flex.Row, 5]) + "mm");
-                            SessionState.RenderY2 = (Unit)(Convert.ToString(flex[flex.Row, 6]) + "mm");
-                            SessionState.RenderWidth = (Unit)(Convert.ToString(SessionState.RenderX2.Value - SessionState.RenderX.Value) + "mm");
-                            SessionState.RenderHeight = (Unit)(Convert.ToString((SessionState.RenderY2.Value - SessionState.RenderY.Value)) + "mm");
+                            SessionState.RenderX = Convert.ToString(flex[flex.Row, 3]) + "mm";
+                            SessionState.RenderY = Convert.ToString(flex[flex.Row, 4]) + "mm";
+                            SessionState.RenderX2 = Convert.ToString(flex[flex.Row, 5]) + "mm";
+                            SessionState.RenderY2 = Convert.ToString(flex[flex.Row, 6]) + "mm";
+                            SessionState.RenderWidth = Convert.ToString(SessionState.RenderX2.Value - SessionState.RenderX.Value) + "mm";
+                            SessionState.RenderHeight = Convert.ToString((SessionState.RenderY2.Value - SessionState.RenderY.Value)) + "mm";
 
                             LineDef MyLineDef = new LineDef(SessionState.M1lfWidth, SessionState.M1lfColor, SessionState.M1lfDashStyle);
                             RenderLine c1 = new RenderLine();
@@ -567,16 +567,16 @@ namespace PdfXpsDocMaker
                             if (Convert.ToString(flex[flex.Row, 9]) == "") { SessionState.execFlag = false; break; }
                             gridToLine(Convert.ToString(flex[flex.Row, 9]));
                             if (Convert.ToString(flex[flex.Row, 3]).Trim() == "") { SessionState.execFlag = false; break; }
-                            SessionState.RenderX = (Unit)(Convert.ToString(flex[flex.Row, 3]) + "mm");
-                            SessionState.RenderY = (Unit)(Convert.ToString(flex[flex.Row, 4]) + "mm");
-                            SessionState.RenderX2 = (Unit)(Convert.ToString(flex[flex.Row, 5]) + "mm");
-                            SessionState.RenderY2 = (Unit)(Convert.ToString(flex[flex.Row, 6]) + "mm");
-                            SessionState.RenderWidth = (Unit)(Convert.ToString((SessionState.RenderX2.Value - SessionState.RenderX.Value)) + "mm");
-                            SessionState.RenderHeight = (Unit)(Convert.ToString((SessionState.RenderY2.Value - SessionState.RenderY.Value)) + "mm");
+                            SessionState.RenderX = Convert.ToString(flex[flex.Row, 3]) + "mm";
+                            SessionState.RenderY = Convert.ToString(flex[flex.Row, 4]) + "mm";
+                            SessionState.RenderX2 = Convert.ToString(flex[flex.Row, 5]) + "mm";
+                            SessionState.RenderY2 = Convert.ToString(flex[flex.Row, 6]) + "mm";
+                            SessionState.RenderWidth = Convert.ToString((SessionState.RenderX2.Value - SessionState.RenderX.Value)) + "mm";
+                            SessionState.RenderHeight = Convert.ToString((SessionState.RenderY2.Value - SessionState.RenderY.Value)) + "mm";
                             MyLineDef = new LineDef(SessionState.M1lfWidth, SessionState.M1lfColor, SessionState.M1lfDashStyle);
                             // A radius of exactly 0 mm draws a plain rectangle. Any other radius
                             // draws a rounded rectangle with equal corner width and height.
-                            if (SessionState.M1Radius == (Unit)"0mm")
+                            if (SessionState.M1Radius == "0mm")
                             {
                                 RenderRectangle c2 = new RenderRectangle();
                                 c2.X = SessionState.RenderX;
@@ -696,12 +696,12 @@ namespace PdfXpsDocMaker
                             if (getRangeObj(Convert.ToString(flex[flex.Row, 11])).Trim() == "") { SessionState.execFlag = false; break; }
                             if (Convert.ToString(flex[flex.Row, 9]) == "") { SessionState.execFlag = false; break; }
                             if (Convert.ToString(flex[flex.Row, 3]).Trim() == "") { SessionState.execFlag = false; break; }
-                            SessionState.RenderX = (Unit)(Convert.ToString(flex[flex.Row, 3]) + "mm");
-                            SessionState.RenderY = (Unit)(Convert.ToString(flex[flex.Row, 4]) + "mm");
-                            SessionState.RenderX2 = (Unit)(Convert.ToString(flex[flex.Row, 5]) + "mm");
-                            SessionState.RenderY2 = (Unit)(Convert.ToString(flex[flex.Row, 6]) + "mm");
-                            SessionState.RenderWidth = (Unit)(Convert.ToString((SessionState.RenderX2.Value - SessionState.RenderX.Value)) + "mm");
-                            SessionState.RenderHeight = (Unit)(Convert.ToString((SessionState.RenderY2.Value - SessionState.RenderY.Value)) + "mm");
+                            SessionState.RenderX = Convert.ToString(flex[flex.Row, 3]) + "mm";
+                            SessionState.RenderY = Convert.ToString(flex[flex.Row, 4]) + "mm";
+                            SessionState.RenderX2 = Convert.ToString(flex[flex.Row, 5]) + "mm";
+                            SessionState.RenderY2 = Convert.ToString(flex[flex.Row, 6]) + "mm";
+                            SessionState.RenderWidth = Convert.ToString((SessionState.RenderX2.Value - SessionState.RenderX.Value)) + "mm";
+                            SessionState.RenderHeight = Convert.ToString((SessionState.RenderY2.Value - SessionState.RenderY.Value)) + "mm";
                             RenderRichText c21 = new RenderRichText();
                             // Never lets the range block split across pages; it is kept whole.
                             c21.SplitVertBehavior = SplitBehaviorEnum.Never;
@@ -760,12 +760,12 @@ namespace PdfXpsDocMaker
                             if (getRangeObj(Convert.ToString(flex[flex.Row, 11])).Trim() == "") { SessionState.execFlag = false; break; }
                             if (Convert.ToString(flex[flex.Row, 9]) == "") { SessionState.execFlag = false; break; }
                             if (Convert.ToString(flex[flex.Row, 3]).Trim() == "") { SessionState.execFlag = false; break; }
-                            SessionState.RenderX = (Unit)(Convert.ToString(flex[flex.Row, 3]) + "mm");
-                            SessionState.RenderY = (Unit)(Convert.ToString(flex[flex.Row, 4]) + "mm");
-                            SessionState.RenderX2 = (Unit)(Convert.ToString(flex[flex.Row, 5]) + "mm");
-                            SessionState.RenderY2 = (Unit)(Convert.ToString(flex[flex.Row, 6]) + "mm");
-                            SessionState.RenderWidth = (Unit)(Convert.ToString((SessionState.RenderX2.Value - SessionState.RenderX.Value)) + "mm");
-                            SessionState.RenderHeight = (Unit)(Convert.ToString((SessionState.RenderY2.Value - SessionState.RenderY.Value)) + "mm");
+                            SessionState.RenderX = Convert.ToString(flex[flex.Row, 3]) + "mm";
+                            SessionState.RenderY = Convert.ToString(flex[flex.Row, 4]) + "mm";
+                            SessionState.RenderX2 = Convert.ToString(flex[flex.Row, 5]) + "mm";
+                            SessionState.RenderY2 = Convert.ToString(flex[flex.Row, 6]) + "mm";
+                            SessionState.RenderWidth = Convert.ToString((SessionState.RenderX2.Value - SessionState.RenderX.Value)) + "mm";
+                            SessionState.RenderHeight = Convert.ToString((SessionState.RenderY2.Value - SessionState.RenderY.Value)) + "mm";
                             RenderImage c31 = new RenderImage();
                             c31.SplitVertBehavior = SplitBehaviorEnum.Never;
                             c31.Image = SessionState.excelImage;
@@ -832,12 +832,12 @@ namespace PdfXpsDocMaker
                                 { SessionState.execFlag = false; }
                                 else
                                 {
-                                    SessionState.RenderX = (Unit)(Convert.ToString(flex[flex.Row, 3]) + "mm");
-                                    SessionState.RenderY = (Unit)(Convert.ToString(flex[flex.Row, 4]) + "mm");
-                                    SessionState.RenderX2 = (Unit)(Convert.ToString(flex[flex.Row, 5]) + "mm");
-                                    SessionState.RenderY2 = (Unit)(Convert.ToString(flex[flex.Row, 6]) + "mm");
-                                    SessionState.RenderWidth = (Unit)(Convert.ToString((SessionState.RenderX2.Value - SessionState.RenderX.Value)) + "mm");
-                                    SessionState.RenderHeight = (Unit)(Convert.ToString((SessionState.RenderY2.Value - SessionState.RenderY.Value)) + "mm");
+                                    SessionState.RenderX = Convert.ToString(flex[flex.Row, 3]) + "mm";
+                                    SessionState.RenderY = Convert.ToString(flex[flex.Row, 4]) + "mm";
+                                    SessionState.RenderX2 = Convert.ToString(flex[flex.Row, 5]) + "mm";
+                                    SessionState.RenderY2 = Convert.ToString(flex[flex.Row, 6]) + "mm";
+                                    SessionState.RenderWidth = Convert.ToString((SessionState.RenderX2.Value - SessionState.RenderX.Value)) + "mm";
+                                    SessionState.RenderHeight = Convert.ToString((SessionState.RenderY2.Value - SessionState.RenderY.Value)) + "mm";
                                     LineDef MyLineDefe = new LineDef(SessionState.M1lfWidth, SessionState.M1lfColor, SessionState.M1lfDashStyle);
                                     RenderArc c1e = new RenderArc();
                                     c1e.X = SessionState.RenderX;

@@ -125,12 +125,12 @@ namespace PdfXpsDocMaker
 								SessionState.execFlag = false;
 								break;
 							}
-							SessionState.RenderX  = (C1.C1Preview.Unit)(Convert.ToString(flex[flex.Row,3]) + "mm");
-							SessionState.RenderY  = (C1.C1Preview.Unit)(Convert.ToString(flex[flex.Row,4]) + "mm");
-							SessionState.RenderX2 = (C1.C1Preview.Unit)(Convert.ToString(flex[flex.Row,5]) + "mm");
-							SessionState.RenderY2 = (C1.C1Preview.Unit)(Convert.ToString(flex[flex.Row,6]) + "mm");
-							SessionState.RenderWidth  = (C1.C1Preview.Unit)(Convert.ToString(SessionState.RenderX2.Value - SessionState.RenderX.Value) + "mm");
-							SessionState.RenderHeight = (C1.C1Preview.Unit)(Convert.ToString(SessionState.RenderY2.Value - SessionState.RenderY.Value) + "mm");
+							SessionState.RenderX  = Convert.ToString(flex[flex.Row,3]) + "mm";
+							SessionState.RenderY  = Convert.ToString(flex[flex.Row,4]) + "mm";
+							SessionState.RenderX2 = Convert.ToString(flex[flex.Row,5]) + "mm";
+							SessionState.RenderY2 = Convert.ToString(flex[flex.Row,6]) + "mm";
+							SessionState.RenderWidth  = Convert.ToString(SessionState.RenderX2.Value - SessionState.RenderX.Value) + "mm";
+							SessionState.RenderHeight = Convert.ToString(SessionState.RenderY2.Value - SessionState.RenderY.Value) + "mm";
 							j++;
 							SessionState.pos1 = this.preview.c1PrintPreviewControl1.PreviewPane.PreviewScrollPosition;
 							switch (Convert.ToString(flex[flex.Row,1]).Trim())
@@ -288,7 +288,7 @@ namespace PdfXpsDocMaker
 											break;
 										}
 										string s4file = atoB3.Substring(1, 1);
-										SessionState.execStr = Convert.ToString(cellStringN(Convert.ToString(flex[flex.Row,11]),i + ii)).Trim().PadRight((int)SessionState.M1numEvenText, Convert.ToChar(s4file));
+										SessionState.execStr = Convert.ToString(cellStringN(Convert.ToString(flex[flex.Row,11]),i + ii)).Trim().PadRight(SessionState.M1numEvenText, Convert.ToChar(s4file));
 										if (SessionState.execStr.Trim() != "")
 										{
 											SessionState.execStr = SessionState.execStr.Substring(0,SessionState.M1numEvenText);
@@ -317,7 +317,7 @@ namespace PdfXpsDocMaker
 											SessionState.execFlag = false;
 											break;
 										}
-										SessionState.execStr = Convert.ToString(cellStringN(Convert.ToString(flex[flex.Row,11]),i + ii)).Trim().PadLeft((int)SessionState.M1numEvenText, Convert.ToChar(strDummy));
+										SessionState.execStr = Convert.ToString(cellStringN(Convert.ToString(flex[flex.Row,11]),i + ii)).Trim().PadLeft(SessionState.M1numEvenText, Convert.ToChar(strDummy));
 										if (SessionState.execStr.Trim() != "")
 										{
 											SessionState.execStr = SessionState.execStr.Substring(0,SessionState.M1numEvenText);
@@ -444,8 +444,8 @@ namespace PdfXpsDocMaker
 													break;
 											}
 											savefile = preview.c1PrintDocument1.Body.Children[y];
-											savefile.X = (C1.C1Preview.Unit)(Convert.ToString(savefile.X.Value + (double)SessionState.offsetX) + "mm");
-											savefile.Y = (C1.C1Preview.Unit)(Convert.ToString(savefile.Y.Value + (double)SessionState.offsetY) + "mm");
+											savefile.X = Convert.ToString(savefile.X.Value + (double)SessionState.offsetX) + "mm";
+											savefile.Y = Convert.ToString(savefile.Y.Value + (double)SessionState.offsetY) + "mm";
 											preview.c1PrintDocument1.Body.Children.RemoveAt(y);
 											preview.c1PrintDocument1.Body.Children.Insert(y,savefile);
 										}
@@ -492,8 +492,8 @@ namespace PdfXpsDocMaker
 													break;
 											}
 											savefile = preview.c1PrintDocument1.Body.Children[y];
-											savefile.X = (C1.C1Preview.Unit)(Convert.ToString(savefile.X.Value - (double)SessionState.offsetX) + "mm");
-											savefile.Y = (C1.C1Preview.Unit)(Convert.ToString(savefile.Y.Value - (double)SessionState.offsetY) + "mm");
+											savefile.X = Convert.ToString(savefile.X.Value - (double)SessionState.offsetX) + "mm";
+											savefile.Y = Convert.ToString(savefile.Y.Value - (double)SessionState.offsetY) + "mm";
 											preview.c1PrintDocument1.Body.Children.RemoveAt(y);
 											preview.c1PrintDocument1.Body.Children.Insert(y,savefile);
 										}
@@ -546,8 +546,8 @@ namespace PdfXpsDocMaker
 													break;
 											}
 											savefile = preview.c1PrintDocument1.Body.Children[y];
-											savefile.X = (C1.C1Preview.Unit)(Convert.ToString(savefile.X.Value + (double)SessionState.offsetX) + "mm");
-											savefile.Y = (C1.C1Preview.Unit)(Convert.ToString(savefile.Y.Value + (double)SessionState.offsetY) + "mm");
+											savefile.X = Convert.ToString(savefile.X.Value + (double)SessionState.offsetX) + "mm";
+											savefile.Y = Convert.ToString(savefile.Y.Value + (double)SessionState.offsetY) + "mm";
 											preview.c1PrintDocument1.Body.Children.RemoveAt(y);
 											preview.c1PrintDocument1.Body.Children.Insert(y,savefile);
 										}
@@ -620,8 +620,8 @@ namespace PdfXpsDocMaker
 													break;
 											}
 											savefile = preview.c1PrintDocument1.Body.Children[y];
-											savefile.X = (C1.C1Preview.Unit)(Convert.ToString(savefile.X.Value - (double)SessionState.offsetX) + "mm");
-											savefile.Y = (C1.C1Preview.Unit)(Convert.ToString(savefile.Y.Value - (double)SessionState.offsetY) + "mm");
+											savefile.X = Convert.ToString(savefile.X.Value - (double)SessionState.offsetX) + "mm";
+											savefile.Y = Convert.ToString(savefile.Y.Value - (double)SessionState.offsetY) + "mm";
 											preview.c1PrintDocument1.Body.Children.RemoveAt(y);
 											preview.c1PrintDocument1.Body.Children.Insert(y,savefile);
 										}
@@ -663,7 +663,7 @@ namespace PdfXpsDocMaker
 				}
 				button50.Visible = false;
 				button37.Enabled = true;
-				if (SessionState.wb != null) ((System.ComponentModel.Component)SessionState.wb).Dispose();
+				if (SessionState.wb != null) SessionState.wb.Dispose();
 			}
 		}
 	}

@@ -403,11 +403,11 @@ namespace PdfXpsDocMaker
                            // conversions to and from C1.C1Preview.Unit. The dash name is written with
                            // Convert.ToString and read back through dashStylefromDash.
                            string[] a = Convert.ToString(flex[flex.Row, 9]).Trim().Split("_".ToCharArray());
-                           pd.C1lfWidth = (C1.C1Preview.Unit)a[0];
+                           pd.C1lfWidth = a[0];
                            string[] a2 = a[1].Split(",".ToCharArray());
                            pd.C1lfColor = Color.FromArgb(Convert.ToInt32(a2[0]), Convert.ToInt32(a2[1]), Convert.ToInt32(a2[2]));
                            pd.C1lfDashStylle = dashStylefromDash(a[2]);
-                           pd.C1radius = (C1.C1Preview.Unit)a[3];
+                           pd.C1radius = a[3];
                        }
                        else
                        {
@@ -420,10 +420,10 @@ namespace PdfXpsDocMaker
                        {
                            // This writes back the same four underscore-separated fields that are
                            // read above.
-                           flex[flex.Row, 9] = (string)pd.C1lfWidth + "_" + Convert.ToString(pd.C1lfColor.R) + "," +
+                           flex[flex.Row, 9] = pd.C1lfWidth + "_" + Convert.ToString(pd.C1lfColor.R) + "," +
                                Convert.ToString(pd.C1lfColor.G) + "," +
                                Convert.ToString(pd.C1lfColor.B) + "_" + Convert.ToString(pd.C1lfDashStylle) +
-                               "_" + (string)pd.C1radius;
+                               "_" + pd.C1radius;
                        }
                        pd.Dispose();
                        textBox3.Text = gridLineToText3(Convert.ToString(flex[flex.Row, 9]));

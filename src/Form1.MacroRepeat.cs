@@ -544,9 +544,9 @@ namespace PdfXpsDocMaker
 
                             // For example, count 5, fill '＊' and input "AB" give "AB＊＊＊". A longer
                             // input such as "ABCDEFG" is cut to "ABCDE" on the next line.
-                            string str = rd.rtfMacroText.Trim().PadRight((int)SessionState.M1numEvenText, Convert.ToChar(SessionState.M1fillChar));
+                            string str = rd.rtfMacroText.Trim().PadRight(SessionState.M1numEvenText, Convert.ToChar(SessionState.M1fillChar));
 
-                            str = str.Substring(0, (int)SessionState.M1numEvenText);
+                            str = str.Substring(0, SessionState.M1numEvenText);
                             SessionState.execStr = rd.rtfMacroText;
 
                             // setRenderValue is called a second time, after the dialog, and the
@@ -623,9 +623,9 @@ namespace PdfXpsDocMaker
                             // For example, count 5, fill '0' and input "12" give "00012".
                             // Substring keeps the first count characters, so a longer input loses
                             // its right-hand end.
-                            string str = rd.rtfMacroText.Trim().PadLeft((int)SessionState.M1numEvenText, Convert.ToChar(SessionState.M1fillChar));
+                            string str = rd.rtfMacroText.Trim().PadLeft(SessionState.M1numEvenText, Convert.ToChar(SessionState.M1fillChar));
 
-                            str = str.Substring(0, (int)SessionState.M1numEvenText);
+                            str = str.Substring(0, SessionState.M1numEvenText);
 
                             SessionState.execStr = rd.rtfMacroText;
 
@@ -765,17 +765,17 @@ namespace PdfXpsDocMaker
                                 case 1:                //ｘ
                                     // The x and レ marks are drawn with Wingdings 2 glyphs, so the
                                     // letters "O" and "P" stand for symbols and not for text.
-                                    checkFont = new System.Drawing.Font("Wingdings 2", fSize, FontStyle.Bold, GraphicsUnit.Point, ((byte)(1)));
+                                    checkFont = new System.Drawing.Font("Wingdings 2", fSize, FontStyle.Bold, GraphicsUnit.Point, 1);
                                     renTxt.Style.Font = checkFont;
                                     renTxt.Text = "O";
                                     break;
                                 case 2:                //レ
-                                    checkFont = new System.Drawing.Font("Wingdings 2", fSize, FontStyle.Bold, GraphicsUnit.Point, ((byte)(1)));
+                                    checkFont = new System.Drawing.Font("Wingdings 2", fSize, FontStyle.Bold, GraphicsUnit.Point, 1);
                                     renTxt.Style.Font = checkFont;
                                     renTxt.Text = "P";
                                     break;
                                 case 3:                //o
-                                    checkFont = new System.Drawing.Font("MS ゴシック", fSize, FontStyle.Bold, GraphicsUnit.Point, ((byte)(1)));
+                                    checkFont = new System.Drawing.Font("MS ゴシック", fSize, FontStyle.Bold, GraphicsUnit.Point, 1);
                                     checkFont.Dispose();
                                     // For marks 3 to 5 only the size and bold are set on the
                                     // style, so the document's default font face is used.
@@ -785,14 +785,14 @@ namespace PdfXpsDocMaker
                                     renTxt.Text = "o";
                                     break;
                                 case 4:                //＊
-                                    checkFont = new System.Drawing.Font("MS ゴシック", fSize, FontStyle.Bold, GraphicsUnit.Point, ((byte)(1)));
+                                    checkFont = new System.Drawing.Font("MS ゴシック", fSize, FontStyle.Bold, GraphicsUnit.Point, 1);
                                     checkFont.Dispose();
                                     renTxt.Style.FontSize = fSize;
                                     renTxt.Style.FontBold = true;
                                     renTxt.Text = "*";
                                     break;
                                 case 5:                //○
-                                    checkFont = new System.Drawing.Font("MS ゴシック", fSize, FontStyle.Bold, GraphicsUnit.Point, ((byte)(1)));
+                                    checkFont = new System.Drawing.Font("MS ゴシック", fSize, FontStyle.Bold, GraphicsUnit.Point, 1);
                                     checkFont.Dispose();
                                     renTxt.Style.FontSize = fSize;
                                     renTxt.Style.FontBold = true;

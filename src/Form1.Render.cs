@@ -162,7 +162,7 @@ namespace PdfXpsDocMaker
             }
 
             Ren.Style.FontName = SessionState.M1fontName;
-            Ren.Style.FontSize = (float)SessionState.M1fontSize;
+            Ren.Style.FontSize = SessionState.M1fontSize;
             Ren.Style.TextColor = SessionState.M1fontColor;
 
             Ren.Style.FontBold = SessionState.M1fontBold;
@@ -171,8 +171,8 @@ namespace PdfXpsDocMaker
             Ren.Style.FontUnderline = SessionState.M1fontUnderline;
 
             Ren.Style.CharSpacing = SessionState.M1charSpacing;
-            Ren.Style.CharWidth = (float)SessionState.M1charWidth;
-            Ren.Style.LineSpacing = (float)SessionState.M1lineSpacing;
+            Ren.Style.CharWidth = SessionState.M1charWidth;
+            Ren.Style.LineSpacing = SessionState.M1lineSpacing;
             Ren.Style.WordWrap = false;
 
             Ren.X = SessionState.RenderX;
@@ -184,13 +184,13 @@ namespace PdfXpsDocMaker
             {
                 if (flag == 2 || flag == 3)
                 {
-                    Ren.Y = (Unit)(Convert.ToString(SessionState.RenderY.Value + SessionState.RenderHeight.Value - SessionState.M1fontSize * 25.4 * SessionState.M1lineSpacing / 7200d * str.Length) + "mm");
+                    Ren.Y = Convert.ToString(SessionState.RenderY.Value + SessionState.RenderHeight.Value - SessionState.M1fontSize * 25.4 * SessionState.M1lineSpacing / 7200d * str.Length) + "mm";
                 }
                 else
                 {
                     // For other flags only half the characters count. The division str.Length / 2
                     // is integer, so 5 characters count as 2.
-                    Ren.Y = (Unit)(Convert.ToString(SessionState.RenderY.Value + SessionState.RenderHeight.Value - SessionState.M1fontSize * 25.4 * SessionState.M1lineSpacing / 7200d * (str.Length / 2)) + "mm");
+                    Ren.Y = Convert.ToString(SessionState.RenderY.Value + SessionState.RenderHeight.Value - SessionState.M1fontSize * 25.4 * SessionState.M1lineSpacing / 7200d * (str.Length / 2)) + "mm";
                 }
             }
             else
@@ -516,23 +516,23 @@ namespace PdfXpsDocMaker
             {
                 case 0://Left
                     Ren.Style.TextAlignHorz = AlignHorzEnum.Left;
-                    Ren.Style.TextAngle = (float)SessionState.C1angle;
+                    Ren.Style.TextAngle = SessionState.C1angle;
                     break;
                 case 1://center
                     Ren.Style.TextAlignHorz = AlignHorzEnum.Center;
-                    Ren.Style.TextAngle = (float)SessionState.C1angle;
+                    Ren.Style.TextAngle = SessionState.C1angle;
                     break;
                 case 2:
                     Ren.Style.TextAlignHorz = AlignHorzEnum.Right;
-                    Ren.Style.TextAngle = (float)SessionState.C1angle;
+                    Ren.Style.TextAngle = SessionState.C1angle;
                     break;
                 case 3:
                     Ren.Style.TextAlignHorz = AlignHorzEnum.Left;
-                    Ren.Style.TextAngle = (float)SessionState.C1angle;
+                    Ren.Style.TextAngle = SessionState.C1angle;
                     break;
                 case 4:
                     Ren.Style.TextAlignHorz = AlignHorzEnum.Right;
-                    Ren.Style.TextAngle = (float)SessionState.C1angle;
+                    Ren.Style.TextAngle = SessionState.C1angle;
                     break;
                 case 5:
                     Ren.Style.TextAlignHorz = AlignHorzEnum.Left;
@@ -562,7 +562,7 @@ namespace PdfXpsDocMaker
             }
 
             Ren.Style.FontName = SessionState.C1fontName;
-            Ren.Style.FontSize = (float)SessionState.C1fontSize;
+            Ren.Style.FontSize = SessionState.C1fontSize;
             Ren.Style.TextColor = SessionState.C1fontColor;
 
             Ren.Style.FontBold = SessionState.C1fontBold;
@@ -571,8 +571,8 @@ namespace PdfXpsDocMaker
             Ren.Style.FontUnderline = SessionState.C1fontUnderline;
 
             Ren.Style.CharSpacing = SessionState.C1charSpacing;
-            Ren.Style.CharWidth = (float)SessionState.C1charWidth;
-            Ren.Style.LineSpacing = (float)SessionState.C1lineSpacing;
+            Ren.Style.CharWidth = SessionState.C1charWidth;
+            Ren.Style.LineSpacing = SessionState.C1lineSpacing;
             Ren.Style.WordWrap = false;
             // Word wrap is turned on only when C1Japanese is false. Japanese text is laid out
             // without wrapping.
@@ -588,11 +588,11 @@ namespace PdfXpsDocMaker
             {
                 if (SessionState.C1alignmentflag == 2 || SessionState.C1alignmentflag == 3)
                 {
-                    Ren.Y = (Unit)(Convert.ToString(SessionState.RenderY.Value + SessionState.RenderHeight.Value - SessionState.C1fontSize * 25.4 * SessionState.C1lineSpacing / 7200d * str.Length) + "mm");
+                    Ren.Y = Convert.ToString(SessionState.RenderY.Value + SessionState.RenderHeight.Value - SessionState.C1fontSize * 25.4 * SessionState.C1lineSpacing / 7200d * str.Length) + "mm";
                 }
                 else
                 {
-                    Ren.Y = (Unit)(Convert.ToString(SessionState.RenderY.Value + SessionState.RenderHeight.Value - SessionState.C1fontSize * 25.4 * SessionState.C1lineSpacing / 7200d * (str.Length / 2)) + "mm");
+                    Ren.Y = Convert.ToString(SessionState.RenderY.Value + SessionState.RenderHeight.Value - SessionState.C1fontSize * 25.4 * SessionState.C1lineSpacing / 7200d * (str.Length / 2)) + "mm";
                 }
             }
             else
@@ -762,7 +762,7 @@ namespace PdfXpsDocMaker
             int i;
             // Each cell is RenderWidth / count wide. For example, 40 mm across 4 characters gives
             // 10 mm cells.
-            Unit WPos = (Unit)(Convert.ToString((Convert.ToDouble(SessionState.RenderWidth.Value) / SessionState.C1numEvenText)) + "mm");
+            Unit WPos = Convert.ToString((Convert.ToDouble(SessionState.RenderWidth.Value) / SessionState.C1numEvenText)) + "mm";
 
             for (i = 0; i < SessionState.C1numEvenText; i++)
             {
@@ -772,18 +772,18 @@ namespace PdfXpsDocMaker
                 Ren.Text = str.Substring(i, 1);
 
                 Ren.Style.FontName = SessionState.C1fontName;
-                Ren.Style.FontSize = (float)SessionState.C1fontSize;
+                Ren.Style.FontSize = SessionState.C1fontSize;
                 Ren.Style.TextColor = SessionState.C1fontColor;
                 Ren.Style.FontBold = SessionState.C1fontBold;
                 Ren.Style.FontItalic = SessionState.C1fontItalic;
                 Ren.Style.FontUnderline = SessionState.C1fontUnderline;
                 Ren.Style.CharSpacing = SessionState.C1charSpacing;
-                Ren.Style.CharWidth = (float)SessionState.C1charWidth;
-                Ren.Style.LineSpacing = (float)SessionState.C1lineSpacing;
+                Ren.Style.CharWidth = SessionState.C1charWidth;
+                Ren.Style.LineSpacing = SessionState.C1lineSpacing;
                 Ren.Style.WordWrap = false;
                 // Character i starts at X + (X2 - X) * i / n. With X = 10, X2 = 50 and n = 4, the
                 // characters start at 10, 20, 30 and 40 mm.
-                Ren.X = (Unit)(Convert.ToString((double)SessionState.RenderX.Value + ((double)SessionState.RenderX2.Value - (double)SessionState.RenderX.Value) * i / SessionState.C1numEvenText) + "mm");
+                Ren.X = Convert.ToString(SessionState.RenderX.Value + (SessionState.RenderX2.Value - SessionState.RenderX.Value) * i / SessionState.C1numEvenText) + "mm";
                 Ren.Y = SessionState.RenderY;
                 Ren.Width = WPos;
                 Ren.Height = SessionState.RenderHeight;
@@ -839,7 +839,7 @@ namespace PdfXpsDocMaker
         void RenEvenTextMacro(String str)
         {
             int i;
-            Unit WPos = (Unit)(Convert.ToString((Convert.ToDouble(SessionState.RenderWidth.Value) / SessionState.M1numEvenText)) + "mm");
+            Unit WPos = Convert.ToString((Convert.ToDouble(SessionState.RenderWidth.Value) / SessionState.M1numEvenText)) + "mm";
 
             for (i = 0; i < SessionState.M1numEvenText; i++)
             {
@@ -849,15 +849,15 @@ namespace PdfXpsDocMaker
                 Ren.Text = str.Substring(i, 1);
 
                 Ren.Style.FontName = SessionState.M1fontName;
-                Ren.Style.FontSize = (float)SessionState.M1fontSize;
+                Ren.Style.FontSize = SessionState.M1fontSize;
                 Ren.Style.TextColor = SessionState.M1fontColor;
                 Ren.Style.FontBold = SessionState.M1fontBold;
                 Ren.Style.FontItalic = SessionState.M1fontItalic;
                 Ren.Style.FontUnderline = SessionState.M1fontUnderline;
                 Ren.Style.CharSpacing = SessionState.M1charSpacing;
-                Ren.Style.CharWidth = (float)SessionState.M1charWidth;
-                Ren.Style.LineSpacing = (float)SessionState.M1lineSpacing;
-                Ren.X = (Unit)(Convert.ToString((double)SessionState.RenderX.Value + ((double)SessionState.RenderX2.Value - (double)SessionState.RenderX.Value) * i / SessionState.M1numEvenText) + "mm");
+                Ren.Style.CharWidth = SessionState.M1charWidth;
+                Ren.Style.LineSpacing = SessionState.M1lineSpacing;
+                Ren.X = Convert.ToString(SessionState.RenderX.Value + (SessionState.RenderX2.Value - SessionState.RenderX.Value) * i / SessionState.M1numEvenText) + "mm";
                 Ren.Y = SessionState.RenderY;
                 Ren.Width = WPos;
                 Ren.Height = SessionState.RenderHeight;

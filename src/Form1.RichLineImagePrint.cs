@@ -21,12 +21,12 @@ namespace PdfXpsDocMaker {
 
 			textBox2.Text = "フォント："+ SessionState.C1fontName +" "+ (bold + under + italic + strikeout).Trim();
 			textBox2.Text += "\r\n";
-			textBox2.Text += "　　" + SessionState.C1fontSize +" Pt  " + "行間 "+ SessionState.C1lineSpacing +"% " + "字間 " + (string)SessionState.C1charSpacing + "　字幅　"+ SessionState.C1charWidth + "%";
+			textBox2.Text += "　　" + SessionState.C1fontSize +" Pt  " + "行間 "+ SessionState.C1lineSpacing +"% " + "字間 " + SessionState.C1charSpacing + "　字幅　"+ SessionState.C1charWidth + "%";
 
 			textBox2.Text += "\r\n";
 			textBox1.ForeColor = SessionState.C1lfColor;
-			textBox1.Text  = "ライン　：幅 " + (string)SessionState.C1lfWidth + "  線種：" +  mesOfDashStyle (SessionState.C1lfDashStyle);
-			textBox1.Text += " 矩形角半径 " + (string)SessionState.C1Radius;
+			textBox1.Text  = "ライン　：幅 " + SessionState.C1lfWidth + "  線種：" +  mesOfDashStyle (SessionState.C1lfDashStyle);
+			textBox1.Text += " 矩形角半径 " + SessionState.C1Radius;
 
 			SessionState.gr3.Clear(pictureBox3.BackColor);
 			if (pen3 != null) pen3.Dispose();
@@ -92,7 +92,7 @@ namespace PdfXpsDocMaker {
 
 			if(button58.Visible)richTextBox1.Text = allListRender()+"\r\r";
 			while(SessionState.macroStack.Count>0){
-				int ix = (int)SessionState.macroStack.Pop();
+				int ix = SessionState.macroStack.Pop();
 				preview.c1PrintDocument1.Body.Children.RemoveAt(ix);
 				// When button58 is visible, each removed index and its listRender entry are logged
 				// into richTextBox1 before that entry is removed.

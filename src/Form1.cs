@@ -156,7 +156,7 @@ namespace PdfXpsDocMaker
             SessionState.C1fontUnderline = Convert.ToBoolean(SessionState.inif.IniReadValue("fonts0", "fontUnderline"));
             SessionState.C1fontBold = Convert.ToBoolean(SessionState.inif.IniReadValue("fonts0", "fontBold"));
             SessionState.C1fontItalic = Convert.ToBoolean(SessionState.inif.IniReadValue("fonts0", "fontItalic"));
-            SessionState.C1fontColor = (Color)colorfrom3(SessionState.inif.IniReadValue("fonts0", "fontColor"));  //文字記載の色
+            SessionState.C1fontColor = colorfrom3(SessionState.inif.IniReadValue("fonts0", "fontColor"));  //文字記載の色
 
             //フォント等を画面コントロールに反映
             SetDocFont();
@@ -172,7 +172,7 @@ namespace PdfXpsDocMaker
             SessionState.C1lineSpacing = Convert.ToInt32(SessionState.inif.IniReadValue("fonts0", "lineSpacing"));
             // The ini stores bare numbers and the unit is appended here, so "0.5" becomes "0.5mm".
             SessionState.C1lfWidth = SessionState.inif.IniReadValue("fonts0", "lfWidth") + "mm";
-            SessionState.C1lfColor = (Color)colorfrom3(SessionState.inif.IniReadValue("fonts0", "lfColor"));  //罫線枠の色
+            SessionState.C1lfColor = colorfrom3(SessionState.inif.IniReadValue("fonts0", "lfColor"));  //罫線枠の色
             SessionState.C1lfDashStyle = dashStylefromDash(SessionState.inif.IniReadValue("fonts0", "lfDashStyle"));
             SessionState.C1Radius = SessionState.inif.IniReadValue("fonts0", "lfRadius") + "mm";
             SessionState.C1charSpacing = SessionState.inif.IniReadValue("fonts0", "charSpacing") + "mm";
@@ -397,7 +397,7 @@ namespace PdfXpsDocMaker
 			SessionState.C1fontUnderline = Convert.ToBoolean(SessionState.inif.IniReadValue("fonts" + index, "fontUnderline"));
 			SessionState.C1fontBold = Convert.ToBoolean(SessionState.inif.IniReadValue("fonts" + index,"fontBold"));
 			SessionState.C1fontItalic = Convert.ToBoolean(SessionState.inif.IniReadValue("fonts" + index,"fontItalic"));
-			SessionState.C1fontColor = (Color)colorfrom3(SessionState.inif.IniReadValue("fonts" + index,"fontColor"));  //文字記載の色
+			SessionState.C1fontColor = colorfrom3(SessionState.inif.IniReadValue("fonts" + index,"fontColor"));  //文字記載の色
 
 			//フォント等を画面コントロールに反映
 			SetDocFont();
@@ -405,8 +405,8 @@ namespace PdfXpsDocMaker
             //罫線・文字枠設定
             SessionState.C1lineSpacing = Convert.ToInt32(SessionState.inif.IniReadValue("fonts" + index, "lineSpacing"));
 			SessionState.C1lfWidth = SessionState.inif.IniReadValue("fonts" + index, "lfWidth") + "mm";
-			SessionState.C1lfColor = (Color)colorfrom3(SessionState.inif.IniReadValue("fonts" + index, "lfColor"));  //罫線枠の色
-            SessionState.C1lfDashStyle = (DashStyle)(dashStylefromDash(SessionState.inif.IniReadValue("fonts" + index, "lfDashStyle")));
+			SessionState.C1lfColor = colorfrom3(SessionState.inif.IniReadValue("fonts" + index, "lfColor"));  //罫線枠の色
+            SessionState.C1lfDashStyle = dashStylefromDash(SessionState.inif.IniReadValue("fonts" + index, "lfDashStyle"));
             SessionState.C1Radius = SessionState.inif.IniReadValue("fonts" + index, "lfRadius") + "mm";
 			SessionState.C1charSpacing = SessionState.inif.IniReadValue("fonts" + index, "charSpacing")+ "mm";
 			SessionState.C1charWidth = Convert.ToInt32(SessionState.inif.IniReadValue("fonts" + index, "charWidth"));

@@ -49,7 +49,6 @@ namespace C1.C1Preview
 		public static implicit operator Unit(string s) { return Parse(s); }
 		public static implicit operator Unit(double mm) { return new Unit(mm, "mm"); }
 		public static implicit operator Unit(int mm) { return new Unit(mm, "mm"); }
-		public static explicit operator string(Unit u) { return u.ToString(); }
 
 		public static bool operator ==(Unit a, Unit b) { return Math.Abs(a.Millimeters - b.Millimeters) < 1e-9; }
 		public static bool operator !=(Unit a, Unit b) { return !(a == b); }
