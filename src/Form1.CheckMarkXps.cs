@@ -5,7 +5,6 @@ using C1.Win.C1FlexGrid;
 using C1.Win.C1FlexGrid.Util;
 using C1.C1Preview;
 using C1.C1Excel;
-using DrawingCore = System.Drawing;
 
 namespace PdfXpsDocMaker
 {
@@ -179,7 +178,7 @@ namespace PdfXpsDocMaker
 
 				// The image fills the whole page from 0mm,0mm. Its size is also kept as
 				// BaseH/BaseW and copied to the selection state.
-				img.Image = (DrawingCore.Bitmap) xpsDialog.xpsImage;
+				img.Image = (Bitmap) xpsDialog.xpsImage;
 				img.X = "0mm";
 				img.Y = "0mm";
 				img.Height = this.preview.c1PrintDocument1.PageLayout.PageSettings.Height;

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Viewer = C1.Win.C1Preview.C1PrintPreviewControl;
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using System.Drawing.Text;
@@ -15,13 +14,12 @@ using System.Runtime.InteropServices.ComTypes;
 using OpenCvSharp;
 using OpenCvSharp.Extensions;
 
-using ClipboardCS = System.Windows.Forms.Clipboard;
 
 namespace PdfXpsDocMaker
 {
     public partial class Form1 : Form
     {
-        #region render1
+        #region 画像フィルタ
         /// <summary>
         /// Builds a colour-adjusted copy of sourceImage the same size, applying gamma and a 5x5
         /// colour matrix in one DrawImage pass. The caller owns both the source and the returned
@@ -30,8 +28,6 @@ namespace PdfXpsDocMaker
         private Bitmap OutImage(System.Drawing.Bitmap sourceImage)
         {
             float ngr, ngg, ngb;
-
-            if (GreyRedWeight != GreyRedWeight) { }
 
             // When grey is set, the off-diagonal weights mix channels. Each output channel becomes
             // GreyRedWeight*R + GreyGreenWeight*G + GreyBlueWeight*B. When grey is off, only the
