@@ -994,7 +994,7 @@ namespace PdfXpsDocMaker
 			this.button37.TabIndex = 85;
 			this.button37.Text = "Excelマクロ実行";
 			this.button37.UseVisualStyleBackColor = true;
-			this.button37.Click += new System.EventHandler(this.btnExecExcell);
+			this.button37.Click += new System.EventHandler(this.btnExecExcel);
 			// 
 			// button61
 			// 

@@ -42,10 +42,10 @@ namespace PdfXpsDocMaker
 				mesBox.ShowBox("エクセルのセルの指定が違います。");
 				return "";
 			}
-			string sellname = pop;
+			string cellName = pop;
 			//sellnameをコンマで区切る
 			//s,r-r2
-			string[] qStr1 = sellname.Split(',');
+			string[] qStr1 = cellName.Split(',');
 			SessionState.objExcel = new Microsoft.Office.Interop.Excel.ApplicationClass();
 			try
 			{
@@ -71,9 +71,9 @@ namespace PdfXpsDocMaker
 				SessionState.objSheet = (Microsoft.Office.Interop.Excel.Worksheet)SessionState.objBook.Sheets[getSheetIndex(qStr1[0], SessionState.objBook.Sheets)];
 				
 				//s,r-r2
-				string sellqq = qStr1[1];
+				string cellRange = qStr1[1];
 				//r-r2 を取得
-				qStr1 = sellqq.Split('-');
+				qStr1 = cellRange.Split('-');
 				SessionState.objRange = SessionState.objSheet.get_Range(qStr1[0], qStr1[1]);
 			}
 			catch
@@ -154,11 +154,11 @@ namespace PdfXpsDocMaker
 				return "";
 			}
 
-			string sellname = pop;
+			string cellName = pop;
 
 			//sellnameをコンマで区切る
 			//s,r)
-			string[] qStr1 = sellname.Split(',');
+			string[] qStr1 = cellName.Split(',');
 			// The sheet name is looked up in the C1Excel workbook, whose sheet index starts at 0,
 			// not in the Interop workbook.
 			int sheetNo = SessionState.wb.Sheets.IndexOf(qStr1[0]);
@@ -564,17 +564,17 @@ namespace PdfXpsDocMaker
 				SessionState.C1fillChar = drt.fillChar;
 				SessionState.C1numEvenText = drt.numEvenText;
 				SessionState.C1boolEven = drt.boolEven;
-				string syoza = "";
+				string lrtext = "";
 				// C1boolEven true pads on the right, so the text sits to the left (左).
-				if (SessionState.C1boolEven) syoza = "左";
+				if (SessionState.C1boolEven) lrtext = "左";
 				else
-					syoza = "右";
-				string mozaHS;
+					lrtext = "右";
+				string charrtext;
 				// The four ASCII fill characters are labelled half-width (半) and any other
 				// character full-width (全).
-				if (SessionState.C1fillChar == " " || SessionState.C1fillChar == "*" || SessionState.C1fillChar == "-" || SessionState.C1fillChar == "_") mozaHS = "半"; else mozaHS = "全";
+				if (SessionState.C1fillChar == " " || SessionState.C1fillChar == "*" || SessionState.C1fillChar == "-" || SessionState.C1fillChar == "_") charrtext = "半"; else charrtext = "全";
 
-				button54.Text = mozaHS + SessionState.C1fillChar + Convert.ToString(SessionState.C1numEvenText) + "字 " + syoza;
+				button54.Text = charrtext + SessionState.C1fillChar + Convert.ToString(SessionState.C1numEvenText) + "字 " + lrtext;
 			}
 			drt.Dispose();
 		}

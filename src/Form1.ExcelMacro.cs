@@ -15,7 +15,7 @@ namespace PdfXpsDocMaker
         /// Loads an Excel workbook, then runs the grid macro row by row, adding each row's element
         /// to the chosen page of the preview document.
         /// </summary>
-        private void btnExecExcell(System.Object sender, EventArgs e)
+        private void btnExecExcel(System.Object sender, EventArgs e)
         {
             string ss;
             string sss;

@@ -94,7 +94,7 @@ namespace PdfXpsDocMaker
 					{
 						flex.Row = 1;
 						SessionState.ExcelMacro = true;
-						string pageSwichk;
+						string pageSwitch;
 						while(Convert.ToString(flex[flex.Row,1]).Trim() != "")
 						{
 							SessionState.execFlag = true;
@@ -107,7 +107,7 @@ namespace PdfXpsDocMaker
 								System.Windows.Forms.MessageBox.Show("Page欄の設定が違います。"+Convert.ToString(flex.Row)+"行");
 								goto excelEnd;
 							}
-							pageSwichk = Convert.ToString(flex[flex.Row,11]).Trim();
+							pageSwitch = Convert.ToString(flex[flex.Row,11]).Trim();
 							if(Convert.ToString(flex[flex.Row,8]) == "")
 							{
 								SessionState.execFlag = false;

@@ -193,9 +193,9 @@ namespace PdfXpsDocMaker
 
 		private void btnGridClear(object sender,System.EventArgs e)
 		{
-			DialogResult resutGC;
-			resutGC = MessageBox.Show("マクロ消去しますか？", "マクロデータ消去", MessageBoxButtons.YesNo);
-			if(resutGC==DialogResult.No)return;				 
+			DialogResult resultGC;
+			resultGC = MessageBox.Show("マクロ消去しますか？", "マクロデータ消去", MessageBoxButtons.YesNo);
+			if(resultGC==DialogResult.No)return;				 
 
 			// Clearing content also wipes the fixed header row, so the captions are written back
 			// below.

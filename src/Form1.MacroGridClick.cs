@@ -406,14 +406,14 @@ namespace PdfXpsDocMaker
                            pd.C1lfWidth = a[0];
                            string[] a2 = a[1].Split(",".ToCharArray());
                            pd.C1lfColor = Color.FromArgb(Convert.ToInt32(a2[0]), Convert.ToInt32(a2[1]), Convert.ToInt32(a2[2]));
-                           pd.C1lfDashStylle = dashStylefromDash(a[2]);
+                           pd.C1lfDashStyle = dashStylefromDash(a[2]);
                            pd.C1radius = a[3];
                        }
                        else
                        {
                            pd.C1lfWidth = SessionState.C1lfWidth;
                            pd.C1lfColor = SessionState.C1lfColor;
-                           pd.C1lfDashStylle = SessionState.C1lfDashStyle;
+                           pd.C1lfDashStyle = SessionState.C1lfDashStyle;
                            pd.C1radius = SessionState.C1Radius;
                        }
                        if (pd.ShowDialog(this) == DialogResult.OK)
@@ -422,7 +422,7 @@ namespace PdfXpsDocMaker
                            // read above.
                            flex[flex.Row, 9] = pd.C1lfWidth + "_" + Convert.ToString(pd.C1lfColor.R) + "," +
                                Convert.ToString(pd.C1lfColor.G) + "," +
-                               Convert.ToString(pd.C1lfColor.B) + "_" + Convert.ToString(pd.C1lfDashStylle) +
+                               Convert.ToString(pd.C1lfColor.B) + "_" + Convert.ToString(pd.C1lfDashStyle) +
                                "_" + pd.C1radius;
                        }
                        pd.Dispose();

@@ -77,49 +77,49 @@ namespace PdfXpsDocMaker
                         SessionState.RenderHeight = Convert.ToString(SessionState.RenderY2.Value - SessionState.RenderY.Value) + "mm";
 
                         //文字入力ダイアログ
-                        richDialog frm5 = new richDialog();
-                        frm5.question = Convert.ToString(flex[flex.Row, 7]);
+                        richDialog rd = new richDialog();
+                        rd.question = Convert.ToString(flex[flex.Row, 7]);
                         // Column 12 chooses the IME mode for the input dialog. A value not listed
                         // leaves the dialog's own default.
                         switch ((string)flex[flex.Row, 12])
                         {
                             case "○":
-                                frm5.imm = ImeMode.On;
+                                rd.imm = ImeMode.On;
                                 break;
                             case "Ｘ":
-                                frm5.imm = ImeMode.Off;
+                                rd.imm = ImeMode.Off;
                                 break;
                             case "あ":
-                                frm5.imm = ImeMode.Hiragana;
+                                rd.imm = ImeMode.Hiragana;
                                 break;
                             case "ア":
-                                frm5.imm = ImeMode.Katakana;
+                                rd.imm = ImeMode.Katakana;
                                 break;
                             case "ｱ":
-                                frm5.imm = ImeMode.KatakanaHalf;
+                                rd.imm = ImeMode.KatakanaHalf;
                                 break;
                             case "Ａ":
-                                frm5.imm = ImeMode.AlphaFull;
+                                rd.imm = ImeMode.AlphaFull;
                                 break;
                             case "a":
-                                frm5.imm = ImeMode.Alpha;
+                                rd.imm = ImeMode.Alpha;
                                 break;
                             case "Ｎ":
-                                frm5.imm = ImeMode.NoControl;
+                                rd.imm = ImeMode.NoControl;
                                 break;
                         }
                         // richStyle 11 is used for plain text items. Rich text uses 12.
-                        frm5.richStyle = 11;
+                        rd.richStyle = 11;
                         // On cancel nothing is drawn, the row stays put, and the run flag is
                         // cleared.
-                        if (frm5.ShowDialog(this) == DialogResult.Cancel)
+                        if (rd.ShowDialog(this) == DialogResult.Cancel)
                         {
                             SessionState.execFlag = false;
                             return;
                         }
-                        SessionState.execStr = frm5.rtfMacroText;
+                        SessionState.execStr = rd.rtfMacroText;
                         // The second argument picks the alignment: 0 left, 1 centre, 2 right.
-                        RenTextMacro(frm5.rtfMacroText, 0, 0);
+                        RenTextMacro(rd.rtfMacroText, 0, 0);
                         preview.c1PrintDocument1.Generate();
                         flex.Focus();
                         // After a successful render the next row is selected at column 3, ready
@@ -140,44 +140,44 @@ namespace PdfXpsDocMaker
                         SessionState.RenderHeight = Convert.ToString(SessionState.RenderY2.Value - SessionState.RenderY.Value) + "mm";
 
                         //文字入力ダイアログ
-                        richDialog frm5 = new richDialog();
-                        frm5.question = Convert.ToString(flex[flex.Row, 7]);
+                        richDialog rd = new richDialog();
+                        rd.question = Convert.ToString(flex[flex.Row, 7]);
                         switch ((string)flex[flex.Row, 12])
                         {
                             case "○":
-                                frm5.imm = ImeMode.On;
+                                rd.imm = ImeMode.On;
                                 break;
                             case "Ｘ":
-                                frm5.imm = ImeMode.Off;
+                                rd.imm = ImeMode.Off;
                                 break;
                             case "あ":
-                                frm5.imm = ImeMode.Hiragana;
+                                rd.imm = ImeMode.Hiragana;
                                 break;
                             case "ア":
-                                frm5.imm = ImeMode.Katakana;
+                                rd.imm = ImeMode.Katakana;
                                 break;
                             case "ｱ":
-                                frm5.imm = ImeMode.KatakanaHalf;
+                                rd.imm = ImeMode.KatakanaHalf;
                                 break;
                             case "Ａ":
-                                frm5.imm = ImeMode.AlphaFull;
+                                rd.imm = ImeMode.AlphaFull;
                                 break;
                             case "a":
-                                frm5.imm = ImeMode.Alpha;
+                                rd.imm = ImeMode.Alpha;
                                 break;
                             case "Ｎ":
-                                frm5.imm = ImeMode.NoControl;
+                                rd.imm = ImeMode.NoControl;
                                 break;
                         }
-                        frm5.richStyle = 11;
-                        if (frm5.ShowDialog(this) == DialogResult.Cancel)
+                        rd.richStyle = 11;
+                        if (rd.ShowDialog(this) == DialogResult.Cancel)
                         {
                             SessionState.execFlag = false;
                             return;
                         }
 
-                        SessionState.execStr = frm5.rtfMacroText;
-                        RenTextMacro(frm5.rtfMacroText, 1, 0);
+                        SessionState.execStr = rd.rtfMacroText;
+                        RenTextMacro(rd.rtfMacroText, 1, 0);
                         preview.c1PrintDocument1.Generate();
                         flex.Focus();
                         flex.Row += 1;
@@ -195,35 +195,35 @@ namespace PdfXpsDocMaker
                         SessionState.RenderHeight = Convert.ToString(SessionState.RenderY2.Value - SessionState.RenderY.Value) + "mm";
 
                         //文字入力ダイアログ
-                        richDialog frm5 = new richDialog();
+                        richDialog rd = new richDialog();
 
                         // Vertical text allows only IME-on style modes. Any other column-12 value
                         // falls back to On.
                         switch ((string)flex[flex.Row, 12])
                         {
                             case "○":
-                                frm5.imm = ImeMode.On;
+                                rd.imm = ImeMode.On;
                                 break;
                             case "あ":
-                                frm5.imm = ImeMode.Hiragana;
+                                rd.imm = ImeMode.Hiragana;
                                 break;
                             case "ア":
-                                frm5.imm = ImeMode.Katakana;
+                                rd.imm = ImeMode.Katakana;
                                 break;
                             case "Ａ":
-                                frm5.imm = ImeMode.AlphaFull;
+                                rd.imm = ImeMode.AlphaFull;
                                 break;
                             default:                               
-                                frm5.imm = ImeMode.On;
+                                rd.imm = ImeMode.On;
                                 break;
                         }
 
-                        frm5.richStyle = 11;
-                        frm5.question = Convert.ToString(flex[flex.Row, 7]);
-                        if (frm5.ShowDialog(this) == DialogResult.Cancel) { SessionState.execFlag = false; return; }
+                        rd.richStyle = 11;
+                        rd.question = Convert.ToString(flex[flex.Row, 7]);
+                        if (rd.ShowDialog(this) == DialogResult.Cancel) { SessionState.execFlag = false; return; }
 
                         //文章を一行毎に分割 
-                        string me = frm5.rtfMacroText.Trim();
+                        string me = rd.rtfMacroText.Trim();
                         // The vertical text is built one character per line. "me" is the trimmed
                         // dialog text, and its length sets every array size below.
                         int length1 = me.Length;
@@ -295,31 +295,31 @@ namespace PdfXpsDocMaker
                         SessionState.RenderHeight = Convert.ToString(SessionState.RenderY2.Value - SessionState.RenderY.Value) + "mm";
 
                         //文字入力ダイアログ
-                        richDialog frm5 = new richDialog();
+                        richDialog rd = new richDialog();
                         switch ((string)flex[flex.Row, 12])
                         {
                             case "○":
-                                frm5.imm = ImeMode.On;
+                                rd.imm = ImeMode.On;
                                 break;
                             case "あ":
-                                frm5.imm = ImeMode.Hiragana;
+                                rd.imm = ImeMode.Hiragana;
                                 break;
                             case "ア":
-                                frm5.imm = ImeMode.Katakana;
+                                rd.imm = ImeMode.Katakana;
                                 break;
                             case "Ａ":
-                                frm5.imm = ImeMode.AlphaFull;
+                                rd.imm = ImeMode.AlphaFull;
                                 break;
                             default:
-                                frm5.imm = ImeMode.On;
+                                rd.imm = ImeMode.On;
                                 break;
                         }
-                        frm5.richStyle = 11;
-                        frm5.question = Convert.ToString(flex[flex.Row, 7]);
-                        if (frm5.ShowDialog(this) == DialogResult.Cancel) { SessionState.execFlag = false; return; }
+                        rd.richStyle = 11;
+                        rd.question = Convert.ToString(flex[flex.Row, 7]);
+                        if (rd.ShowDialog(this) == DialogResult.Cancel) { SessionState.execFlag = false; return; }
 
                         //文章を一行毎に分割 
-                        string me = frm5.rtfMacroText.Trim();
+                        string me = rd.rtfMacroText.Trim();
                         int length1 = me.Length;
                         char[,] izen = new char[1, length1];
                         int i = 0;
@@ -376,40 +376,40 @@ namespace PdfXpsDocMaker
                         SessionState.RenderHeight = Convert.ToString(SessionState.RenderY2.Value - SessionState.RenderY.Value) + "mm";
 
                         //文字入力ダイアログ
-                        richDialog frm5 = new richDialog();
+                        richDialog rd = new richDialog();
                         switch ((string)flex[flex.Row, 12])
                         {
                             case "○":
-                                frm5.imm = ImeMode.On;
+                                rd.imm = ImeMode.On;
                                 break;
                             case "Ｘ":
-                                frm5.imm = ImeMode.Off;
+                                rd.imm = ImeMode.Off;
                                 break;
                             case "あ":
-                                frm5.imm = ImeMode.Hiragana;
+                                rd.imm = ImeMode.Hiragana;
                                 break;
                             case "ア":
-                                frm5.imm = ImeMode.Katakana;
+                                rd.imm = ImeMode.Katakana;
                                 break;
                             case "ｱ":
-                                frm5.imm = ImeMode.KatakanaHalf;
+                                rd.imm = ImeMode.KatakanaHalf;
                                 break;
                             case "Ａ":
-                                frm5.imm = ImeMode.AlphaFull;
+                                rd.imm = ImeMode.AlphaFull;
                                 break;
                             case "a":
-                                frm5.imm = ImeMode.Alpha;
+                                rd.imm = ImeMode.Alpha;
                                 break;
                             case "Ｎ":
-                                frm5.imm = ImeMode.NoControl;
+                                rd.imm = ImeMode.NoControl;
                                 break;
                         }
-                        frm5.question = Convert.ToString(flex[flex.Row, 7]);
-                        frm5.richStyle = 11;
-                        if (frm5.ShowDialog(this) == DialogResult.Cancel) { SessionState.execFlag = false; return; }
+                        rd.question = Convert.ToString(flex[flex.Row, 7]);
+                        rd.richStyle = 11;
+                        if (rd.ShowDialog(this) == DialogResult.Cancel) { SessionState.execFlag = false; return; }
 
-                        SessionState.execStr = frm5.rtfMacroText;
-                        RenTextMacro(frm5.rtfMacroText, 2, 0);
+                        SessionState.execStr = rd.rtfMacroText;
+                        RenTextMacro(rd.rtfMacroText, 2, 0);
                         preview.c1PrintDocument1.Generate();
                         flex.Focus();
                         flex.Row += 1;
@@ -428,51 +428,51 @@ namespace PdfXpsDocMaker
                         // Column 2 is split on apostrophes. Part 1 is the fill character and part
                         // 2 is the slot count, so the value must hold at least two apostrophes.
                         // With fewer, the row is left like a blank one.
-                        string[] hoge = Convert.ToString(flex[flex.Row, 2]).Trim().Split(Convert.ToChar("'"));
-                        if (hoge.Length < 3 || hoge[2] == "" || hoge[1] == "") { SessionState.execFlag = false; return; }
+                        string[] initValue = Convert.ToString(flex[flex.Row, 2]).Trim().Split(Convert.ToChar("'"));
+                        if (initValue.Length < 3 || initValue[2] == "" || initValue[1] == "") { SessionState.execFlag = false; return; }
                         // 第２、等分割最大個数
-                        SessionState.M1fillChar = hoge[1];
+                        SessionState.M1fillChar = initValue[1];
                         // Convert.ToByte limits the slot count to 0–255. A larger or non-numeric
                         // value throws.
-                        SessionState.M1numEvenText = Convert.ToByte(hoge[2]);
+                        SessionState.M1numEvenText = Convert.ToByte(initValue[2]);
 
-                        richDialog frm5 = new richDialog();
+                        richDialog rd = new richDialog();
                         switch ((string)flex[flex.Row, 12])
                         {
                             case "○":
-                                frm5.imm = ImeMode.On;
+                                rd.imm = ImeMode.On;
                                 break;
                             case "Ｘ":
-                                frm5.imm = ImeMode.Off;
+                                rd.imm = ImeMode.Off;
                                 break;
                             case "あ":
-                                frm5.imm = ImeMode.Hiragana;
+                                rd.imm = ImeMode.Hiragana;
                                 break;
                             case "ア":
-                                frm5.imm = ImeMode.Katakana;
+                                rd.imm = ImeMode.Katakana;
                                 break;
                             case "ｱ":
-                                frm5.imm = ImeMode.KatakanaHalf;
+                                rd.imm = ImeMode.KatakanaHalf;
                                 break;
                             case "Ａ":
-                                frm5.imm = ImeMode.AlphaFull;
+                                rd.imm = ImeMode.AlphaFull;
                                 break;
                             case "a":
-                                frm5.imm = ImeMode.Alpha;
+                                rd.imm = ImeMode.Alpha;
                                 break;
                             case "Ｎ":
-                                frm5.imm = ImeMode.NoControl;
+                                rd.imm = ImeMode.NoControl;
                                 break;
                         }
-                        frm5.question = Convert.ToString(flex[flex.Row, 7]);
-                        frm5.richStyle = 11;
-                        if (frm5.ShowDialog(this) == DialogResult.Cancel) { SessionState.execFlag = false; return; }
+                        rd.question = Convert.ToString(flex[flex.Row, 7]);
+                        rd.richStyle = 11;
+                        if (rd.ShowDialog(this) == DialogResult.Cancel) { SessionState.execFlag = false; return; }
 
                         //均等配置時には「"' "Arial,均等文字数 で指定」左寄に、指定欄まで充填
-                        string me = frm5.rtfMacroText.Trim().PadRight(Convert.ToInt32(SessionState.M1numEvenText), Convert.ToChar(SessionState.M1fillChar));
+                        string me = rd.rtfMacroText.Trim().PadRight(Convert.ToInt32(SessionState.M1numEvenText), Convert.ToChar(SessionState.M1fillChar));
                         // fillCharは全角を入力できないことに注意
                         me = me.Substring(0, SessionState.M1numEvenText);
-                        SessionState.execStr = frm5.rtfMacroText;
+                        SessionState.execStr = rd.rtfMacroText;
 
                         // Called again after the dialog so the render box is taken fresh before
                         // the width and height are derived from it.
@@ -495,50 +495,50 @@ namespace PdfXpsDocMaker
                         setRenderValue();
                         if (Convert.ToString(flex[flex.Row, 2]).Trim() == "") { SessionState.execFlag = false; return; }
 
-                        string[] hoge = Convert.ToString(flex[flex.Row, 2]).Trim().Split(Convert.ToChar("'"));
-                        if (hoge.Length < 3 || hoge[2] == "" || hoge[1] == "") { SessionState.execFlag = false; return; }
+                        string[] initValue = Convert.ToString(flex[flex.Row, 2]).Trim().Split(Convert.ToChar("'"));
+                        if (initValue.Length < 3 || initValue[2] == "" || initValue[1] == "") { SessionState.execFlag = false; return; }
                         //第２、等分割最大個数
-                        SessionState.M1fillChar = hoge[1];
-                        SessionState.M1numEvenText = Convert.ToByte(hoge[2]);
+                        SessionState.M1fillChar = initValue[1];
+                        SessionState.M1numEvenText = Convert.ToByte(initValue[2]);
 
-                        richDialog frm5 = new richDialog();
+                        richDialog rd = new richDialog();
                         switch ((string)flex[flex.Row, 12])
                         {
                             case "○":
-                                frm5.imm = ImeMode.On;
+                                rd.imm = ImeMode.On;
                                 break;
                             case "Ｘ":
-                                frm5.imm = ImeMode.Off;
+                                rd.imm = ImeMode.Off;
                                 break;
                             case "あ":
-                                frm5.imm = ImeMode.Hiragana;
+                                rd.imm = ImeMode.Hiragana;
                                 break;
                             case "ア":
-                                frm5.imm = ImeMode.Katakana;
+                                rd.imm = ImeMode.Katakana;
                                 break;
                             case "ｱ":
-                                frm5.imm = ImeMode.KatakanaHalf;
+                                rd.imm = ImeMode.KatakanaHalf;
                                 break;
                             case "Ａ":
-                                frm5.imm = ImeMode.AlphaFull;
+                                rd.imm = ImeMode.AlphaFull;
                                 break;
                             case "a":
-                                frm5.imm = ImeMode.Alpha;
+                                rd.imm = ImeMode.Alpha;
                                 break;
                             case "Ｎ":
-                                frm5.imm = ImeMode.NoControl;
+                                rd.imm = ImeMode.NoControl;
                                 break;
                         }
-                        frm5.question = Convert.ToString(flex[flex.Row, 7]);
-                        frm5.richStyle = 11;
-                        if (frm5.ShowDialog(this) == DialogResult.Cancel) { SessionState.execFlag = false; return; }
+                        rd.question = Convert.ToString(flex[flex.Row, 7]);
+                        rd.richStyle = 11;
+                        if (rd.ShowDialog(this) == DialogResult.Cancel) { SessionState.execFlag = false; return; }
 
                         //均等配置時には「"' "Arial,均等文字数 で指定」右寄に、指定欄まで充填
-                        string me = frm5.rtfMacroText.Trim().PadLeft(Convert.ToInt32(SessionState.M1numEvenText), Convert.ToChar(SessionState.M1fillChar));
+                        string me = rd.rtfMacroText.Trim().PadLeft(Convert.ToInt32(SessionState.M1numEvenText), Convert.ToChar(SessionState.M1fillChar));
                         // fillCharは全角を入力できないことに注意
                         me = me.Substring(0, SessionState.M1numEvenText);
 
-                        SessionState.execStr = frm5.rtfMacroText;
+                        SessionState.execStr = rd.rtfMacroText;
 
                         setRenderValue();
                         //範囲はmm単位で予め正規化
@@ -563,40 +563,40 @@ namespace PdfXpsDocMaker
                         SessionState.RenderHeight = Convert.ToString(SessionState.RenderY2.Value - SessionState.RenderY.Value) + "mm";
 
                         //文字入力ダイアログ
-                        richDialog frm5 = new richDialog();
+                        richDialog rd = new richDialog();
                         switch ((string)flex[flex.Row, 12])
                         {
                             case "○":
-                                frm5.imm = ImeMode.On;
+                                rd.imm = ImeMode.On;
                                 break;
                             case "Ｘ":
-                                frm5.imm = ImeMode.Off;
+                                rd.imm = ImeMode.Off;
                                 break;
                             case "あ":
-                                frm5.imm = ImeMode.Hiragana;
+                                rd.imm = ImeMode.Hiragana;
                                 break;
                             case "ア":
-                                frm5.imm = ImeMode.Katakana;
+                                rd.imm = ImeMode.Katakana;
                                 break;
                             case "ｱ":
-                                frm5.imm = ImeMode.KatakanaHalf;
+                                rd.imm = ImeMode.KatakanaHalf;
                                 break;
                             case "Ａ":
-                                frm5.imm = ImeMode.AlphaFull;
+                                rd.imm = ImeMode.AlphaFull;
                                 break;
                             case "a":
-                                frm5.imm = ImeMode.Alpha;
+                                rd.imm = ImeMode.Alpha;
                                 break;
                             case "Ｎ":
-                                frm5.imm = ImeMode.NoControl;
+                                rd.imm = ImeMode.NoControl;
                                 break;
                         }
-                        frm5.question = Convert.ToString(flex[flex.Row, 7]);
-                        frm5.richStyle = 12;
-                        if (frm5.ShowDialog(this) == DialogResult.Cancel) { SessionState.execFlag = false; return; }
+                        rd.question = Convert.ToString(flex[flex.Row, 7]);
+                        rd.richStyle = 12;
+                        if (rd.ShowDialog(this) == DialogResult.Cancel) { SessionState.execFlag = false; return; }
 
-                        SessionState.execStr = frm5.rtfMacroText;
-                        RenRichText(frm5.rtfMacroText);
+                        SessionState.execStr = rd.rtfMacroText;
+                        RenRichText(rd.rtfMacroText);
                         preview.c1PrintDocument1.Generate();
                         flex.Focus();
                         flex.Row += 1;
@@ -731,11 +731,11 @@ namespace PdfXpsDocMaker
                         { SessionState.execFlag = false; return; }  // 何も書いてないとFLEXエラーになって落ちちゃうんだ、戻してやらないと
                         if (SessionState.M1checkmark == 0) { SessionState.execFlag = false; return; }
 
-                        string[] dummy = Convert.ToString(flex[flex.Row, 2]).Split(',');
+                        string[] initValue = Convert.ToString(flex[flex.Row, 2]).Split(',');
                         // Column 2 must also carry the font size after a comma, as in "x,12".
                         // Without a comma or a size the row is left as above.
                         float fsize;
-                        try { fsize = Convert.ToSingle(dummy[1]); }
+                        try { fsize = Convert.ToSingle(initValue[1]); }
                         catch { SessionState.execFlag = false; return; }
                         switch (SessionState.M1checkmark)
                         {

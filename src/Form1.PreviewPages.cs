@@ -303,26 +303,26 @@ namespace PdfXpsDocMaker
         private string allListRender()
         {
             if (SessionState.macroStack.Count == 0) return "";
-            int[] D2 = new int[SessionState.macroStack.Count];
-            int umu = SessionState.listRender.Count;
-            // A Stack copies out top-first, so D2[0] is the most recent push. The loop below walks
-            // from the oldest entry to the newest.
-            SessionState.macroStack.CopyTo(D2, 0);
-            string D = "";
-            for (int i = 0; i < umu; i++)
+            int[] stackItems = new int[SessionState.macroStack.Count];
+            int count = SessionState.listRender.Count;
+            // A Stack copies out top-first, so stackItems[0] is the most recent push. The loop
+            // below walks from the oldest entry to the newest.
+            SessionState.macroStack.CopyTo(stackItems, 0);
+            string listText = "";
+            for (int i = 0; i < count; i++)
             {
                 // Field 5 exists only when a line has at least five "｜" separators. A shorter line
                 // throws IndexOutOfRange.
-                D += i + ":" + SessionState.listRender[i].Split('｜')[5] + " ";
+                listText += i + ":" + SessionState.listRender[i].Split('｜')[5] + " ";
             }
-            D += "\n\r";
-            string C = "";
-            umu = SessionState.macroStack.Count;
-            for (int i = umu - 1; i > -1; i--)
+            listText += "\n\r";
+            string stackText = "";
+            count = SessionState.macroStack.Count;
+            for (int i = count - 1; i > -1; i--)
             {
-                C += i + ":" + D2[i] + "-" + SessionState.listRender[D2[i]].Split('｜')[5] + "  ";
+                stackText += i + ":" + stackItems[i] + "-" + SessionState.listRender[stackItems[i]].Split('｜')[5] + "  ";
             }
-            return D + "\n\r" + C;
+            return listText + "\n\r" + stackText;
         }
 
         private void button58_Click(object sender, EventArgs e)
@@ -331,11 +331,11 @@ namespace PdfXpsDocMaker
         }
         private int flex13toPageNum()
         {
-            int binaryNum;
+            int pageNum;
             // When the cell does not parse, TryParse leaves 0, so a blank or non-numeric cell maps
             // to page 0.
-            bool t = int.TryParse(Convert.ToString(flex[flex.Row, 13]), out binaryNum);
-            return binaryNum;
+            int.TryParse(Convert.ToString(flex[flex.Row, 13]), out pageNum);
+            return pageNum;
         }
         private void label3_Click(object sender, EventArgs e)
         {

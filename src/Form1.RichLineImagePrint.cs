@@ -205,13 +205,13 @@ namespace PdfXpsDocMaker {
 			penDialog pendlg = new penDialog();
 			pendlg.C1lfWidth = SessionState.C1lfWidth;
 			pendlg.C1lfColor = SessionState.C1lfColor;
-			pendlg.C1lfDashStylle = SessionState.C1lfDashStyle;
+			pendlg.C1lfDashStyle = SessionState.C1lfDashStyle;
 			pendlg.C1radius = SessionState.C1Radius;
 			
 			if( pendlg.ShowDialog(this) == System.Windows.Forms.DialogResult.OK ){
 				SessionState.C1lfWidth = pendlg.C1lfWidth;
 				SessionState.C1lfColor = pendlg.C1lfColor;
-				SessionState.C1lfDashStyle = pendlg.C1lfDashStylle;
+				SessionState.C1lfDashStyle = pendlg.C1lfDashStyle;
 				SessionState.C1Radius = pendlg.C1radius;
 				
 				fontDetailShow();

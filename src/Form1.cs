@@ -340,8 +340,8 @@ namespace PdfXpsDocMaker
 			// Expects "(r,g,b)", the same form saveFontsSet writes; "(255,0,0)" gives red. Fewer
 			// than three parts or a non-numeric part throws, and FromArgb throws for values
 			// outside 0 to 255.
-			string ishikiyo = str.Trim("()".ToCharArray());
-			string[] stArray = ishikiyo.Split(',');
+			string rgb = str.Trim("()".ToCharArray());
+			string[] stArray = rgb.Split(',');
 			int[] colarray = new int[3];
 			colarray[0] = Convert.ToInt32(stArray[0]);
 			colarray[1] = Convert.ToInt32(stArray[1]);

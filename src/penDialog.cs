@@ -48,7 +48,7 @@ namespace PdfXpsDocMaker
 			set { buttonColor.BackColor = value; }
 		}
 
-		public DashStyle C1lfDashStylle
+		public DashStyle C1lfDashStyle
 		{
 			get { return dashes[Math.Max(0, comboDash.SelectedIndex)]; }
 			set { comboDash.SelectedIndex = Math.Max(0, Array.IndexOf(dashes, value)); }

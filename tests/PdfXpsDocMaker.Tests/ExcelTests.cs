@@ -87,7 +87,7 @@ namespace PdfXpsDocMaker.Tests
 				flex[4, 2] = "'*'";
 				flex[5, 2] = "x";
 				Ui.WhenFile(book);
-				Ui.Click(form, "btnExecExcell");
+				Ui.Click(form, "btnExecExcel");
 				C1PrintDocument doc = Ui.Doc(form);
 				Assert.Equal(2, doc.Body.Children.Count);
 				Assert.Contains(Ui.Messages, m => m.Contains("セルの指定が違います"));

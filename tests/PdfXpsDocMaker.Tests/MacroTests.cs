@@ -184,11 +184,11 @@ namespace PdfXpsDocMaker.Tests
 				shiftClick(7);
 				Assert.Equal("日付は？", flex[1, 7]);
 
-				Ui.When<penDialog>(d => { d.C1lfWidth = "0.5mm"; d.C1lfDashStylle = DashStyle.DashDot; d.DialogResult = DialogResult.OK; });
+				Ui.When<penDialog>(d => { d.C1lfWidth = "0.5mm"; d.C1lfDashStyle = DashStyle.DashDot; d.DialogResult = DialogResult.OK; });
 				shiftClick(9);
 				Assert.Equal("0.5mm_0,0,0_DashDot_0mm", flex[1, 9]);
 				// 読み戻しても同じ線種
-				Ui.When<penDialog>(d => { Assert.Equal(DashStyle.DashDot, d.C1lfDashStylle); d.DialogResult = DialogResult.Cancel; });
+				Ui.When<penDialog>(d => { Assert.Equal(DashStyle.DashDot, d.C1lfDashStyle); d.DialogResult = DialogResult.Cancel; });
 				shiftClick(9);
 
 				Ui.When<jikanDialog>(d => { Ui.All(d).OfType<NumericUpDown>().First().Value = 140; d.DialogResult = DialogResult.OK; });

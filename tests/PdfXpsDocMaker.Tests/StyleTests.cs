@@ -69,7 +69,7 @@ namespace PdfXpsDocMaker.Tests
 				{
 					d.C1lfWidth = "1.5mm";
 					d.C1lfColor = Color.Blue;
-					d.C1lfDashStylle = DashStyle.Dash;
+					d.C1lfDashStyle = DashStyle.Dash;
 					d.DialogResult = DialogResult.OK;
 				});
 				Ui.Click(form, "btnLineStyle");
