@@ -539,8 +539,7 @@ namespace PdfXpsDocMaker
 		}
 		private string toLeftString(string a, int num)
 		{
-			string b = a.Substring(0, num);
-			return b;
+			return a.Substring(0, num);
 		}
 		/// <summary>
 		/// Loading reverses the save. The document and the list are both cleared, and the .C1L list
@@ -928,43 +927,37 @@ namespace PdfXpsDocMaker
 		{
 			// A preview offset of -8 for page 1 that steps back 1136 for each later page, so page
 			// 3 gives -2280.
-			float rt = -8 - (1136 * (p - 1));
-			return rt;
+			return -8 - (1136 * (p - 1));
 		}
 		private string charToGrid()
 		{
 			// Spacing values are joined with "_" in the order line spacing, character spacing,
 			// character width. gridToChar splits them back in that order.
-			string sg = SessionState.C1lineSpacing + "_" + SessionState.C1charSpacing + "_" + SessionState.C1charWidth;
-			return sg;
+			return SessionState.C1lineSpacing + "_" + SessionState.C1charSpacing + "_" + SessionState.C1charWidth;
 		}
 		private string lineToGrid()
 		{
 			// The format is width_R,G,B_dash_radius. gridToLine expects exactly this order, with
 			// comma-separated colour parts.
-			string a = SessionState.C1lfWidth + "_" + System.Convert.ToString(SessionState.C1lfColor.R) + "," + System.Convert.ToString(SessionState.C1lfColor.G) + "," + System.Convert.ToString(SessionState.C1lfColor.B) +
+			return SessionState.C1lfWidth + "_" + System.Convert.ToString(SessionState.C1lfColor.R) + "," + System.Convert.ToString(SessionState.C1lfColor.G) + "," + System.Convert.ToString(SessionState.C1lfColor.B) +
 								"_" + System.Convert.ToString(SessionState.C1lfDashStyle) + "_" + SessionState.C1Radius;
-			return a;
 		}
 		private void gridToLine(string jj)
 		{
-			string s1 = jj, s11;
 			string[] ss1, ss2;
-			ss1 = s1.Split('_');
+			ss1 = jj.Split('_');
 			SessionState.M1lfWidth = ss1[0];
-			s11 = ss1[1];
-			ss2 = s11.Split(',');
+			ss2 = ss1[1].Split(',');
 			SessionState.M1lfColor = Color.FromArgb(System.Convert.ToInt32(ss2[0]), System.Convert.ToInt32(ss2[1]), System.Convert.ToInt32(ss2[2]));
 			SessionState.M1lfDashStyle = dashStylefromDash(ss1[2]);
 			SessionState.M1Radius = ss1[3];
 		}
 		private void gridToChar(string jj)
 		{
-			string s1 = jj;
 			string[] ss1;
-			ss1 = s1.Split('_');
+			ss1 = jj.Split('_');
 			SessionState.M1lineSpacing = System.Convert.ToInt32(ss1[0]);
-			SessionState.M1charSpacing = System.Convert.ToString(ss1[1]);
+			SessionState.M1charSpacing = ss1[1];
 			SessionState.M1charWidth = System.Convert.ToInt32(ss1[2]);
 		}
 	}

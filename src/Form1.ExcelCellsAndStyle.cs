@@ -175,8 +175,6 @@ namespace PdfXpsDocMaker
 			int row0 = System.Convert.ToInt32(qStr1[1].Substring(1, qStr1[1].Length - 1));
 			if (row0 < 1) return "";
 			C1.C1Excel.XLSheet sheet = SessionState.wb.Sheets[sheetNo];
-			C1.C1Excel.XLRow row = sheet.Rows[row0];
-			C1.C1Excel.XLColumn col = sheet.Columns[col0];
 			// Rows in the reference start at 1 but the C1Excel cell indexer starts at 0, so row 3
 			// is read at index 2.
 			C1.C1Excel.XLCell cell = sheet[row0 - 1, col0];
@@ -309,7 +307,6 @@ namespace PdfXpsDocMaker
         private void comboBox1_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			if (richTextBox1.SelectionFont == null) return;
-			Font curFont = richTextBox1.SelectionFont;
 			float sizze = richTextBox1.SelectionFont.Size;
 			FontStyle style = richTextBox1.SelectionFont.Style;
 			// The size and style are kept and only the face changes. This is unlike the size
@@ -371,8 +368,6 @@ namespace PdfXpsDocMaker
 			int col0 = atozz.IndexOf(jj.Substring(jj.IndexOf(",") + 1, 1));
 			if (col0 < 0) return "";
 			C1.C1Excel.XLSheet sheet = SessionState.wb.Sheets[sheetNo];
-			C1.C1Excel.XLRow row = sheet.Rows[rownum];
-			C1.C1Excel.XLColumn col = sheet.Columns[col0];
 			C1.C1Excel.XLCell cell = sheet[rownum - 1, col0];
 			return System.Convert.ToString(cell.Value).Trim();
 		}
@@ -391,8 +386,6 @@ namespace PdfXpsDocMaker
 			int col0 = atozz.IndexOf(jj.Substring(jj.IndexOf(",") + 1, 1));
 			if (col0 < 0) return;
 			C1.C1Excel.XLSheet sheet = SessionState.wb.Sheets[sheetNo];
-			C1.C1Excel.XLRow row = sheet.Rows[rownum];
-			C1.C1Excel.XLColumn col = sheet.Columns[col0];
 			C1.C1Excel.XLCell cell = sheet[rownum - 1, col0];
 			cell.Value = data;
 		}

@@ -52,7 +52,6 @@ namespace PdfXpsDocMaker
 				}
 				button37.Enabled = false;
 				button50.Visible = true;
-				int num = preview.c1PrintDocument1.Body.Children.Count;
 				string mStr="";
 				selExcelDialog selB = new selExcelDialog();
 				selB.excelName = SessionState.C1ExcelName;
@@ -409,8 +408,7 @@ namespace PdfXpsDocMaker
 										mesBox.ShowBox("現在のデータでは下絵データが有りません。");
 										goto excelEnd;
 									}
-									C1.C1Preview.RenderObject backWatermark = new  C1.C1Preview.RenderImage();
-									backWatermark = preview.c1PrintDocument1.PageLayout.Watermark;
+									C1.C1Preview.RenderObject backWatermark = preview.c1PrintDocument1.PageLayout.Watermark;
 									if(SessionState.offsetX != 0 || SessionState.offsetY != 0)
 									{
 										for (int y = 0;y<preview.c1PrintDocument1.Body.Children.Count;y++)
@@ -511,8 +509,7 @@ namespace PdfXpsDocMaker
 										mesBox.ShowBox("現在のデータでは下絵データが有りません。\r上の通常印刷のアイコンをクリックして印刷してください。");
 										goto excelEnd;
 									}
-									C1.C1Preview.RenderObject backWatermark2 = new  C1.C1Preview.RenderImage();
-									backWatermark2 = preview.c1PrintDocument1.PageLayout.Watermark;
+									C1.C1Preview.RenderObject backWatermark2 = preview.c1PrintDocument1.PageLayout.Watermark;
 									if(SessionState.offsetX != 0 || SessionState.offsetY != 0)
 									{
 										for (int y = 0;y<preview.c1PrintDocument1.Body.Children.Count;y++)

@@ -16,12 +16,9 @@ namespace PdfXpsDocMaker
 			// Expects "width_r,g,b_type_radius"; an empty cell shows as empty, but a non-empty
 			// cell with fewer fields throws.
 			if(jj=="") return "";
-			string hh, ii;
 			string[] aa, bb;
-			hh=jj;
-			aa=hh.Split('_');
-			ii=aa[1];
-			bb=ii.Split(',');
+			aa=jj.Split('_');
+			bb=aa[1].Split(',');
 
 			return "線幅:"+aa[0]+" 線色:"+bb[0]+","+bb[1]+","+bb[2]+" 線種:"+aa[2]+" 角半径:"+aa[3];
 		}
@@ -32,17 +29,15 @@ namespace PdfXpsDocMaker
 			// Expects "lineSpacing_charSpacing_width", with both percentages and the character
 			// spacing in that order.
 			if(jj=="") return "";
-			string hh;
 			string[] aa;
-			hh=jj;
-			aa=hh.Split('_');
+			aa=jj.Split('_');
 			return "行間:"+aa[0]+"% 文字間:"+aa[1]+" 文字幅:"+aa[2]+"%";
 		}
 
 		// 文字をグリットへ
 		private string fontToGrid()
 		{
-			string hh,ll,kk,mm,oo;
+			string ll,kk,mm,oo;
 			if(SessionState.C1fontBold)
 			{
 				mm="BL";
@@ -78,24 +73,20 @@ namespace PdfXpsDocMaker
 			// Each style flag is two spaces when off, so the string always splits into seven '_'
 			// fields, e.g. "Arial_10.5_0,0,0_BL_  _  _  ". The font name and size must not contain
 			// '_' or the fields shift.
-			hh=SessionState.C1fontName+"_"+SessionState.C1fontSize+"_"+Convert.ToString(SessionState.C1fontColor.R)+
+			return SessionState.C1fontName+"_"+SessionState.C1fontSize+"_"+Convert.ToString(SessionState.C1fontColor.R)+
 				","+Convert.ToString(SessionState.C1fontColor.G)+","+Convert.ToString(SessionState.C1fontColor.B)+
 				"_"+mm+"_"+oo+"_"+kk+"_"+ll	;
-			return hh;
 		}
 		// グリット文字からフォント
 		private void gridToFont(string jj)
 		{
-			string hh;
 			string[] aa,bb;
-			hh=jj;
 			// Expects the seven-field layout written by fontToGrid; fewer fields throw
 			// IndexOutOfRangeException.
-			aa=hh.Split('_');
+			aa=jj.Split('_');
 			SessionState.M1fontName=aa[0];
 			SessionState.M1fontSize=Convert.ToSingle(aa[1]);
-			hh=aa[2];
-			bb=hh.Split(',');
+			bb=aa[2].Split(',');
 			SessionState.M1fontColor=Color.FromArgb(Convert.ToInt32(bb[0]),Convert.ToInt32(bb[1]),Convert.ToInt32(bb[2]));
 
 			// A blank flag field, once trimmed, means off; any other text means on.
@@ -138,18 +129,14 @@ namespace PdfXpsDocMaker
 		private string gridFontToText3(string jj)
 		{
 			if(jj=="") return "";
-			string hh,ii;
 			string[] aa;
-			hh=jj;
-			aa=hh.Split('_');
+			aa=jj.Split('_');
 
-			ii = aa[0] + " " +aa[1]+"Pt 色:"+aa[2]+" 太字:"+
-				toTrueFalse(Convert.ToString(aa[3])) +" :"+
-				toTrueFalse(Convert.ToString(aa[4])) +" 下線:"+
-				toTrueFalse(Convert.ToString(aa[5])) +" 取消:"+
-			toTrueFalse(Convert.ToString(aa[6])) ;
-
-			return ii;
+			return aa[0] + " " +aa[1]+"Pt 色:"+aa[2]+" 太字:"+
+				toTrueFalse(aa[3]) +" :"+
+				toTrueFalse(aa[4]) +" 下線:"+
+				toTrueFalse(aa[5]) +" 取消:"+
+			toTrueFalse(aa[6]) ;
 		}
 
 		private void btnCopyToGrid(object sender,System.EventArgs e)

@@ -405,8 +405,7 @@ namespace PdfXpsDocMaker {
 			printDialog1.PrinterSettings = printerSettings;
 			printerSettings = printDialog1.PrinterSettings;
 			
-			C1.C1Preview.RenderObject ro = new C1.C1Preview.RenderImage();
-			ro = preview.c1PrintDocument1.PageLayout.Watermark;
+			C1.C1Preview.RenderObject ro = preview.c1PrintDocument1.PageLayout.Watermark;
 			if(SessionState.offsetX != 0 || SessionState.offsetY != 0){
 				C1.C1Preview.RenderObject ren;
 			

@@ -53,9 +53,6 @@ namespace C1.C1Excel
 		public XLSheet this[int index] { get { return new XLSheet(book.Workbook.GetSheetAt(index)); } }
 	}
 
-	public class XLRow { }
-	public class XLColumn { }
-
 	public class XLSheet
 	{
 		internal readonly ISheet Sheet;
@@ -63,12 +60,7 @@ namespace C1.C1Excel
 
 		public string Name { get { return Sheet.SheetName; } }
 		public XLCell this[int row, int col] { get { return new XLCell(Sheet, row, col); } }
-		public XLRowCollection Rows { get { return new XLRowCollection(); } }
-		public XLColumnCollection Columns { get { return new XLColumnCollection(); } }
 	}
-
-	public class XLRowCollection { public XLRow this[int index] { get { return new XLRow(); } } }
-	public class XLColumnCollection { public XLColumn this[int index] { get { return new XLColumn(); } } }
 
 	public class XLCell
 	{
