@@ -251,7 +251,7 @@ namespace PdfXpsDocMaker {
 			List<string> dtr = new List<string>();
 			// The loop covers preset sections "fonts0" to "fonts5" in the ini file. A missing or
 			// non-boolean style value makes Convert.ToBoolean throw.
-			for(int i=0;i<6;i++){
+			for(int i=0;i<maxFonts;i++){
 				
 				string bold, under, italic, strikeout;
 				bold = Convert.ToBoolean(SessionState.inif.IniReadValue("fonts" + Convert.ToString(i),"fontBold"))		 ? " Bold "     : "";

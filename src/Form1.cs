@@ -296,23 +296,21 @@ namespace PdfXpsDocMaker
 
         private string hanToZen(string jj)
         {
-            string result;
             StringBuilder sb = new StringBuilder(jj);
             // Two-character half-width voiced kana are replaced before the single-character table
             // runs. Otherwise the base kana and its separate voicing mark would each become their
             // own full-width character instead of one voiced character.
-            for (int i = 0; i < 51; i++)
+            for (int i = 0; i < HankakuKana.Length; i++)
             {
                 sb = sb.Replace(HankakuKana[i], ZenkakuKana[i]);
             }
-            // The count 213 is fixed, so both symbol arrays need at least 213 entries. Position i
-            // in HankakuSymbols maps to position i in ZenkakuSymbols.
-            for (int i = 0; i < 213; i++)
+            // Position i in HankakuSymbols maps to position i in ZenkakuSymbols, so
+            // ZenkakuSymbols needs at least as many entries as HankakuSymbols.
+            for (int i = 0; i < HankakuSymbols.Length; i++)
             {
                 sb = sb.Replace(HankakuSymbols[i], ZenkakuSymbols[i]);
             }
-            result = sb.ToString();
-            return result;
+            return sb.ToString();
         }
 
         private string GetHddSerial()
