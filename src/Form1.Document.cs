@@ -146,11 +146,11 @@ namespace PdfXpsDocMaker
 						{
 							if (i != 0)
 							{
-								rt = rt + System.Convert.ToChar(cp1[i, k]);
+								rt = rt + cp1[i, k];
 							}
 							else
 							{
-								rt = rt + System.Convert.ToChar(cp1[i, k]) + "\r";
+								rt = rt + cp1[i, k] + "\r";
 							}
 						}
 					}
@@ -171,11 +171,11 @@ namespace PdfXpsDocMaker
 							{
 								if (!(i == richTextBox1.Lines.Length - 1))
 								{
-									rt = rt + System.Convert.ToChar(cp1[i, k]);
+									rt = rt + cp1[i, k];
 								}
 								else
 								{
-									rt = rt + System.Convert.ToChar(cp1[i, k]) + "\r";
+									rt = rt + cp1[i, k] + "\r";
 								}
 							}
 						}

@@ -758,7 +758,7 @@ namespace PdfXpsDocMaker
             int i;
             // Each cell is RenderWidth / count wide. For example, 40 mm across 4 characters gives
             // 10 mm cells.
-            Unit WPos = Convert.ToString((Convert.ToDouble(SessionState.RenderWidth.Value) / SessionState.C1numEvenText)) + "mm";
+            Unit WPos = Convert.ToString(SessionState.RenderWidth.Value / SessionState.C1numEvenText) + "mm";
 
             for (i = 0; i < SessionState.C1numEvenText; i++)
             {
@@ -835,7 +835,7 @@ namespace PdfXpsDocMaker
         void RenEvenTextMacro(String str)
         {
             int i;
-            Unit WPos = Convert.ToString((Convert.ToDouble(SessionState.RenderWidth.Value) / SessionState.M1numEvenText)) + "mm";
+            Unit WPos = Convert.ToString(SessionState.RenderWidth.Value / SessionState.M1numEvenText) + "mm";
 
             for (i = 0; i < SessionState.M1numEvenText; i++)
             {

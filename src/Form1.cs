@@ -670,7 +670,7 @@ namespace PdfXpsDocMaker
 			fd.Font = f;
 			if (fd.ShowDialog() != DialogResult.Cancel)
 			{
-				//フォント設定内容をstubの大域変数に保存
+				//フォント設定内容をSessionStateの大域変数に保存
 				SessionState.C1fontName = fd.Font.Name;
 				SessionState.C1fontSize = fd.Font.Size;
 				SessionState.C1fontStrikeout = fd.Font.Strikeout;
