@@ -17,8 +17,8 @@ namespace PdfXpsDocMaker
         /// </summary>
         private void btnExecExcel(System.Object sender, EventArgs e)
         {
-            string ss;
-            string sss;
+            string evenSetting;
+            string fillChar;
             int myInt;
 
             // The run is refused when the macro's highest page does not match the document's page
@@ -288,16 +288,16 @@ namespace PdfXpsDocMaker
                             RenTextMacro(cellString(Convert.ToString(flex[flex.Row, 11])), 2, 0);
                             break;
                         case "均等文字左":
-                            ss = Convert.ToString(flex[flex.Row, 2]).Trim();
-                            if (ss == "") { SessionState.execFlag = false; break; }
+                            evenSetting = Convert.ToString(flex[flex.Row, 2]).Trim();
+                            if (evenSetting == "") { SessionState.execFlag = false; break; }
                             // Column 2 is read by position. The character at index 1 is the pad
                             // character, and everything from index 3 on is the target length.
                             // Example: "(*)10" gives pad '*' and length 10. A value too short, or
                             // a length above 255 or not digits, skips the row.
                             try
                             {
-                                sss = ss.Substring(1, 1);
-                                SessionState.M1numEvenText = Convert.ToByte(ss.Trim().Substring(3, ss.Length - 3));
+                                fillChar = evenSetting.Substring(1, 1);
+                                SessionState.M1numEvenText = Convert.ToByte(evenSetting.Trim().Substring(3, evenSetting.Length - 3));
                             }
                             catch { SessionState.execFlag = false; break; }
                             if (cellString(Convert.ToString(flex[flex.Row, 11])).Trim() == "") { SessionState.execFlag = false; break; }
@@ -310,8 +310,8 @@ namespace PdfXpsDocMaker
                             // PadRight followed by Substring makes the text exactly M1numEvenText
                             // characters long. Example: "ABC" with length 5 and pad '*' gives
                             // "ABC**", and "ABCDEFG" gives "ABCDE".
-                            string ssg = cellString(Convert.ToString(flex[flex.Row, 11])).Trim().PadRight(SessionState.M1numEvenText, Convert.ToChar(sss));
-                            ssg = ssg.Substring(0, SessionState.M1numEvenText);
+                            string leftText = cellString(Convert.ToString(flex[flex.Row, 11])).Trim().PadRight(SessionState.M1numEvenText, Convert.ToChar(fillChar));
+                            leftText = leftText.Substring(0, SessionState.M1numEvenText);
                             SessionState.execStr = cellString(Convert.ToString(flex[flex.Row, 11]));
                             SessionState.RenderX = Convert.ToString(flex[flex.Row, 3]) + "mm";
                             SessionState.RenderY = Convert.ToString(flex[flex.Row, 4]) + "mm";
@@ -320,15 +320,15 @@ namespace PdfXpsDocMaker
                             SessionState.RenderWidth = Convert.ToString((SessionState.RenderX2.Value - SessionState.RenderX.Value)) + "mm";
                             SessionState.RenderHeight = Convert.ToString((SessionState.RenderY2.Value - SessionState.RenderY.Value)) + "mm";
                             SessionState.macroPage = Convert.ToInt32(flex[flex.Row, 13]) - 1;
-                            RenEvenTextMacro(ssg);
+                            RenEvenTextMacro(leftText);
                             break;
                         case "均等文字右":
-                            ss = Convert.ToString(flex[flex.Row, 2]).Trim();
-                            if (ss == "") { SessionState.execFlag = false; break; }
+                            evenSetting = Convert.ToString(flex[flex.Row, 2]).Trim();
+                            if (evenSetting == "") { SessionState.execFlag = false; break; }
                             try
                             {
-                                sss = ss.Substring(1, 1);
-                                SessionState.M1numEvenText = Convert.ToByte(ss.Trim().Substring(3, ss.Length - 3));
+                                fillChar = evenSetting.Substring(1, 1);
+                                SessionState.M1numEvenText = Convert.ToByte(evenSetting.Trim().Substring(3, evenSetting.Length - 3));
                             }
                             catch { SessionState.execFlag = false; break; }
                             if (cellString(Convert.ToString(flex[flex.Row, 11])).Trim() == "") { SessionState.execFlag = false; break; }
@@ -341,8 +341,8 @@ namespace PdfXpsDocMaker
                             // PadLeft right-aligns short text, for example "ABC" becomes "**ABC".
                             // Substring(0, n) still keeps the leftmost n characters, so text
                             // longer than n loses its right end, as with 均等文字左.
-                            string ssh = cellString(Convert.ToString(flex[flex.Row, 11])).Trim().PadLeft(SessionState.M1numEvenText, Convert.ToChar(sss));
-                            ssh = ssh.Substring(0, SessionState.M1numEvenText);
+                            string rightText = cellString(Convert.ToString(flex[flex.Row, 11])).Trim().PadLeft(SessionState.M1numEvenText, Convert.ToChar(fillChar));
+                            rightText = rightText.Substring(0, SessionState.M1numEvenText);
                             SessionState.execStr = cellString(Convert.ToString(flex[flex.Row, 11]));
                             SessionState.RenderX = Convert.ToString(flex[flex.Row, 3]) + "mm";
                             SessionState.RenderY = Convert.ToString(flex[flex.Row, 4]) + "mm";
@@ -351,7 +351,7 @@ namespace PdfXpsDocMaker
                             SessionState.RenderWidth = Convert.ToString((SessionState.RenderX2.Value - SessionState.RenderX.Value)) + "mm";
                             SessionState.RenderHeight = Convert.ToString((SessionState.RenderY2.Value - SessionState.RenderY.Value)) + "mm";
                             SessionState.macroPage = Convert.ToInt32(flex[flex.Row, 13]) - 1;
-                            RenEvenTextMacro(ssh);
+                            RenEvenTextMacro(rightText);
                             break;
                         case "リッチテキスト":
                             break;

@@ -269,25 +269,24 @@ namespace PdfXpsDocMaker
 								case "均等文字左":
 									if(Convert.ToString(flex[flex.Row,11]) != "")
 									{
-										String atoB3,strDummy;
-										atoB3 = Convert.ToString(flex[flex.Row,2]).Trim();
-										if (atoB3 == "")
+										String evenSetting,fillChar;
+										evenSetting = Convert.ToString(flex[flex.Row,2]).Trim();
+										if (evenSetting == "")
 										{
 											SessionState.execFlag = false;
 											break;
 										}
 										try
 										{
-											strDummy = atoB3.Substring(1, 1);
-											SessionState.M1numEvenText = Convert.ToByte(atoB3.Trim().Substring(3, atoB3.Length - 3));
+											fillChar = evenSetting.Substring(1, 1);
+											SessionState.M1numEvenText = Convert.ToByte(evenSetting.Trim().Substring(3, evenSetting.Length - 3));
 										}
 										catch
 										{
 											SessionState.execFlag = false;
 											break;
 										}
-										string s4file = atoB3.Substring(1, 1);
-										SessionState.execStr = Convert.ToString(cellStringN(Convert.ToString(flex[flex.Row,11]),i + ii)).Trim().PadRight(SessionState.M1numEvenText, Convert.ToChar(s4file));
+										SessionState.execStr = Convert.ToString(cellStringN(Convert.ToString(flex[flex.Row,11]),i + ii)).Trim().PadRight(SessionState.M1numEvenText, Convert.ToChar(fillChar));
 										if (SessionState.execStr.Trim() != "")
 										{
 											SessionState.execStr = SessionState.execStr.Substring(0,SessionState.M1numEvenText);
@@ -299,24 +298,24 @@ namespace PdfXpsDocMaker
 								case "均等文字右":
 									if(Convert.ToString(flex[flex.Row,11]) != "")
 									{
-										String atoB3,strDummy;
-										atoB3 = Convert.ToString(flex[flex.Row,2]).Trim();
-										if (atoB3 == "")
+										String evenSetting,fillChar;
+										evenSetting = Convert.ToString(flex[flex.Row,2]).Trim();
+										if (evenSetting == "")
 										{
 											SessionState.execFlag = false;
 											break;
 										}
 										try
 										{
-											strDummy = atoB3.Substring(1, 1);
-											SessionState.M1numEvenText = Convert.ToByte(atoB3.Trim().Substring(3, atoB3.Length - 3));
+											fillChar = evenSetting.Substring(1, 1);
+											SessionState.M1numEvenText = Convert.ToByte(evenSetting.Trim().Substring(3, evenSetting.Length - 3));
 										}
 										catch
 										{
 											SessionState.execFlag = false;
 											break;
 										}
-										SessionState.execStr = Convert.ToString(cellStringN(Convert.ToString(flex[flex.Row,11]),i + ii)).Trim().PadLeft(SessionState.M1numEvenText, Convert.ToChar(strDummy));
+										SessionState.execStr = Convert.ToString(cellStringN(Convert.ToString(flex[flex.Row,11]),i + ii)).Trim().PadLeft(SessionState.M1numEvenText, Convert.ToChar(fillChar));
 										if (SessionState.execStr.Trim() != "")
 										{
 											SessionState.execStr = SessionState.execStr.Substring(0,SessionState.M1numEvenText);
