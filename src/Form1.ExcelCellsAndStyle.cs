@@ -43,7 +43,7 @@ namespace PdfXpsDocMaker
 				return "";
 			}
 			string cellName = pop;
-			//sellnameをコンマで区切る
+			//cellNameをコンマで区切る
 			//s,r-r2
 			string[] qStr1 = cellName.Split(',');
 			SessionState.objExcel = new Microsoft.Office.Interop.Excel.ApplicationClass();
@@ -156,7 +156,7 @@ namespace PdfXpsDocMaker
 
 			string cellName = pop;
 
-			//sellnameをコンマで区切る
+			//cellNameをコンマで区切る
 			//s,r)
 			string[] qStr1 = cellName.Split(',');
 			// The sheet name is looked up in the C1Excel workbook, whose sheet index starts at 0,
